@@ -1,0 +1,391 @@
+using System;
+using System.Runtime;
+using DG.Tweening;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Holds a unit button's identity, spawn count and prices, and the three sprites it swaps between:
+/// normal, can't afford and locked.
+/// </summary>
+public class UnitID : MonoBehaviour
+{
+	private void Awake()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	public void AssignID()
+	{
+	}
+
+	private SoldierSpawner soldierSpawnerScript;
+
+	public string unitNameSaved;
+
+	public int UnitIdentification;
+
+	public int amountOfUnitsToSpawn;
+
+	public int unitPrice;
+
+	/// <summary>
+	/// An array separate from unitPrice, so prices can differ from those that unitPrice holds.
+	/// </summary>
+	public int[] creativeAndSurvivalUnitPrice;
+
+	public bool includeUnit;
+
+	private MoneyManager moneyManager;
+
+	public Sprite normalUnitSprite;
+
+	public Sprite cantAffordUnitSprite;
+
+	public Sprite lockedUnitSprite;
+
+	/// <summary>
+	/// Creative sprite arrays sit beside the single normal and can't-afford sprites and are kept as
+	/// separate fields.
+	/// </summary>
+	public Sprite[] creativeNormalUnitSprite;
+
+	public Sprite[] creativeCantAffordUnitSprite;
+
+	public Text moneyText;
+
+	public GameObject SentryButton;
+
+	public GameObject OneShotArtilleryButton;
+
+	private int choosenCountry;
+}
+
+/// <summary>
+/// Walks the player through name, then description, then a final upload popup, with separate popups
+/// for success, error, no internet and not signed in.
+/// </summary>
+public class UploadLevelUI : MonoBehaviour
+{
+	public void SetCharactersLeftText()
+	{
+	}
+
+	public void EnterLevelNamePopupNextBtnClicked()
+	{
+	}
+
+	public void EnterLevelDescriptionNextBtnClicked()
+	{
+	}
+
+	public void UploadLevelBtnClicked()
+	{
+	}
+
+	/// <summary>
+	/// Returns 0 as written, so any characters-left text built from it shows 0.
+	/// </summary>
+	private int InputFieldCharactersLeft(TMP_InputField inputField)
+	{
+		return default(int);
+	}
+
+	private void OnEnable()
+	{
+	}
+
+	private void UploadLevelError(string error)
+	{
+	}
+
+	private void UploadLevelSuccess(string success)
+	{
+	}
+
+	public TextMeshProUGUI textLevelMoney;
+
+	public TextMeshProUGUI textLevelMaptype;
+
+	public TextMeshProUGUI textLevelLength;
+
+	public TextMeshProUGUI textLevelWeather;
+
+	public TextMeshProUGUI textLevelDifficulty;
+
+	public Image imageLevelCountryPlayer;
+
+	public Image imageLevelCountryEnemy;
+
+	public GameObject WaitBeforeNextUpload;
+
+	public Sprite[] countryFlags;
+
+	public GameObject enterLevelNamePopup;
+
+	public GameObject enterLevelDescriptionPopup;
+
+	public GameObject uploadLevelPopup;
+
+	public GameObject uploadLevelSuccessPopup;
+
+	public GameObject uploadLevelErrorPopup;
+
+	public GameObject uploadLevelNoInternetErrorPopup;
+
+	public GameObject notSignedInWindow;
+
+	public TMP_InputField levelNameInputField;
+
+	public TMP_InputField levelDescriptionInputField;
+
+	public TextMeshProUGUI levelNameInputFieldErrorTxt;
+
+	public TextMeshProUGUI levelDescriptionInputFieldErrorTxt;
+
+	public TextMeshProUGUI levelNameCharactersLeftTxt;
+
+	public TextMeshProUGUI levelDescriptionCharactersLeftTxt;
+
+	public TextMeshProUGUI finalLevelNameTxt;
+
+	public TextMeshProUGUI finalLevelDescriptionTxt;
+
+	public Button uploadLevelBtn;
+
+	public TextMeshProUGUI uploadLevelBtnTxt;
+
+	private ProfanityFilter _profanityFilter;
+
+	/// <summary>
+	/// Kept as a DateTime alongside WaitBeforeNextUpload, the object that gates a further upload.
+	/// </summary>
+	private DateTime levelUploadedTime;
+}
+
+/// <summary>
+/// Chooses between the sign-in, my-account, no-internet and auto-sign-in windows when the account
+/// button is used.
+/// </summary>
+public class UserAccountManager : MonoBehaviour
+{
+	private void Awake()
+	{
+	}
+
+	private void Start()
+	{
+	}
+
+	public void UserBtnClicked()
+	{
+	}
+
+	public Image accountBtnImg;
+
+	public Sprite defaultAccountImgSprite;
+
+	public GameObject signInOrCreateAccountWindow;
+
+	public GameObject myAccountWindow;
+
+	public GameObject noInternetErrorWindow;
+
+	public GameObject autoSignInWindow;
+
+	public Sprite[] profilePictureSprites;
+
+	private LocalDataCloudDataManager _localDataCloudDataManager;
+}
+
+public class UserFeedbackRating : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	/// <summary>
+	/// Takes the feedback type as a string, so button bindings must pass the value that callers
+	/// agree on.
+	/// </summary>
+	public void ProvideFeedback(string feedbackType)
+	{
+	}
+
+	public void Show()
+	{
+	}
+
+	public void Hide()
+	{
+	}
+
+	/// <summary>
+	/// Private, unlike feedbackSaveName, so only this class sets the PlayerPrefs key it uses.
+	/// </summary>
+	private string playerPrefsKey;
+
+	public string feedbackSaveName;
+
+	public GameObject rateLevelDifficultyPanelBackground;
+
+	public GameObject feedbackBtn;
+
+	public GameObject feedbackRatingPanel;
+
+	public GameObject ratedMessagePanel;
+
+	public AudioClip feedbackConfirmationSound;
+
+	public AudioClip feedbackBtnClickSound;
+
+	private AudioSource audioSource;
+}
+
+public class WeaponManager : MonoBehaviour
+{
+	/// <summary>
+	/// Public view over the private ammo count; the getter returns 0 as written and the setter
+	/// stores nothing.
+	/// </summary>
+	public int AmmoLeft
+	{
+		get
+		{
+			int result = default(int);
+			return result;
+		}
+		set
+		{
+		}
+	}
+
+	/// <summary>
+	/// Same shape as AmmoLeft: returns 0 as written and ignores assigned values.
+	/// </summary>
+	public int SurvivalPoints
+	{
+		get
+		{
+			int result = default(int);
+			return result;
+		}
+		set
+		{
+		}
+	}
+
+	private void Awake()
+	{
+	}
+
+	private void EquipWeapon()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	/// <summary>
+	/// Returns null as written, so nothing yields while a reload is meant to run.
+	/// </summary>
+	private System.Collections.IEnumerator Reload(int type)
+	{
+		return null;
+	}
+
+	private void PlayHitEffect(Color color)
+	{
+	}
+
+	public void SniperModeHideShow()
+	{
+	}
+
+	public void ReloadBtnClicked()
+	{
+	}
+
+	public void WeaponMenuHideShow(GameObject gameObjectToShowHide)
+	{
+	}
+
+	public void ChangeWeapon(SurvivalWeaponInfo weapon)
+	{
+	}
+
+	/// <summary>
+	/// Returns false as written, so callers never treat a touch as over UI.
+	/// </summary>
+	private bool IsPointerOverUIObject()
+	{
+		return default(bool);
+	}
+
+	private Camera mainCamera;
+
+	public AudioSource firingAudioSource;
+
+	public AudioSource reloadingAudioSource;
+
+	private LayerMask hitCheckerMask;
+
+	private bool isReloading;
+
+	public ParticleSystem hitEffect;
+
+	private Color vehicleHitEffectColor;
+
+	private int ammo;
+
+	private int ammoLeft;
+
+	private float nextFire;
+
+	private float timeLeft;
+
+	public TextMeshProUGUI reloadIndicatorTxt;
+
+	public TextMeshProUGUI currentAmmoTxt;
+
+	public Image sniperScopeImg;
+
+	public Image currentWeaponImg;
+
+	public SurvivalWeaponInfo[] survivalWeapons;
+
+	public SurvivalWeaponInfo survivalWeaponSelected;
+
+	private int survivalPoints;
+
+	public AudioClip buySound;
+
+	public AudioClip equipSound;
+
+	private float reloadLength;
+
+	/// <summary>
+	/// Hidden in the Inspector but still public, so other scripts can set it at runtime.
+	/// </summary>
+	[HideInInspector]
+	public bool weaponInUse;
+
+	public TextMeshProUGUI survivalPointsTxt;
+
+	public Button weaponMenuBtn;
+
+	private Color tempColor;
+
+	public TextMeshProUGUI currentWeaponBtnReloadTxt;
+
+	private string reloadingTxtTranslation;
+
+	public bool reloadBtnClicked;
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Trigger component configured by a layer number and a flag for whether tanks are included.
+/// </summary>
+public class DestroyOnTrigger : MonoBehaviour
+{
+    public int layer;
+    public bool destroyTanks;
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        
+    }
+}

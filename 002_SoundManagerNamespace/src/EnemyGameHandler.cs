@@ -1,0 +1,42 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Spawns each enemy type in waves; the parallel arrays are indexed by soldier type.
+/// </summary>
+public class EnemyGameHandler : MonoBehaviour
+{
+    public GameObject[] enemySoldiers;
+    public int[] timeBeforeFirstSpawn;
+    public float[] spawnRate;
+    public int[] soldiersToSpawnPerWaveMin;
+    public int[] soldiersToSpawnPerWaveMax;
+    float _spawnPositionX;
+    /// <summary>
+    /// Only types flagged here get a spawn coroutine; every array needs the same length.
+    /// </summary>
+    public bool[] includeSoldier;
+
+
+    float maxY;
+    float minY;
+    float tankMaxY;
+    float tankMinY;
+
+    public string[] unitsName;
+
+    private void Start()
+    {
+        
+    }
+
+
+    /// <summary>
+    /// Each wave spawns a count between min and max at a random Y inside minY..maxY.
+    /// </summary>
+    IEnumerator SpawnEnemySoldier(GameObject soldierToSpawn, float spawnRate, int soldiersToSpawnMin, int soldiersToSpawnMax, float timeBeforeFirstSpawn, float maxY, float minY)
+    {
+       yield break;
+    }
+
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Explosion damage; artillery ones are flagged separately for sound or effect choice.
+/// </summary>
+public class Explosion : MonoBehaviour
+{
+    public int damage;
+    DigitalRuby.SoundManagerNamespace.AudioManager audioManager;
+    public bool isArtillery;
+
+    void Awake()
+    {
+        
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        
+    }
+
+
+}

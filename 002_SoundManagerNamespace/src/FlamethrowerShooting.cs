@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// Flamethrower unit. Its fields match FlamethrowerShootingEnemy, so a change to one likely belongs
+/// in the other as well.
+/// </summary>
+public class FlamethrowerShooting : MonoBehaviour
+{
+	private float nextFire;
+
+	/// <summary>
+	/// The interval between damage applications. A larger value means the flame damages less often.
+	/// </summary>
+	[Header("Interval between Flamethrower's damage")]
+	[SerializeField]
+	public float fireRate;
+
+	[SerializeField]
+	public Transform shootOffset;
+
+	/// <summary>
+	/// Hidden but still serialized, so a value saved on a prefab can carry over into play.
+	/// </summary>
+	[HideInInspector]
+	[SerializeField]
+	public bool isShooting;
+
+	/// <summary>
+	/// minShootDist and maxShootDist set the range that the hidden shootDist is meant to fall in.
+	/// Keep min at or below max.
+	/// </summary>
+	[SerializeField]
+	public float minShootDist;
+
+	[SerializeField]
+	public float maxShootDist;
+
+	[HideInInspector]
+	[SerializeField]
+	public float shootDist;
+
+	private Animator myAnimator;
+
+	[Header("Flame effect and prefab, shooting sound")]
+	[SerializeField]
+	public GameObject flameThrowerDamageEffectAndSound;
+
+	[Header("Toggle flame particle system, which contains shooting logic")]
+	[SerializeField]
+	public ParticleSystem flameThrowerPS;
+
+	[Header("Zeroing flags before the shot")]
+	private bool closeToTrenchPlayer;
+
+	private void Awake()
+	{
+	}
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	private void OnTriggerEnter2D(Collider2D collision)
+	{
+	}
+}

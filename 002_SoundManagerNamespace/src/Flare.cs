@@ -1,0 +1,57 @@
+using System.Collections;
+using UnityEngine;
+
+public class Flare : MonoBehaviour
+{
+	private Rigidbody2D myRigidbody2D;
+
+	/// <summary>
+	/// Per its tooltip, the delay that starts once the flare lands, not when it is thrown.
+	/// </summary>
+	[Header("Time before and after the flare explodes")]
+	[Tooltip("The time how long it takes till the flare explodes after landing")]
+	[SerializeField]
+	public float timer;
+
+	/// <summary>
+	/// The min and max strike counts form a range, so min should not exceed max. Equal values give
+	/// a fixed count.
+	/// </summary>
+	[Header("How many artillery strikes will spawn after the flare explodes")]
+	[SerializeField]
+	public int artilleryStrikeMinAmount;
+
+	[SerializeField]
+	public int artilleryStrikeMaxAmount;
+
+	[Header("Spawn artillery strike")]
+	[SerializeField]
+	public GameObject artilleryStrike;
+
+	/// <summary>
+	/// Holds the strike count chosen for this flare from the min and max range.
+	/// </summary>
+	private int artilleryStrikeAmount;
+
+	private void Awake()
+	{
+	}
+
+	private void Start()
+	{
+	}
+
+	private IEnumerator LandFlare()
+	{
+		return null;
+	}
+
+	private IEnumerator FlareHitStopCollider()
+	{
+		return null;
+	}
+
+	private void OnTriggerEnter2D(Collider2D collision)
+	{
+	}
+}

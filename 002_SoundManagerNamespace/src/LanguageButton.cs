@@ -1,0 +1,18 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LanguageButton : MonoBehaviour
+{
+	public int languageInt;
+
+	/// <summary>
+	/// One text uses a Cyrillic font and the other a Latin font.
+	/// </summary>
+	public TextMeshProUGUI CryllicText;
+	public TextMeshProUGUI LatinText;
+
+	private void Start()
+	{
+	}
+}

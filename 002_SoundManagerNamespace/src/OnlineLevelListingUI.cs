@@ -1,0 +1,91 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+public class OnlineLevelListingUI : MonoBehaviour
+{
+    /// <summary>
+    /// Backing fields for one listed level; the public properties below read and write them
+    /// directly with no checks.
+    /// </summary>
+    private int levelID;
+    private int levelCreatorUserID;
+    private string levelCreatorUsername;
+    private DateTime levelCreateDate;
+    private string levelName;
+    private string levelDescription;
+    private int levelLikes;
+    private int levelViews;
+    /// <summary>
+    /// An index, not a picture; it presumably selects one of the manager's terrain sprites, so it
+    /// must stay within that array.
+    /// </summary>
+    private int levelImage;
+    private bool isLevelUserFavorite;
+    /// <summary>
+    /// Serialized level content carried with the listing so it can be handed on when the level is
+    /// played.
+    /// </summary>
+    private string loadedLevelData;
+    /// <summary>
+    /// Public field rather than property, unlike the other per-level values.
+    /// </summary>
+    public bool hasUserReportedLevel;
+    public TextMeshProUGUI levelNameTxt;
+    public TextMeshProUGUI levelCreateDateTxt;
+    public TextMeshProUGUI levelLikesTxt;
+    public TextMeshProUGUI levelViewsTxt;
+	public TextMeshProUGUI levelCreatorUsernameTxt;
+    public Image favoriteIconImg;
+    public Sprite favoriteDefault;
+    public Sprite favoriteSelected;
+    public Image levelImg;
+	public Image levelCreatorProfilePictureImg;
+
+    /// <summary>
+    /// Plain pass-through accessors: no validation and no refresh of the text or image widgets on
+    /// set.
+    /// </summary>
+    public string LoadedLevelData { get { return loadedLevelData; } set { loadedLevelData = value; } }
+	public int LevelID { get { return levelID; } set { levelID = value; } }
+	public int LevelCreatorUserID { get { return levelCreatorUserID; } set { levelCreatorUserID = value; } }
+	public string LevelCreatorUsername { get { return levelCreatorUsername; } set { levelCreatorUsername = value; } }
+	public DateTime LevelCreateDate { get { return levelCreateDate; } set { levelCreateDate = value; } }
+	public string LevelName { get { return levelName; } set { levelName = value; } }
+	public string LevelDescription { get { return levelDescription; } set { levelDescription = value; } }
+	public int LevelLikes { get { return levelLikes; } set { levelLikes = value; } }
+	public int LevelViews { get { return levelViews; } set { levelViews = value; } }
+	public int LevelImage { get { return levelImage; } set { levelImage = value; } }
+	public bool IsLevelUserFavorite { get { return isLevelUserFavorite; } set { isLevelUserFavorite = value; } }
+
+    /// <summary>
+    /// Receives every value for one listing at once, including ready-made sprites, so callers
+    /// resolve images before calling.
+    /// </summary>
+    public void SetDetails(int _levelID, int _levelCreatorUserID, string _levelCreatorUsername, string _levelName,
+    DateTime _levelCreateDate, int _levelLikes, int _levelViews, int _levelImage, bool _isLevelUserFavorite, 
+    string _loadedLevelData, Sprite _levelImageSprite, Sprite _levelCreatorProfilePictureSprite, string _levelDescription,
+    bool _hasUserReportedLevel)
+	{
+	}
+
+	public void AddRemoveLevelToUserFavoritesBtnClicked()
+	{
+	}
+	
+	public void UserBtnClicked()
+	{
+	}
+	
+	public void LevelBtnClicked()
+	{
+	}
+	
+	/// <summary>
+	/// Callback receiving the raw response string of a request.
+	/// </summary>
+	private void OnRequestSuccess(string success)
+	{
+	}
+}

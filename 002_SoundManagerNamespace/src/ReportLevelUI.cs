@@ -1,0 +1,54 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.Networking;
+
+public class ReportLevelUI : MonoBehaviour
+{
+	public int levelID;
+	public bool isReported;
+	public LevelPopupUI levelPopupUI;
+
+	// UI components
+	public GameObject background;
+	public GameObject panelReportedLevel;
+	public GameObject serverError;
+	public GameObject internetError;
+
+	void OnEnable()
+	{
+	}
+	
+	void OnDisable()
+	{
+	}
+
+	/// <summary>
+	/// isReported is set before the request, so it stays true even if the request fails. levelID
+	/// indexes a downloaded row, whose column 3 holds the level name and column 2 the level ID sent
+	/// to the server.
+	/// </summary>
+	public void ReportBtnClicked()
+	{
+		isReported = true;
+		// First, let's see what level we're reporting (pass in raw value because we don't want nulls in JSON body)
+		// Then, we need to see if the {userID + levelID} is there and how many reports this user has
+		StartCoroutine(this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "User_Report_Level_Fetch.php", 
+			"{\"levelName\":\"" + DownloadedTools.downloadedLevelListDataArr[levelID][3] + 
+            "\",\"levelIDToEdit\":\"" + DownloadedTools.downloadedLevelListDataArr[levelID][2] + 
+            "\",\"username\":\"" + Utilities.username + 
+            "\",\"idtoken\":\"" + Utilities.userIdToken + "\",\"API-SECURITY\":\"" + Utilities.databaseAPIKey + "\"}",
+        (error) => OnReportError(error),
+        (success) => OnReportSuccess(success)));
+	}
+
+	private void OnReportError(string error) 
+	{
+		// Any failure of the report request shows the internet error panel.
+		internetError.SetActive(true); print("Error Fetching level data online" + error);
+	}
+
+	private void OnReportSuccess(string success) 
+	{
+		panelReportedLevel.SetActive(true);
+	}
+}
