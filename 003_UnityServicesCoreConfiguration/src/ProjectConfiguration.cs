@@ -16,6 +16,12 @@ namespace Unity.Services.Core.Configuration
 
         internal IJsonSerializer Serializer => m_Serializer;
 
+        public ProjectConfiguration(IReadOnlyDictionary<string, ConfigurationEntry> configValues, IJsonSerializer serializer)
+        {
+            m_ConfigValues = configValues;
+            m_Serializer = serializer;
+        }
+
         public bool GetBool(string key, bool defaultValue = false)
         {
             // A missing key returns the default; any stored value other than "true" in any case,
