@@ -16,6 +16,10 @@ namespace UnityEngine
 
         public static void LogException(Exception exception) => Write("Exception", exception);
 
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color)
+        {
+        }
+
         static void Write(string kind, object message)
         {
             var line = kind + ": " + message;

@@ -1,0 +1,89 @@
+// Stand-in for TextMeshPro (TMPro): text components, font asset placeholder, input field and dropdown.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace TMPro
+{
+    // A blank font placeholder made in code.
+    public class TMP_FontAsset : ScriptableObject
+    {
+    }
+
+    public abstract class TMP_Text : MaskableGraphic
+    {
+        public virtual string text { get; set; } = "";
+
+        public TMP_FontAsset font { get; set; }
+    }
+
+    public class TextMeshProUGUI : TMP_Text
+    {
+    }
+
+    public class TMP_InputField : Selectable
+    {
+        private string _text = "";
+
+        // 0 means no limit; a longer text is cut to the limit, as typing would stop there.
+        public int characterLimit { get; set; }
+
+        public string text
+        {
+            get { return _text; }
+            set
+            {
+                string newText = value ?? "";
+                if (characterLimit > 0 && newText.Length > characterLimit)
+                {
+                    newText = newText.Substring(0, characterLimit);
+                }
+                _text = newText;
+            }
+        }
+    }
+
+    public class TMP_Dropdown : Selectable
+    {
+        public class OptionData
+        {
+            public OptionData()
+            {
+            }
+
+            public OptionData(string text)
+            {
+                this.text = text;
+            }
+
+            public string text { get; set; }
+        }
+
+        public class DropdownEvent : UnityEvent<int>
+        {
+        }
+
+        private int _value;
+
+        public List<OptionData> options { get; set; } = new List<OptionData>();
+
+        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
+
+        // Setting a new value (kept within the options) calls onValueChanged, as a player's choice does.
+        public int value
+        {
+            get { return _value; }
+            set
+            {
+                int newValue = options.Count == 0 ? 0 : System.Math.Clamp(value, 0, options.Count - 1);
+                if (newValue == _value)
+                {
+                    return;
+                }
+                _value = newValue;
+                onValueChanged.Invoke(_value);
+            }
+        }
+    }
+}

@@ -1,0 +1,83 @@
+// Stand-in for the Yodo1 MAS rewarded-ad SDK: shows no ad and calls no network; a load succeeds at once and a show pays out at once.
+using System;
+
+namespace Yodo1.MAS
+{
+    public class Yodo1U3dAdError
+    {
+        private readonly int code;
+        private readonly string message;
+
+        public Yodo1U3dAdError(int code, string message)
+        {
+            this.code = code;
+            this.message = message;
+        }
+
+        public int GetCode()
+        {
+            return code;
+        }
+
+        public string GetMessage()
+        {
+            return message;
+        }
+
+        public override string ToString()
+        {
+            return "code: " + code + ", message: " + message;
+        }
+    }
+
+    public class Yodo1U3dRewardAd
+    {
+        private static readonly Yodo1U3dRewardAd instance = new Yodo1U3dRewardAd();
+        private bool loaded;
+
+        public static event Action<Yodo1U3dRewardAd> OnAdLoadedEvent;
+        public static event Action<Yodo1U3dRewardAd, Yodo1U3dAdError> OnAdLoadFailedEvent;
+        public static event Action<Yodo1U3dRewardAd> OnAdOpenedEvent;
+        public static event Action<Yodo1U3dRewardAd, Yodo1U3dAdError> OnAdOpenFailedEvent;
+        public static event Action<Yodo1U3dRewardAd> OnAdEarnedEvent;
+        public static event Action<Yodo1U3dRewardAd> OnAdClosedEvent;
+
+        private Yodo1U3dRewardAd()
+        {
+        }
+
+        public static Yodo1U3dRewardAd GetInstance()
+        {
+            return instance;
+        }
+
+        public bool IsLoaded()
+        {
+            return loaded;
+        }
+
+        /// <summary>Loads at once and raises OnAdLoadedEvent.</summary>
+        public void LoadAd()
+        {
+            loaded = true;
+            OnAdLoadedEvent?.Invoke(this);
+        }
+
+        /// <summary>
+        /// Raises opened, earned and closed, in that order, and leaves no ad loaded. Without a loaded
+        /// ad it raises OnAdOpenFailedEvent instead.
+        /// </summary>
+        public void ShowAd(string placement = null)
+        {
+            if (!loaded)
+            {
+                OnAdOpenFailedEvent?.Invoke(this, new Yodo1U3dAdError(-1, "No ad is loaded."));
+                return;
+            }
+            loaded = false;
+            OnAdOpenedEvent?.Invoke(this);
+            OnAdEarnedEvent?.Invoke(this);
+            OnAdClosedEvent?.Invoke(this);
+        }
+    }
+}
