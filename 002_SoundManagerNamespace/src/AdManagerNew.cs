@@ -18,8 +18,8 @@ public class AdManagerNew : MonoBehaviour
 
     private string _currentPlacement = null;
     
-    public Action<string> OnRewardedAdWatched;
-    public Action OnShowAdFailed;
+    public static Action<string> OnRewardedAdWatched;
+    public static Action OnShowAdFailed;
     
     static AdManagerNew instance;
     public static AdManagerNew Instance { get { return instance; } private set { instance = value; } }

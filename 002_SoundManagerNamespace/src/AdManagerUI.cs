@@ -2,7 +2,6 @@ using System.Collections;
 using TMPro; 
 using UnityEngine;
 using UnityEngine.UI;
-using TALVIRIX.AdsManager;
 
 public class AdManagerUI : MonoBehaviour
 {
@@ -14,9 +13,13 @@ public class AdManagerUI : MonoBehaviour
     TextMeshProUGUI _adMoneyText; // "+50 credits" UI text on top of screen
     ToastUI _toastAdShowFailed; // Toast message that notifies about if ad failed to show
     AudioSource _audioSourceAdRewardSound;
+    public static AdManagerUI Instance { get; private set; }
+    public bool[] adGameRewardUsed = new bool[4];
+    public System.Action onAdCompleteActions;
 
     private void Awake()
     {
+        Instance = this;
         FindReferences();
 
         // Subscribed in Awake with static events, so the handlers stay attached while this object
@@ -100,7 +103,7 @@ public class AdManagerUI : MonoBehaviour
         if (rewardedVideoReward > 0)
         {
             _toastAdShowFailed.Hide();
-            MoneyGeneratedManager.AddMoney(rewardedVideoReward);
+            MoneyManager.Instance.AddMoney(rewardedVideoReward);
             // Lowering money spent by the reward keeps battle statistics from counting ad money as
             // spending.
             BattleStatistics.MoneySpent -= rewardedVideoReward;
@@ -125,7 +128,7 @@ public class AdManagerUI : MonoBehaviour
         // request.
         if (_countdownTime == 0)
         {
-            AdManagerNew.Instance.ShowRewardedAd();
+            AdManagerNew.Instance.ShowRewardedAds(AdManagerNew.Instance.PlacementLevel);
             StartCoroutine(WaitForAdCountdown());
         }
     }
@@ -141,6 +144,6 @@ public class AdManagerUI : MonoBehaviour
             _countdownBarImage.fillAmount += 0.1f;
         }
         // Saving happens only after the countdown ends, not when the reward event arrives.
-        SaveManager.SaveGame();
+        _gameManager.saveLoadManager.SaveGame();
     }
 }

@@ -175,8 +175,21 @@ public class UploadLevelUI : MonoBehaviour
 /// </summary>
 public class UserAccountManager : MonoBehaviour
 {
+	public static UserAccountManager instance;
+
+	public static bool onlineMode;
+
+	public static string serverLevelData;
+
+	public static long lastTimestamp;
+
+	public static int gateCodeNumber;
+
+	public static string levelDataPath;
+
 	private void Awake()
 	{
+		instance = this;
 	}
 
 	private void Start()
@@ -184,6 +197,19 @@ public class UserAccountManager : MonoBehaviour
 	}
 
 	public void UserBtnClicked()
+	{
+	}
+
+	public void LogOutUser()
+	{
+	}
+
+	public System.Collections.IEnumerator ResetPassword(string email, Action<string> onError, Action<string> onSuccess)
+	{
+		yield break;
+	}
+
+	public void GetLevelData()
 	{
 	}
 

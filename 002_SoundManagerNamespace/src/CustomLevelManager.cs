@@ -1,10 +1,8 @@
 using System;
 using DG.Tweening;
-using DigitalRuby.PyroParticles;
 using DigitalRuby.SoundManagerNamespace;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 
 public class CustomLevelManager : MonoBehaviour
@@ -42,6 +40,38 @@ public class CustomLevelManager : MonoBehaviour
 	}
 
 	public void MainMenuButtonClicked()
+	{
+	}
+
+	public void PlaceObjectAt(Vector3 position)
+	{
+	}
+
+	public void RefreshPlacedObjects()
+	{
+	}
+
+	public void SaveObjectPosition(float x, float y, string objectName)
+	{
+	}
+
+	public void SaveBarrackLevel()
+	{
+	}
+
+	public void SaveSmithLevel()
+	{
+	}
+
+	public void UpdateBarrackCount()
+	{
+	}
+
+	public void UpdateSmithCount()
+	{
+	}
+
+	public void UpdateBunkerCount()
 	{
 	}
 
@@ -153,6 +183,23 @@ public class CustomLevelManager : MonoBehaviour
 	public Action OnPlayButtonClicked;
 
 	public GameObject buildMenu;
+
+	[HideInInspector]
+	public bool draggingObjectBt;
+
+	[HideInInspector]
+	public bool ready;
+
+	[HideInInspector]
+	public bool levelStarted;
+
+	public int startMoney;
+
+	public WaveManager waveManager;
+
+	public int moneyPerWave;
+
+	public float dragSpeed;
 
 	/// <summary>
 	/// Serializable so Unity can show and edit arrays of this type in the Inspector.

@@ -29,6 +29,18 @@ public class CustomLevelTutorialManager : MonoBehaviour
 	{
 	}
 
+	public void OnObjectPlacementStarted()
+	{
+	}
+
+	public void OnObjectPlacementConfirmed()
+	{
+	}
+
+	public void ShowWrongSideHint(bool show)
+	{
+	}
+
 	public GameObject popUpBackground;
 
 	public GameObject[] popUps;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// been complete. First it looks to tag to add all the tank script, but spawners can
 /// further add to the count.
 /// </summary>
-public class EnemyGameHandler : MonoBehaviour
+public partial class EnemyGameHandler : MonoBehaviour
 {
 	List<Health> _enemies = new List<Health>();
 	int NumberOfLivingEnemies { get { return _enemies.Count; } }

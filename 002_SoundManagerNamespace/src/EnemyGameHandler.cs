@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Spawns each enemy type in waves; the parallel arrays are indexed by soldier type.
 /// </summary>
-public class EnemyGameHandler : MonoBehaviour
+public partial class EnemyGameHandler : MonoBehaviour
 {
     public GameObject[] enemySoldiers;
     public int[] timeBeforeFirstSpawn;
@@ -24,12 +24,6 @@ public class EnemyGameHandler : MonoBehaviour
     float tankMinY;
 
     public string[] unitsName;
-
-    private void Start()
-    {
-        
-    }
-
 
     /// <summary>
     /// Each wave spawns a count between min and max at a random Y inside minY..maxY.

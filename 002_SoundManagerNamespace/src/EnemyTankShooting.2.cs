@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class EnemyTankShooting : MonoBehaviour
+public partial class EnemyTankShooting : MonoBehaviour
 {
 	[SerializeField] bool _frontLine = false;
 	public bool FrontLine { get { return _frontLine; } set { _frontLine = value; } }

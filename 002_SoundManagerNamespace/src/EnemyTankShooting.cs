@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Tank has two weapons, a machine gun and a cannon, each with its own rate and next-fire time.
 /// </summary>
-public class EnemyTankShooting : MonoBehaviour
+public partial class EnemyTankShooting : MonoBehaviour
 {
 
     public float machinegunFireRate;
@@ -39,12 +39,6 @@ public class EnemyTankShooting : MonoBehaviour
 
     // Start is called before the first frame update
     void Start()
-    {
-        
-    }
-
-    // Update is called once per frame
-    void Update()
     {
         
     }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Pushes the flare away shortly after it is enabled.
 /// </summary>
-public class Flare : MonoBehaviour
+public partial class Flare : MonoBehaviour
 {
 	Rigidbody _myBody = null;
 	[SerializeField] IEnumerator _coroutine = null; //To kill later

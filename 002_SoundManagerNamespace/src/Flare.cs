@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-public class Flare : MonoBehaviour
+public partial class Flare : MonoBehaviour
 {
 	private Rigidbody2D myRigidbody2D;
 
@@ -32,10 +32,6 @@ public class Flare : MonoBehaviour
 	/// Holds the strike count chosen for this flare from the min and max range.
 	/// </summary>
 	private int artilleryStrikeAmount;
-
-	private void Awake()
-	{
-	}
 
 	private void Start()
 	{

@@ -42,6 +42,14 @@ public class GameManager : MonoBehaviour
 
     [HideInInspector] public bool isBeingDragged;
 
+    public static Action<HostileEntity> OnEnemyDeath = delegate { };
+    public static bool IsWon;
+    public static bool IsLost;
+    public static Node CurrentNode;
+    public static bool audioAllowed = true;
+    public const string TOTAL_LEVELS_COMPLETED_STR_KEY = "TotalLevelsCompleted";
+    public int possibleDifficultySettings;
+
     private void Awake()
     {
         // Only bunker clones spawned into custom levels get parented and tracked; every other
@@ -235,5 +243,25 @@ public class GameManager : MonoBehaviour
         // Loads synchronously without resetting timeScale or gameIsPaused, so both keep their
         // values into scene 0.
         SceneManager.LoadScene(0);
+    }
+
+    public static void OnBossDeath(HostileEntity entity, object killer)
+    {
+    }
+
+    public static void Win()
+    {
+    }
+
+    public int GetCurrentZone()
+    {
+        return 0;
+    }
+
+    public class Node
+    {
+        public void DoCut(int count)
+        {
+        }
     }
 }

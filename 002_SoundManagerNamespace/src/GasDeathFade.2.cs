@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Deactivates the gas bomb after it has been killed.
 /// </summary>
-public class GasDeathFade : MonoBehaviour
+public partial class GasDeathFade : MonoBehaviour
 {
 	[SerializeField] ParticleSystem _deathParticle = null;
 	[SerializeField] AudioClip _meowAudio = null;

@@ -2,7 +2,7 @@ using System.Collections;
 using DigitalRuby.SoundManagerNamespace;
 using UnityEngine;
 
-public class GasDeathFade : MonoBehaviour
+public partial class GasDeathFade : MonoBehaviour
 {
 	private SpriteRenderer spriteRenderer;
 
@@ -17,10 +17,6 @@ public class GasDeathFade : MonoBehaviour
 	/// Sound played during the gas death goes through this AudioManager.
 	/// </summary>
 	private AudioManager audioManager;
-
-	private void Awake()
-	{
-	}
 
 	private void Start()
 	{

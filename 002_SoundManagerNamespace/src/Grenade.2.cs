@@ -6,7 +6,7 @@ using UnityEngine;
 /// A half aimable projectile that damages whatever it touches.
 /// </summary>
 [RequireComponent( typeof( Rigidbody ) )]
-public class Grenade : MonoBehaviour
+public partial class Grenade : MonoBehaviour
 {
 	[SerializeField] float _acceleration = 5f;
 

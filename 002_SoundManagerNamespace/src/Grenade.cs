@@ -1,17 +1,13 @@
 using System.Collections;
 using UnityEngine;
 
-public class Grenade : MonoBehaviour
+public partial class Grenade : MonoBehaviour
 {
 	private Rigidbody2D myRigidbody2D;
 
 	[Header("Spawn Grenade explosion")]
 	[SerializeField]
 	public GameObject grenadeExplosion;
-
-	private void Awake()
-	{
-	}
 
 	private void Start()
 	{

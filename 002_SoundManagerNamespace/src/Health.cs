@@ -2,7 +2,7 @@ using System.Collections;
 using DigitalRuby.SoundManagerNamespace;
 using UnityEngine;
 
-public class Health : MonoBehaviour
+public partial class Health : MonoBehaviour
 {
 	public int attackMenuSoldierValue;
 	public float health;
@@ -48,6 +48,12 @@ public class Health : MonoBehaviour
 
 	private bool isBase;
 
+	public int reduceHealth;
+
+	public StructureHealth myStructureHealth = new StructureHealth();
+
+	public bool IsBoss;
+
 	private void Awake()
 	{
 	}
@@ -91,5 +97,24 @@ public class Health : MonoBehaviour
 	private IEnumerator FadeOutAndDestroy()
 	{
 		return null;
+	}
+
+	public void DestroySet()
+	{
+	}
+
+	private void SetIDTemp()
+	{
+	}
+
+	private void ShieldItem(bool active)
+	{
+	}
+
+	public class StructureHealth
+	{
+		public int statMaxHealth;
+
+		public int currentHealthStat;
 	}
 }

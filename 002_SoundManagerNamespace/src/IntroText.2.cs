@@ -6,7 +6,7 @@ using UnityEngine;
 /// A frontend class for showing intro text while the game generates the first level,
 /// then hiding it.
 /// </summary>
-public class IntroText : MonoBehaviour
+public partial class IntroText : MonoBehaviour
 {
 	//Because this is an init class there will be no standard Awake / Start -> Init split
 	void Start ()

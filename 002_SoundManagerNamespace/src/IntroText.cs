@@ -1,17 +1,13 @@
 using System.Collections;
 using UnityEngine;
 
-public class IntroText : MonoBehaviour
+public partial class IntroText : MonoBehaviour
 {
 	public GameObject introText;
 
 	public float TimeBeforeVisible;
 
 	public float timeBeforeDelete;
-
-	private void Start()
-	{
-	}
 
 	/// <summary>
 	/// This must be started with StartCoroutine. A direct call does nothing.

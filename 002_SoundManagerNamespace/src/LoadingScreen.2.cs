@@ -6,7 +6,7 @@ using UnityEngine;
 /// A frontend class for showing a loading screen while the game generates the first level,
 /// then hiding it.
 /// </summary>
-public class LoadingScreen : MonoBehaviour
+public partial class LoadingScreen : MonoBehaviour
 {
 
 	//Because this is an init class there will be no standard Awake / Start -> Init split

@@ -3,11 +3,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public class LoadingScreen : MonoBehaviour
+public partial class LoadingScreen : MonoBehaviour
 {
 	public Image loadingBar;
 
 	public Text progressTxt;
+
+	public GameObject loadingScreen;
 
 	private int levelToLoad;
 

@@ -3,6 +3,12 @@ using UnityEngine.SceneManagement;
 
 public class LocalDataCloudDataManager : MonoBehaviour
 {
+	public bool hasNewDataUploadJob;
+
+	public void SyncLocalDataWithCloud(System.Action<string> onFailed, System.Action<string> onSucceeded)
+	{
+	}
+
 	public void OverrideLocalDataWithCloudDataTotalPlayTime(int totalTimePlayed)
 	{
 	}

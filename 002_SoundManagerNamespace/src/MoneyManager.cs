@@ -16,8 +16,11 @@ public class MoneyManager : MonoBehaviour
 
     private CustomLevelManager customLevelManager;
 
+    public static MoneyManager Instance { get; private set; }
+
     private void Awake()
     {
+        Instance = this;
         if (PlayerPrefs.GetInt("UserCreatedLevels") == 1)
         {
             // In user-created levels an object tagged CustomLevel must exist at Awake.
@@ -65,6 +68,10 @@ public class MoneyManager : MonoBehaviour
     public void SetFundsToText()
     {
         fundsText.text = "Funds: " + funds;
+    }
+
+    public void AddMoney(int amount)
+    {
     }
 
     public IEnumerator SurvivalAutoFunds()

@@ -101,5 +101,11 @@ public class Movement : MonoBehaviour
 
 	public bool soldierInBattlefield;
 
+	public bool closeToTrenchPlayer;
+
+	public bool stopMovementDueToAttack;
+
+	public Vector2 movement;
+
 	public GameObject Trench;
 }

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
-using EZ_Pooling;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using TriInspector;
 using DG.Tweening;
-using SimpleFileBrowser;
 using UnityEngine.Networking;
 
 /// <summary>

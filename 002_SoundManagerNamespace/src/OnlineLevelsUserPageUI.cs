@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using EZ_Pooling;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using TriInspector;
 using DG.Tweening;
-using SimpleFileBrowser;
 using UnityEngine.Networking;
 
 /// <summary>

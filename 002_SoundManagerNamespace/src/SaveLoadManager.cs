@@ -39,6 +39,14 @@ public class SaveLoadManager : MonoBehaviour
 
     }
 
+    public void SaveGame()
+    {
+    }
+
+    public void SaveGame(string levelName, Action<string> onError, Action<string> onSuccess)
+    {
+    }
+
     /// <summary>
     /// When this manager is disabled, it destroys every child of TextInput_Canvas and clears the
     /// popup references that AddStructureUiManager holds.

@@ -47,6 +47,16 @@ public class ToastUI : MonoBehaviour
         Fade();
     }
 
+    public void Display()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+
     private void ResetToDefault() //Reset to default setting
     {
         _rectTransform.localScale = Vector2.one * _defaultSize;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BattleCompletionManager : MonoBehaviour
+{
+    public int bunkersDestroyed;
+}

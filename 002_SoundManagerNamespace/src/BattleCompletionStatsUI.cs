@@ -1,0 +1,7 @@
+using TMPro;
+using UnityEngine;
+
+public class BattleCompletionStatsUI : MonoBehaviour
+{
+    public TextMeshProUGUI bunkersDestroyedCountTxt;
+}

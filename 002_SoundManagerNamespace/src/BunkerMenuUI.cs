@@ -1,0 +1,4 @@
+public static class BunkerMenuUI
+{
+    public static int newBunkerLevel;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BunkerUnitUpgrades : MonoBehaviour
+{
+    public int statsLevel;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CollisionDamager : MonoBehaviour
+{
+    public int impactDamage;
+    public int health;
+    public bool inFire;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CurrencyButtons : MonoBehaviour
+{
+    public void BoostPowerCheck()
+    {
+    }
+}

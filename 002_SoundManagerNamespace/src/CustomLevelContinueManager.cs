@@ -1,0 +1,4 @@
+public static class CustomLevelContinueManager
+{
+    public static UserGeneratedLevel CurrentCustomLevel;
+}

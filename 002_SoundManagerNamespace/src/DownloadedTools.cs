@@ -1,0 +1,4 @@
+public static class DownloadedTools
+{
+    public static string[][] downloadedLevelListDataArr;
+}

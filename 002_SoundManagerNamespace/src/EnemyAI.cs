@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyAI : MonoBehaviour
+{
+    public int health;
+}

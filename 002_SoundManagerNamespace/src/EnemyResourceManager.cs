@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EnemyResourceManager : MonoBehaviour
+{
+    public int currentPop;
+    public int currentMoney;
+}

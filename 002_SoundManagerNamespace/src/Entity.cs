@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Entity : MonoBehaviour
+{
+    public void Damage(int damage)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GameSceneLoader : MonoBehaviour
+{
+    public void GoToSceneAsync(int sceneIndex)
+    {
+    }
+}

@@ -1,0 +1,4 @@
+public static class HQBarracksMenuUI
+{
+    public static int newBarrackLevel;
+}

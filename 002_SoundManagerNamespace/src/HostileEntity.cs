@@ -1,0 +1,5 @@
+public class HostileEntity
+{
+    public Health Health;
+    public BossShip Boss;
+}

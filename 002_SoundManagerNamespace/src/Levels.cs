@@ -1,0 +1,4 @@
+public static class Levels
+{
+    public const int MAX_LEVELS = 5;
+}

@@ -1,0 +1,12 @@
+public static class NavigationManager
+{
+    public static Screen currentScreen;
+
+    public static void CloseConfirmPositionMenu()
+    {
+    }
+
+    public static void CloseAccount()
+    {
+    }
+}

@@ -1,0 +1,4 @@
+public static class Options
+{
+    public static float SfxLevel = 1f;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PauseMenu : MonoBehaviour
+{
+    public Animator animator;
+}

@@ -1,0 +1,7 @@
+public static class PlayClickValidSound
+{
+    public static bool ValidEmail(string email)
+    {
+        return false;
+    }
+}

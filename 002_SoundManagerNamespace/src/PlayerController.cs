@@ -1,0 +1,4 @@
+public static class PlayerController
+{
+    public static bool aboutToLand;
+}

@@ -1,0 +1,7 @@
+public class PlayerDataHandler
+{
+    public bool IsAimingEnabled()
+    {
+        return false;
+    }
+}

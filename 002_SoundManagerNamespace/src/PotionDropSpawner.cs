@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PotionDropSpawner : MonoBehaviour
+{
+    public bool potionLifegainDrop;
+    public float timeUntilNextPotion;
+}

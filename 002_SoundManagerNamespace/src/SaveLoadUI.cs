@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SaveLoadUI : MonoBehaviour
+{
+    public void DisplaySavedLevel(string levelName)
+    {
+    }
+}

@@ -1,0 +1,4 @@
+public static class SkipSomkeLogicAndAnimations
+{
+    public static bool skipBattleLogicAndAnimations;
+}

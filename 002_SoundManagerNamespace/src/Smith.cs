@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Smith : MonoBehaviour
+{
+    public int smithLevel;
+
+    public void ChangeImageSprites(int level)
+    {
+    }
+}

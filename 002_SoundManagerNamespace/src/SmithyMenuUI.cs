@@ -1,0 +1,4 @@
+public static class SmithyMenuUI
+{
+    public static int smithyLevel;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class StructurePos : MonoBehaviour
+{
+    public int id;
+}

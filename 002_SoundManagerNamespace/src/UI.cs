@@ -1,0 +1,6 @@
+public static class UI
+{
+    public static void Ammo(int available, int max)
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UpgradableResource : MonoBehaviour
+{
+    public int resourceLevel;
+
+    public void UpgradeResource(int level)
+    {
+    }
+}

@@ -1,0 +1,12 @@
+public class UserGeneratedLevel
+{
+    public TutorialPlaying tutorialPlayingDb = new TutorialPlaying();
+
+    public class TutorialPlaying
+    {
+        public bool CheckObjectPlacedDm()
+        {
+            return false;
+        }
+    }
+}

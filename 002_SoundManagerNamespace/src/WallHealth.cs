@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class WallHealth : MonoBehaviour
+{
+    public void LoadGemCoinWalls()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections;
+using UnityEngine;
+
+public class WinLose : MonoBehaviour
+{
+    public IEnumerator CloseNewUnitGraphic()
+    {
+        yield break;
+    }
+}
