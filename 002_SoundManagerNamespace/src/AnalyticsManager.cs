@@ -3,6 +3,8 @@ using System;
 using Random=UnityEngine.Random;
 using UnityEngine.SceneManagement;
 using Debug = UnityEngine.Debug;
+using Unity.Services.Analytics;
+using Unity.Services.Core;
 
 public class AnalyticsManager : MonoBehaviour
 {
@@ -30,12 +32,10 @@ public class AnalyticsManager : MonoBehaviour
 
     private async void Start()
     {
-        
+        await UnityServices.InitializeAsync(new InitializationOptions());
+        AskForConsent();
     }
 
-    /// <summary>
-    /// Nothing shown calls this. With IsConsentGiven always false, it would always show the popup.
-    /// </summary>
     private void AskForConsent()
     {
         bool isGiven = IsConsentGiven();
@@ -48,48 +48,54 @@ public class AnalyticsManager : MonoBehaviour
         {
             // consent has been already given, hide the pop-up window
             _consentPopupWindow.SetActive(false);
+            AnalyticsService.Instance.StartDataCollection();
         }
     }
 
     // Call this function when your end user has given you the consent to collect diagnostics for analytics purposes
     public void GiveConsent()
     {
-        
+        PlayerPrefs.SetInt(_isConsentGivenKey, 1);
+        AskForConsent();
     }
 
     // Call this function when your end user has NOT given you the consent to collect diagnostics for analytics purposes
     public void DenyConsent()
     {
-        
+        PlayerPrefs.SetInt(_isConsentGivenKey, 0);
+        AnalyticsService.Instance.StopDataCollection();
+        _consentPopupWindow.SetActive(false);
     }
 
     // Call this function when your have the "Forget me" option and end user has requested his/her data to get deleted
     public void RequestDataDeletion()
     {
-        
+        PlayerPrefs.DeleteKey(_isConsentGivenKey);
+        AnalyticsService.Instance.RequestDataDeletion();
     }
 
-    /// <summary>
-    /// Always returns false, whatever consent was given.
-    /// </summary>
     public bool IsConsentGiven()
     {
-        return false;
+        return PlayerPrefs.GetInt(_isConsentGivenKey, 0) == 1;
     }
 
     public void CampaignLevelLoadedEvent()
     {
+        AnalyticsService.Instance.RecordEvent("campaignLevelLoaded");
     }
 
     public void CreativeLevelLoadedEvent()
     {
+        AnalyticsService.Instance.RecordEvent("creativeLevelLoaded");
     }
 
     public void OnlineCreativeLevelLoadedEvent()
     {
+        AnalyticsService.Instance.RecordEvent("onlineCreativeLevelLoaded");
     }
 
     public void SurvivalCreativeLevelLoadedEvent()
     {
+        AnalyticsService.Instance.RecordEvent("survivalCreativeLevelLoaded");
     }
 }

@@ -15,7 +15,9 @@ public class AnalyticsUI : MonoBehaviour
 
     private void SetUI()
     {
-        
+        bool isGiven = AnalyticsManager.Instance.IsConsentGiven();
+        _giveConsentButtonGO.SetActive(!isGiven);
+        _denyConsentButtonGO.SetActive(isGiven);
     }
 
     public void GiveConsentClicked()

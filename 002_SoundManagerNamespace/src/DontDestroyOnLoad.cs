@@ -10,13 +10,25 @@ public class DontDestroyOnLoad : MonoBehaviour
 
     void Awake()
     {
-        
+        // Only the first music object is kept; a copy from a reloaded scene removes itself.
+        foreach (DontDestroyOnLoad other in FindObjectsOfType<DontDestroyOnLoad>())
+        {
+            if (other != this && other.hasBeenCreated)
+            {
+                Destroy(gameObject);
+                return;
+            }
+        }
+
+        hasBeenCreated = true;
+        audioSource = GetComponent<AudioSource>();
+        DontDestroyOnLoad(gameObject);
     }
 
     // Start is called before the first frame update
     void Start()
     {
-        
+        UnityEngine.SceneManagement.SceneManager.activeSceneChanged += ChangedActiveScene;
     }
 
     /// <summary>
@@ -24,6 +36,9 @@ public class DontDestroyOnLoad : MonoBehaviour
     /// </summary>
     void ChangedActiveScene(UnityEngine.SceneManagement.Scene current, UnityEngine.SceneManagement.Scene next)
     {
-        
+        if (!audioSource.isPlaying)
+        {
+            audioSource.Play();
+        }
     }
 }

@@ -14,5 +14,8 @@ public class LanguageButton : MonoBehaviour
 
 	private void Start()
 	{
+		languageInt = PlayerPrefs.GetInt("Language");
+		CryllicText.gameObject.SetActive(languageInt == 1);
+		LatinText.gameObject.SetActive(languageInt != 1);
 	}
 }

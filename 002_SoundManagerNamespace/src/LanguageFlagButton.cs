@@ -12,9 +12,11 @@ public class LanguageFlagButton : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
+		image = GetComponent<Image>();
 	}
 
 	private void Start()
 	{
+		image.sprite = Flags[PlayerPrefs.GetInt("Language")];
 	}
 }

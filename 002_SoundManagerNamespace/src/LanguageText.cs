@@ -23,5 +23,25 @@ public class LanguageText : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
+		languageText = GetComponent<TextMeshProUGUI>();
+		selectedLanguage = PlayerPrefs.GetInt("Language");
+		switch (selectedLanguage)
+		{
+			case 1:
+				languageText.text = russianLanguage;
+				break;
+			case 2:
+				languageText.text = frenchLanguage;
+				break;
+			case 3:
+				languageText.text = spanishLanguage;
+				break;
+			case 4:
+				languageText.text = chineseLanguage;
+				break;
+			default:
+				languageText.text = englishLanguage;
+				break;
+		}
 	}
 }

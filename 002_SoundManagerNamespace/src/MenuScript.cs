@@ -87,7 +87,10 @@ public class MenuScript : MonoBehaviour
         keyboard = TouchScreenKeyboard.Open("", TouchScreenKeyboardType.Default);
 
         // 0 - Germany
-        PlayerPrefs.SetInt("NationsUnlocked", 1); 
+        if (PlayerPrefs.HasKey("NationsUnlocked") == false)
+        {
+            PlayerPrefs.SetInt("NationsUnlocked", 1); 
+        }
 
         backgroundMusic = GameObject.FindGameObjectWithTag("BackgroundMusic");
         audioManager = FindObjectOfType<AudioManager>();
@@ -321,6 +324,7 @@ public class MenuScript : MonoBehaviour
 
     public void UnityAnalyticsTrackerButtonClick(int sceneBuildIndex)
     {
+        PlayerPrefs.SetInt("unityAnalyticTrackerSceneName", sceneBuildIndex);
     }
 
     public void ButtonClicked(int index)

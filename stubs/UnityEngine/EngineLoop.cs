@@ -254,7 +254,7 @@ namespace UnityEngine
             }
         }
 
-        static void FlushDestroy()
+        internal static void FlushDestroy()
         {
             while (pendingDestroy.Count > 0)
             {

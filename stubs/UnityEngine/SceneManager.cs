@@ -127,6 +127,8 @@ namespace UnityEngine.SceneManagement
             active = new Scene(++nextHandle, build[index].name, index);
             EngineLoop.levelLoadTime = EngineLoop.scaledTime;
             EngineLoop.Invoke(build[index].builder);
+            // Objects destroyed while the scene loads are gone before any Start runs.
+            EngineLoop.FlushDestroy();
             EngineLoop.Invoke(activeSceneChanged, old, active);
             EngineLoop.Invoke(sceneLoaded, active, LoadSceneMode.Single);
         }

@@ -15,26 +15,32 @@ namespace DigitalRuby.SoundManagerNamespace
 
         public void PlayDeathSound(int index)
         {
+            DeathSounds[index].Play();
         }
 
         public void PlayGunSound(int index)
         {
+            GunSounds[index].Play();
         }
 
         public void PlayArtilleryExplosionSound(int index)
         {
+            ArtilleryExplosionSounds[index].Play();
         }
 
         public void PlayGrenadeExplosionSound(int index)
         {
+            GreandeExplosionSounds[index].Play();
         }
 
         public void PlayGameAndUserInterfaceSounds(int index)
         {
+            GameAndUserInterfaceSounds[index].Play();
         }
 
         public void PlayFireDeathSounds(int index)
         {
+            FireDeathSounds[index].Play();
         }
 
         public AudioSource[] DeathSounds;

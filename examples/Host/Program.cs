@@ -1,0 +1,50 @@
+// The start: plays the host's part for the scripts, presses the buttons a player would press and
+// prints what the scripts did.
+using System;
+using System.IO;
+using System.Linq;
+using TMPro;
+using Unity.Services.Analytics;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "war-game-host");
+PlayerPrefs.DeleteAll();
+Scenes.Register();
+SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine($"scene loaded: {scene.buildIndex} {scene.name}");
+
+string Shown(string name) => GameObject.Find(name) != null ? "shown" : "hidden";
+
+// First run: the menu sends the player to the consent scene.
+SceneManager.LoadScene(0);
+EngineLoop.RunFor(0.1f);
+Console.WriteLine($"consent popup {Shown("ConsentPopup")}");
+AnalyticsManager.Instance.GiveConsent();
+AnalyticsManager.Instance.CampaignLevelLoadedEvent();
+Console.WriteLine($"consent given: {AnalyticsManager.Instance.IsConsentGiven()}, popup {Shown("ConsentPopup")}, events: {string.Join(", ", AnalyticsService.Instance.RecordedEvents)}");
+
+// A release build: the menu stays.
+PlayerPrefs.SetInt("DoingBuild", 1);
+PlayerPrefs.SetInt("NationsUnlocked", 2048);
+PlayerPrefs.SetInt(GameManager.TOTAL_LEVELS_COMPLETED_STR_KEY, 7);
+SceneManager.LoadScene(0);
+EngineLoop.RunFor(0.1f);
+var menu = UnityEngine.Object.FindObjectOfType<MenuScript>();
+Console.WriteLine("campaigns unlocked: " + string.Join(" ", Scenes.Nations.Where(n => GameObject.Find(n + "CampaignButtonLocked") == null)));
+Console.WriteLine($"backdrop: map {PlayerPrefs.GetInt("BattlefieldMap")} ({PlayerPrefs.GetString("BattlefieldMapKey")}), active: {string.Join(" ", Enumerable.Range(0, 9).Where(i => GameObject.Find("Map" + i) != null))}");
+Console.WriteLine($"units in the backdrop fight: {GameObject.FindObjectsOfType<Transform>().Count(t => t.name.Contains("(Clone)"))}");
+Console.WriteLine($"menu music playing: {AudioManager.instance.music[0].isPlaying}");
+Console.WriteLine("progress: " + string.Join(", ", new[] { "british", "german", "french" }.Select(n => n + " " + GameObject.Find(n + "Progress").GetComponent<TextMeshProUGUI>().text)));
+Console.WriteLine("playable levels: " + string.Join(" ", Enumerable.Range(1, 5).Where(i => GameObject.Find("Level" + i).GetComponent<Button>().interactable)));
+
+menu.SoundButtonClicked();
+menu.MusicButtonClicked();
+Console.WriteLine($"sound {PlayerPrefs.GetInt("Sound")} ({menu.soundButtonImg.sprite.name}), music {PlayerPrefs.GetInt("Music")} ({menu.musicButtonImg.sprite.name})");
+menu.LanguageSelectionClick(0);
+Console.WriteLine($"language {PlayerPrefs.GetInt("Language")}: Cyrillic text {Shown("RussianCyrillic")}");
+
+menu.LevelButtonClicked(3);
+EngineLoop.RunFor(0.1f);
+Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music object kept: {GameObject.FindGameObjectWithTag("BackgroundMusic") != null}");
+Application.Quit();

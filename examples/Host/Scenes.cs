@@ -1,0 +1,154 @@
+// The host's part of the scenes: the build list and the objects each scene holds, wired as the
+// Inspector would wire them. The scenes themselves are not part of the scripts.
+using System;
+using System.Linq;
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    public static void Register()
+    {
+        SceneManager.RegisterScene(0, "MainMenu", () => MainMenu());
+        SceneManager.RegisterScene(1, "Level");
+        SceneManager.RegisterScene(2, "GDPR", () => Gdpr());
+    }
+
+    /// <summary>
+    /// Adds T to a new object and sets its fields before Awake runs, as a scene's saved values are.
+    /// </summary>
+    public static T Make<T>(string name, params (string field, object value)[] fields)
+        where T : Component
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        var component = go.AddComponent<T>();
+        Wire(component, fields);
+        go.SetActive(true);
+        return component;
+    }
+
+    public static T Wire<T>(T target, params (string field, object value)[] fields)
+    {
+        foreach (var (field, value) in fields)
+        {
+            Field(target.GetType(), field).SetValue(target, value);
+        }
+        return target;
+    }
+
+    public static FieldInfo Field(Type type, string name)
+    {
+        const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        for (; type != null; type = type.BaseType)
+        {
+            var field = type.GetField(name, flags);
+            if (field != null)
+            {
+                return field;
+            }
+        }
+        throw new MissingFieldException(name);
+    }
+
+    public static GameObject Tagged(string name, string tag)
+    {
+        return new GameObject(name) { tag = tag };
+    }
+
+    public static Sprite Sprite(string name)
+    {
+        return UnityEngine.Sprite.Create(new Texture2D(1, 1) { name = name }, new Rect(0, 0, 1, 1), Vector2.zero);
+    }
+
+    public static AudioSource Audio(string name)
+    {
+        var source = new GameObject(name).AddComponent<AudioSource>();
+        source.clip = AudioClip.Create(name, 2f);
+        return source;
+    }
+
+    static Button Button(GameObject go)
+    {
+        go.AddComponent<Image>();
+        return go.AddComponent<Button>();
+    }
+
+    public static TextMeshProUGUI Text(string name) => new GameObject(name).AddComponent<TextMeshProUGUI>();
+
+    public static GameObject Prefab(string name) => EngineLoop.MakePrefab(new GameObject(name));
+
+    static GameObject[] Prefabs(string name, int count) => Enumerable.Repeat(Prefab(name), count).ToArray();
+
+    public static readonly string[] Nations = { "German", "French", "Russian", "Ottoman", "AustriaHungary", "USA", "Italy", "RedArmy", "WhiteArmy" };
+
+    /// <summary>
+    /// Scene 0: the audio, the campaign choice, the settings buttons, the backdrop fight and the
+    /// campaign progress.
+    /// </summary>
+    public static MenuScript MainMenu()
+    {
+        var audio = Make<AudioManager>("AudioManager", ("music", new[] { Audio("MenuMusic") }), ("tapSfx", new[] { Audio("Tap") }));
+        audio.music.Concat(audio.tapSfx).ToList().ForEach(source => source.transform.SetParent(audio.transform));
+        var music = Tagged("BackgroundMusic", "BackgroundMusic");
+        music.AddComponent<AudioSource>().clip = AudioClip.Create("Theme", 60f);
+        music.AddComponent<DontDestroyOnLoad>();
+        Tagged("UnityAnalytics", "UnityAnalytics");
+        Tagged("UI", "UI").AddComponent<AudioSource>();
+
+        var fields = Nations.SelectMany(n =>
+        {
+            string unlocked = n + (Array.IndexOf(Nations, n) < 5 ? "CampaignButtonButtonUnlocked" : "CampaignButtonUnlocked");
+            return new[] { (unlocked, (object)new GameObject(unlocked)), (n + "CampaignButtonLocked", new GameObject(n + "CampaignButtonLocked")) };
+        }).Concat(new (string, object)[]
+        {
+            ("RussianLatinText", Text("RussianLatin")),
+            ("RussianCryllicText", Text("RussianCyrillic")),
+            ("soundButtonImg", new GameObject("SoundButton").AddComponent<Image>()),
+            ("musicButtonImg", new GameObject("MusicButton").AddComponent<Image>()),
+            ("soundAndMusicButtonSprites", new[] { Sprite("Off"), Sprite("On") }),
+        });
+        var menu = Make<MenuScript>("MenuScript", fields.ToArray());
+
+        Make<MainMenuBackgroundFightManager>("BackgroundFight",
+            ("alliedRiflemen", Prefabs("AlliedRifleman", 7)), ("alliedAssault", Prefabs("AlliedAssault", 7)),
+            ("alliedMachinegunner", Prefabs("AlliedMachinegunner", 7)), ("alliedSpecialman", Prefabs("AlliedSpecialman", 7)),
+            ("alliedVehicles", Prefabs("AlliedVehicle", 7)),
+            ("enemyRiflemen", Prefabs("EnemyRifleman", 5)), ("enemyAssault", Prefabs("EnemyAssault", 5)),
+            ("enemyMachinegunner", Prefabs("EnemyMachinegunner", 5)), ("enemySpecialman", Prefabs("EnemySpecialman", 5)),
+            ("enemyVehicles", Prefabs("EnemyVehicle", 5)),
+            ("playerSpawnPos", new GameObject("PlayerSpawn") { transform = { position = new Vector3(-40, 0, 0) } }.transform),
+            ("enemySpawnPos", new GameObject("EnemySpawn") { transform = { position = new Vector3(40, 0, 0) } }.transform),
+            ("mapTypes", Enumerable.Range(0, 9).Select(i => new GameObject("Map" + i)).ToArray()));
+
+        Make<SelectCampaignUI>("SelectCampaign", new[] { "british", "german", "french", "russian", "ottoman", "austriaHungary", "usa", "italian", "soviet", "whiteArmy" }
+            .Select(n => ("_" + n + "LevelsCompletedText", (object)Text(n + "Progress"))).ToArray());
+        Make<LevelUnlockedChecker>("LevelSelect", ("_textLevelsCompleted", Text("LevelsCompleted")), ("blackAndWhite", Sprite("Locked")),
+            ("levelButtons", Enumerable.Range(1, Levels.MAX_LEVELS).Select(i => Button(new GameObject("Level" + i))).ToArray()));
+
+        var languageText = Text("Title");
+        languageText.gameObject.SetActive(false);
+        Wire(languageText.gameObject.AddComponent<LanguageText>(), ("englishLanguage", "War"), ("russianLanguage", "Voyna"));
+        languageText.gameObject.SetActive(true);
+        Make<LanguageButton>("LanguageButton", ("CryllicText", Text("LanguageCyrillic")), ("LatinText", Text("LanguageLatin")));
+        var flag = new GameObject("LanguageFlag");
+        flag.SetActive(false);
+        flag.AddComponent<Image>();
+        Wire(flag.AddComponent<LanguageFlagButton>(), ("Flags", new[] { Sprite("EnglishFlag"), Sprite("RussianFlag") }));
+        flag.SetActive(true);
+        return menu;
+    }
+
+    /// <summary>
+    /// The consent scene: the analytics manager with its popup and the give/deny buttons.
+    /// </summary>
+    public static AnalyticsManager Gdpr()
+    {
+        var analytics = Make<AnalyticsManager>("AnalyticsManager", ("_consentPopupWindow", new GameObject("ConsentPopup")));
+        Make<AnalyticsUI>("AnalyticsUI", ("_giveConsentButtonGO", new GameObject("GiveConsent")), ("_denyConsentButtonGO", new GameObject("DenyConsent")));
+        return analytics;
+    }
+}
