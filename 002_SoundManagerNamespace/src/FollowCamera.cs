@@ -9,9 +9,14 @@ public class FollowCamera : MonoBehaviour
 
 	private void Start()
 	{
+		mainCamera = Camera.main;
 	}
 
+	/// <summary>
+	/// Only x and y follow; the object keeps its own depth.
+	/// </summary>
 	private void Update()
 	{
+		transform.position = new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, transform.position.z);
 	}
 }

@@ -1,0 +1,116 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class ScreenPiecesTests
+{
+    const float F = 1f / 60f;
+
+    static CameraController MakeCamera(float x)
+    {
+        World.Make<EventSystem>("EventSystem");
+        var controller = World.Make<CameraController>("Main Camera");
+        controller.gameObject.AddComponent<Camera>();
+        controller.tag = "MainCamera";
+        controller.transform.position = new Vector3(x, 0f, -10f);
+        return controller;
+    }
+
+    static void Pointer(float x, TouchPhase phase, bool touch)
+    {
+        if (touch)
+        {
+            Input.SetTouches(new Touch { position = new Vector2(x, 540f), phase = phase });
+        }
+        else
+        {
+            Input.mousePosition = new Vector2(x, 540f);
+            Input.SetMouseButton(0, true);
+        }
+        World.Run(F);
+    }
+
+    // Presses at one x, moves to another, lets go; returns how far the camera moved.
+    static float Drag(CameraController camera, float fromX, float toX, bool touch = false)
+    {
+        float before = camera.transform.position.x;
+        Pointer(fromX, TouchPhase.Began, touch);
+        Pointer(toX, TouchPhase.Moved, touch);
+        Input.SetMouseButton(0, false);
+        Input.SetTouches();
+        World.Run(F);
+        return camera.transform.position.x - before;
+    }
+
+    [Fact]
+    public void WindowStopsCameraDraggingWhileOpen()
+    {
+        World.Reset();
+        var camera = MakeCamera(5f);
+        var window = new GameObject("Window");
+        window.SetActive(false);
+        var button = World.Make<CloseWindowBtn>("Close", ("objectToSetInactive", window));
+
+        button.OpenBtn();
+        Assert.True(window.activeSelf);
+        Assert.Equal(0f, Drag(camera, 960f, 760f));
+
+        button.CloseBtn();
+        Assert.False(window.activeSelf);
+        Assert.True(Drag(camera, 960f, 760f) > 1f);
+    }
+
+    [Fact]
+    public void CameraPansWithDragsOnlyWhenNothingStopsIt()
+    {
+        World.Reset();
+        var editor = World.Make<CustomLevelManager>("Editor");
+        var camera = MakeCamera(5f);
+        var follower = World.Make<FollowCamera>("Weather");
+
+        Assert.Equal(3.7f, Drag(camera, 960f, 760f), 0.01f);
+        Assert.Equal(-3.7f, Drag(camera, 760f, 960f, touch: true), 0.01f);
+        Assert.Equal(camera.transform.position.x, follower.transform.position.x);
+
+        var button = World.Make<Image>("Button");
+        button.transform.position = new Vector2(960f, 540f);
+        ((RectTransform)button.transform).sizeDelta = new Vector2(400f, 400f);
+        Assert.Equal(0f, Drag(camera, 960f, 760f));
+        Object.DestroyImmediate(button.gameObject);
+
+        editor.draggingObjectBt = true;
+        Assert.Equal(0f, Drag(camera, 960f, 760f));
+        editor.draggingObjectBt = false;
+        GameManager.gameIsPaused = true;
+        try
+        {
+            Assert.Equal(0f, Drag(camera, 960f, 760f));
+        }
+        finally
+        {
+            GameManager.gameIsPaused = false;
+        }
+
+        var target = new GameObject("Left Target");
+        target.transform.position = new Vector3(2f, 0f, 0f);
+        var zone = World.Make<MoveCameraLeft>("Left Zone", ("Camera", target));
+        zone.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+        var player = new GameObject("Soldier") { tag = "Player" };
+        player.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        player.AddComponent<BoxCollider2D>();
+        World.Run(F);
+        Assert.Equal(2f, camera.transform.position.x);
+    }
+
+    [Fact]
+    public void DragPastMaxXStopsAtMaxX()
+    {
+        World.Reset();
+        var camera = MakeCamera(17f);
+        Drag(camera, 1900f, 20f);
+        Assert.Equal(camera.maxX, camera.transform.position.x);
+    }
+}
