@@ -9,6 +9,8 @@ public class ScreenPiecesTests
 {
     const float F = 1f / 60f;
 
+    static Sprite NewSprite() => Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+
     static CameraController MakeCamera(float x)
     {
         World.Make<EventSystem>("EventSystem");
@@ -61,6 +63,29 @@ public class ScreenPiecesTests
         button.CloseBtn();
         Assert.False(window.activeSelf);
         Assert.True(Drag(camera, 960f, 760f) > 1f);
+    }
+
+    [Fact]
+    public void CinematicModeHidesTheRestOfItsCanvasAndShowsItAgain()
+    {
+        World.Reset();
+        var canvas = World.Make<Canvas>("Canvas");
+        var panel = World.Make<Image>("Panel");
+        panel.transform.SetParent(canvas.transform);
+        Sprite on = NewSprite(), off = NewSprite();
+        var button = World.Make<CinematicModeBtn>("Cinematic", ("turnedOn", on), ("turnedOff", off));
+        var image = button.gameObject.AddComponent<Image>();
+        button.transform.SetParent(canvas.transform);
+        World.Run(F);
+
+        button.CinematicModeBtnClicked();
+        Assert.False(panel.gameObject.activeSelf);
+        Assert.True(button.gameObject.activeInHierarchy);
+        Assert.Same(on, image.sprite);
+
+        button.CinematicModeBtnClicked();
+        Assert.True(panel.gameObject.activeSelf);
+        Assert.Same(off, image.sprite);
     }
 
     [Fact]

@@ -20,11 +20,26 @@ public class CinematicModeBtn : MonoBehaviour
 
     private void Start()
     {
-       
+        _image = GetComponent<Image>();
+        _canvas = GetComponentInParent<Canvas>();
+        _userInterfaceElements = new RectTransform[_canvas.transform.childCount];
+        for (int i = 0; i < _userInterfaceElements.Length; i++)
+        {
+            _userInterfaceElements[i] = (RectTransform)_canvas.transform.GetChild(i);
+        }
     }
 
     public void CinematicModeBtnClicked()
     {
-        
+        _isTurnedOn = !_isTurnedOn;
+        foreach (RectTransform element in _userInterfaceElements)
+        {
+            // The element holding this button stays, so the mode can be turned off again.
+            if (!transform.IsChildOf(element))
+            {
+                element.gameObject.SetActive(!_isTurnedOn);
+            }
+        }
+        _image.sprite = _isTurnedOn ? turnedOn : turnedOff;
     }
 }
