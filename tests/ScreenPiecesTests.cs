@@ -47,6 +47,16 @@ public class ScreenPiecesTests
         return camera.transform.position.x - before;
     }
 
+    static ToastUI MakeToast()
+    {
+        var background = new GameObject("Background");
+        background.SetActive(false);
+        background.AddComponent<Image>();
+        new GameObject("Text", typeof(TextMeshProUGUI)).transform.SetParent(background.transform);
+        return World.Wire(background.AddComponent<ToastUI>(), ("_defaultSize", 1f), ("_newSize", 2f), ("_pulseDuration", 0.5f),
+            ("_endPosition", new Vector2(0f, 100f)), ("_moveDuration", 1f), ("_fadeStartDelay", 1f), ("_fadeDuration", 0.5f));
+    }
+
     [Fact]
     public void WindowStopsCameraDraggingWhileOpen()
     {
@@ -86,6 +96,50 @@ public class ScreenPiecesTests
         button.CinematicModeBtnClicked();
         Assert.True(panel.gameObject.activeSelf);
         Assert.Same(off, image.sprite);
+    }
+
+    [Fact]
+    public void ToastPointerAndTutorialStepsPlayOnUnscaledTime()
+    {
+        World.Reset();
+        Time.timeScale = 0f;
+        var toast = MakeToast();
+        var text = toast.GetComponentInChildren<TextMeshProUGUI>(true);
+        var rect = (RectTransform)toast.transform;
+
+        toast.Display();
+        World.Run(0.5f);
+        Assert.Equal(2f, rect.localScale.x, 0.05f);
+        Assert.InRange(rect.anchoredPosition.y, 50f, 90f);
+        World.Run(1.1f);
+        Assert.Equal(1f, rect.localScale.x, 0.01f);
+        Assert.Equal(100f, rect.anchoredPosition.y, 0.01f);
+        Assert.Equal(0f, toast.GetComponent<Image>().color.a, 0.01f);
+        Assert.Equal(0f, text.color.a, 0.01f);
+        toast.Hide();
+        Assert.False(toast.gameObject.activeSelf);
+
+        var pointer = World.Make<TutorialPointerDoTween>("Pointer", ("_startPositionX", 0f), ("_endPositionX", 100f), ("_duration", 0.5f));
+        World.Run(0.9f);
+        Assert.True(pointer.transform.position.x > 90f);
+        World.Run(1f);
+        Assert.True(pointer.transform.position.x < 10f);
+        World.Run(0.85f);
+        float x = pointer.transform.position.x;
+        Assert.InRange(x, 50f, 90f);
+        pointer.enabled = false;
+        World.Run(0.5f);
+        Assert.Equal(x, pointer.transform.position.x);
+
+        GameObject background = new GameObject("Background"), rifleman = new GameObject("Rifleman"), attack = new GameObject("Attack");
+        var tutorial = World.Make<TutorialManager>("Tutorial", ("_backgroundGO", background), ("_riflemanPointerGO", rifleman), ("_attackPointerGO", attack));
+        tutorial.RiflemanStepComplete();
+        Assert.False(background.activeSelf || rifleman.activeSelf);
+        rifleman.SetActive(true);
+        tutorial.RiflemanStepComplete();
+        Assert.True(rifleman.activeSelf);
+        tutorial.AttackStepComplete();
+        Assert.False(attack.activeSelf);
     }
 
     [Fact]
@@ -137,5 +191,22 @@ public class ScreenPiecesTests
         var camera = MakeCamera(17f);
         Drag(camera, 1900f, 20f);
         Assert.Equal(camera.maxX, camera.transform.position.x);
+    }
+
+    [Fact]
+    public void SecondDisplayRestartsTheToastFromTheStart()
+    {
+        World.Reset();
+        var toast = MakeToast();
+        var rect = (RectTransform)toast.transform;
+        toast.Display();
+        World.Run(0.8f);
+        float firstY = rect.anchoredPosition.y;
+
+        toast.Display();
+        World.Run(0.5f);
+        Assert.True(rect.anchoredPosition.y < firstY);
+        World.Run(0.4f);
+        Assert.Equal(1f, toast.GetComponent<Image>().color.a);
     }
 }

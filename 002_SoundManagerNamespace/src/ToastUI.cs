@@ -47,8 +47,12 @@ public class ToastUI : MonoBehaviour
         Fade();
     }
 
+    /// <summary>
+    /// Hiding first makes OnEnable run on every call, so a toast already playing starts over.
+    /// </summary>
     public void Display()
     {
+        Hide();
         gameObject.SetActive(true);
     }
 
