@@ -143,6 +143,34 @@ public class ScreenPiecesTests
     }
 
     [Fact]
+    public void SpriteAnimationAndEffectsFollowTheirSettings()
+    {
+        World.Reset();
+        Sprite[] frames = { NewSprite(), NewSprite(), NewSprite() };
+        var animation = World.Make<ImageSpriteAnimation>("Animation", ("frameRate", 4), ("imgs", frames));
+        var image = animation.gameObject.AddComponent<Image>();
+        var scale = World.Make<ScaleEffect>("Scale", ("scalingTime", 0.5f), ("scalingSpeed", 1f), ("targetScale", 3f));
+        var canvas = World.Make<Canvas>("Canvas");
+        ((RectTransform)canvas.transform).sizeDelta = new Vector2(1080f, 1920f);
+        var bar = World.Make<SetWidthElementUI>("Bar", ("parentCanvasRectTransform", canvas.transform), ("desiredScreenWidth", 0.5f));
+        var temporary = World.Make<DeactivateAfterTime>("Temporary", ("_timeToLive", 1f));
+
+        World.Run(F);
+        Assert.Equal(540f, ((RectTransform)bar.transform).sizeDelta.x);
+        World.Run(0.3f);
+        Assert.Same(frames[1], image.sprite);
+        World.Run(0.5f);
+        Assert.Same(frames[0], image.sprite);
+        Assert.Equal(1.5f, scale.transform.localScale.x, 0.02f);
+        Assert.True(temporary.gameObject.activeSelf);
+
+        animation.DontPlayAgain();
+        World.Run(0.3f);
+        Assert.Same(frames[0], image.sprite);
+        Assert.False(temporary.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void CameraPansWithDragsOnlyWhenNothingStopsIt()
     {
         World.Reset();

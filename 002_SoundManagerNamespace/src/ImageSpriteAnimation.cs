@@ -21,13 +21,22 @@ public class ImageSpriteAnimation : MonoBehaviour
 
 	private void Start()
 	{
+		image = GetComponent<Image>();
+		maxLength = imgs.Length;
+		changeImageSpeed = 1f / frameRate;
 	}
 
+	/// <summary>
+	/// A new frame every changeImageSpeed seconds since the scene loaded, wrapping after maxLength.
+	/// </summary>
 	private void Update()
 	{
+		counter = (int)(Time.timeSinceLevelLoad / changeImageSpeed) % maxLength;
+		image.sprite = imgs[counter];
 	}
 
 	public void DontPlayAgain()
 	{
+		enabled = false;
 	}
 }

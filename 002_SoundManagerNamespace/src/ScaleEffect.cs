@@ -2,7 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Holds serialized scaling settings, but Update does nothing.
+/// Scales toward targetScale at scalingSpeed per second for the first scalingTime seconds.
 /// </summary>
 public class ScaleEffect : MonoBehaviour
 {
@@ -14,5 +14,11 @@ public class ScaleEffect : MonoBehaviour
 
     void Update()
     {
+        // length is how long it has scaled so far.
+        if (length < scalingTime)
+        {
+            length += Time.deltaTime;
+            transform.localScale = Vector3.one * Mathf.MoveTowards(transform.localScale.x, targetScale, scalingSpeed * Time.deltaTime);
+        }
     }
 }
