@@ -171,6 +171,43 @@ public class ScreenPiecesTests
     }
 
     [Fact]
+    public void IntroAndLoadingScreensShowHideAndLoadTheNextLevel()
+    {
+        World.Reset();
+        bool built = false;
+        SceneManager.RegisterScene(0, "Menu");
+        SceneManager.RegisterScene(1, "Level", () => built = true);
+        var introText = new GameObject("Intro Text");
+        introText.SetActive(false);
+        var intro = World.Make<IntroText>("Intro", ("introText", introText), ("TimeBeforeVisible", 1f), ("timeBeforeDelete", 2f));
+        var bar = World.Make<Image>("Bar");
+        var progress = World.Make<Text>("Progress");
+        var screen = World.Make<LoadingScreen>("Loading Screen", ("loadingBar", bar), ("progressTxt", progress));
+        World.Wire(screen, ("loadingScreen", screen.gameObject));
+        var level = World.Make<GameManager>("GameManager", ("nextSceneLoad", 1));
+        World.Make<GameSceneLoader>("Scene Loader");
+
+        World.Run(0.5f);
+        Assert.False(introText.activeSelf);
+        World.Run(1f);
+        Assert.True(introText.activeSelf);
+        World.Run(2f);
+        Assert.True(introText == null);
+        Assert.False(screen.gameObject.activeSelf);
+        World.Run(0.6f);
+        Assert.False(intro.gameObject.activeSelf);
+
+        level.NextLevelButtonClicked();
+        Assert.True(screen.gameObject.activeSelf);
+        World.Run(2 * F);
+        Assert.InRange(bar.fillAmount, 0.1f, 0.9f);
+        Assert.Equal(Mathf.RoundToInt(bar.fillAmount * 100f) + "%", progress.text);
+        World.Run(0.1f);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.True(built);
+    }
+
+    [Fact]
     public void CameraPansWithDragsOnlyWhenNothingStopsIt()
     {
         World.Reset();

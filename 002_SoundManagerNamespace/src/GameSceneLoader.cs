@@ -2,7 +2,12 @@ using UnityEngine;
 
 public class GameSceneLoader : MonoBehaviour
 {
+    /// <summary>
+    /// The loading screen hides itself soon after the scene starts, so it is looked for among the
+    /// inactive objects too.
+    /// </summary>
     public void GoToSceneAsync(int sceneIndex)
     {
+        FindObjectOfType<LoadingScreen>(true).LoadLevel(sceneIndex);
     }
 }

@@ -11,6 +11,7 @@ public partial class IntroText : MonoBehaviour
 	//Because this is an init class there will be no standard Awake / Start -> Init split
 	void Start ()
     {
+		StartCoroutine( WaitBeforeVisible() );
 		// The intro text hides itself 4 seconds after the scene starts.
 		StartCoroutine( LoadDelay( 4f ) );
 	}

@@ -14,6 +14,10 @@ public partial class IntroText : MonoBehaviour
 	/// </summary>
 	private IEnumerator WaitBeforeVisible()
 	{
-		return null;
+		yield return new WaitForSeconds(TimeBeforeVisible);
+		introText.SetActive(true);
+		// timeBeforeDelete counts from when the text appears.
+		yield return new WaitForSeconds(timeBeforeDelete);
+		Destroy(introText);
 	}
 }

@@ -18,19 +18,38 @@ public partial class LoadingScreen : MonoBehaviour
 	/// </summary>
 	private AsyncOperation async;
 
+	/// <summary>
+	/// Each showing starts from an empty bar.
+	/// </summary>
 	private void OnEnable()
 	{
-	}
-
-	public void LoadLevel(int level)
-	{
+		loadingBar.fillAmount = 0f;
+		progressTxt.text = "0%";
 	}
 
 	/// <summary>
-	/// This is an iterator for StartCoroutine; returning null gives Unity nothing to iterate.
+	/// Shows the screen, which may have hidden itself, then loads the level behind it.
+	/// </summary>
+	public void LoadLevel(int level)
+	{
+		levelToLoad = level;
+		loadingScreen.SetActive(true);
+		StartCoroutine(Loading());
+	}
+
+	/// <summary>
+	/// This is an iterator for StartCoroutine; it runs until the scene has loaded.
 	/// </summary>
 	public IEnumerator Loading()
 	{
-		return null;
+		async = SceneManager.LoadSceneAsync(levelToLoad);
+		while (!async.isDone)
+		{
+			// Unity holds progress at 0.9 until the scene activates, so 0.9 shows as a full bar.
+			float progress = Mathf.Clamp01(async.progress / 0.9f);
+			loadingBar.fillAmount = progress;
+			progressTxt.text = Mathf.RoundToInt(progress * 100f) + "%";
+			yield return null;
+		}
 	}
 }
