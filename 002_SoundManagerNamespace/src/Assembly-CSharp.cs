@@ -15,10 +15,25 @@ public class UnitID : MonoBehaviour
 {
 	private void Awake()
 	{
+		moneyManager = FindObjectOfType<MoneyManager>();
 	}
 
 	private void Update()
 	{
+		// A unit left out of the level shows locked; otherwise the funds decide.
+		Image image = GetComponent<Image>();
+		if (!includeUnit)
+		{
+			image.sprite = lockedUnitSprite;
+		}
+		else if (moneyManager.funds < unitPrice)
+		{
+			image.sprite = cantAffordUnitSprite;
+		}
+		else
+		{
+			image.sprite = normalUnitSprite;
+		}
 	}
 
 	public void AssignID()

@@ -72,6 +72,8 @@ public class MoneyManager : MonoBehaviour
 
     public void AddMoney(int amount)
     {
+        funds += amount;
+        SetFundsToText();
     }
 
     public IEnumerator SurvivalAutoFunds()
