@@ -26,6 +26,19 @@ public partial class EnemyGameHandler : MonoBehaviour
 				AddTankToCount( comp );
 			}
 		}
+
+		//Spawn each included soldier type at this object's x, inside its collider's height
+		_spawnPositionX = transform.position.x;
+		Bounds bounds = GetComponent<Collider2D>().bounds;
+		maxY = bounds.max.y;
+		minY = bounds.min.y;
+		for( int i = 0; i < enemySoldiers.Length; i++ )
+		{
+			if( includeSoldier[i] )
+			{
+				StartCoroutine( SpawnEnemySoldier( enemySoldiers[i], spawnRate[i], soldiersToSpawnPerWaveMin[i], soldiersToSpawnPerWaveMax[i], timeBeforeFirstSpawn[i], maxY, minY ) );
+			}
+		}
 	}
 
 	void OnEnable()

@@ -30,7 +30,18 @@ public partial class EnemyGameHandler : MonoBehaviour
     /// </summary>
     IEnumerator SpawnEnemySoldier(GameObject soldierToSpawn, float spawnRate, int soldiersToSpawnMin, int soldiersToSpawnMax, float timeBeforeFirstSpawn, float maxY, float minY)
     {
-       yield break;
+        yield return new WaitForSeconds(timeBeforeFirstSpawn);
+        while (true)
+        {
+            // Random.Range excludes its int maximum, so + 1 lets a wave reach soldiersToSpawnMax.
+            int count = Random.Range(soldiersToSpawnMin, soldiersToSpawnMax + 1);
+            for (int i = 0; i < count; i++)
+            {
+                Vector3 position = new Vector3(_spawnPositionX, Random.Range(minY, maxY), 0f);
+                AddTankToCount(Instantiate(soldierToSpawn, position, Quaternion.identity).GetComponent<Health>());
+            }
+            yield return new WaitForSeconds(spawnRate);
+        }
     }
 
 }
