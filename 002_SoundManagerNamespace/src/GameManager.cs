@@ -52,6 +52,10 @@ public class GameManager : MonoBehaviour
 
     private void Awake()
     {
+        // A new level starts neither won nor lost.
+        IsWon = false;
+        IsLost = false;
+
         // Only bunker clones spawned into custom levels get parented and tracked; every other
         // GameManager skips this block. Throws if no object is tagged LevelParent.
         if (this.gameObject.name == "EnemyBunker Full Health(Clone)")
@@ -247,10 +251,30 @@ public class GameManager : MonoBehaviour
 
     public static void OnBossDeath(HostileEntity entity, object killer)
     {
+        OnEnemyDeath(entity);
     }
 
+    /// <summary>
+    /// Shows the next-level menu, raises the completed-levels total to this level's build index
+    /// and shows the unit this level unlocks, if any.
+    /// </summary>
     public static void Win()
     {
+        IsWon = true;
+        GameManager gameManager = FindObjectOfType<GameManager>();
+        gameManager.nextLevelMenu.SetActive(true);
+
+        int level = SceneManager.GetActiveScene().buildIndex;
+        if (level > PlayerPrefs.GetInt(TOTAL_LEVELS_COMPLETED_STR_KEY))
+        {
+            PlayerPrefs.SetInt(TOTAL_LEVELS_COMPLETED_STR_KEY, level);
+        }
+
+        if (gameManager.unlockNewUnit)
+        {
+            gameManager.unlockedUnitUI.SetActive(true);
+            gameManager.unlockedUnitButton.SetActive(true);
+        }
     }
 
     public int GetCurrentZone()

@@ -155,10 +155,11 @@ public partial class Health : MonoBehaviour
         if( CompareTag( "Enemy" ) )
         {
             entity = new EnemyShip();
+            entity.Health = this;
 
-            // Front line enemies report to OnBossDeath and never raise OnEnemyDeath, so
-            // EnemyGameHandler never removes them from its count.
-            if( GetComponent<EnemyTankShooting>().FrontLine )
+            // Front line enemies report to OnBossDeath, which passes them on to OnEnemyDeath.
+            EnemyTankShooting tankShooting = GetComponent<EnemyTankShooting>();
+            if( tankShooting && tankShooting.FrontLine )
             {
                 GameManager.OnBossDeath( entity, null );
                 yield break;

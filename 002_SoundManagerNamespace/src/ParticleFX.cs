@@ -10,11 +10,19 @@ public static class ParticleFX
         return (int)type;
     }
 
+    /// <summary>
+    /// The effects of one FXType, made by the scene; GetNext hands them out in turn.
+    /// </summary>
     public class Pool
     {
+        public List<ParticleSystem> Items = new List<ParticleSystem>();
+        int _next;
+
         public ParticleSystem GetNext()
         {
-            return null;
+            ParticleSystem item = Items[_next];
+            _next = (_next + 1) % Items.Count;
+            return item;
         }
     }
 }
