@@ -19,12 +19,33 @@ public class EnemyCollisionWin : MonoBehaviour
 
     private void Awake()
     {
-       
+        audioSource = GetComponent<AudioSource>();
     }
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        
+        if (!collision.CompareTag("Enemy") || firstEnemyCrossed)
+        {
+            return;
+        }
+        firstEnemyCrossed = true;
+        GameManager.IsLost = true;
+
+        // An online level shows its own pause menu, which tells the player the level was lost.
+        if (OnlineCreativeMode.instance.isPlayingCreativeMode)
+        {
+            pauseMenuOnlineCreative.SetActive(true);
+        }
+        else
+        {
+            LostGameMenu.SetActive(true);
+        }
+
+        if (!playMusicOnce)
+        {
+            playMusicOnce = true;
+            audioSource.Play();
+        }
     }
 
 
