@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class OnlineCreativeMode : MonoBehaviour
 {
@@ -10,7 +11,13 @@ public class OnlineCreativeMode : MonoBehaviour
         instance = this;
     }
 
+    /// <summary>
+    /// Unpauses and loads the online level's scene again.
+    /// </summary>
     public void RestartCurrentLevel()
     {
+        Time.timeScale = 1f;
+        GameManager.gameIsPaused = false;
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 }
