@@ -84,12 +84,51 @@ public class BattleStatistics : MonoBehaviour
 
     private void Start()
     {
+        // Each battle counts from zero.
+        _moneySpent = 0;
+        _unitsKilled = new int[26];
+        _unitsLost = new int[26];
+        _dateStartTime = DateTime.Now;
+    }
 
+    /// <summary>
+    /// Counts a unit's death in this battle and in GameStatistics' saved totals: an enemy's as a
+    /// kill, any other unit's as a loss. unitType is the unit's row (Health.attackMenuSoldierValue);
+    /// GameStatistics counts rows 4 and up as vehicles.
+    /// </summary>
+    public static void CountDeath(bool killed, int unitType)
+    {
+        (killed ? _unitsKilled : _unitsLost)[unitType]++;
+        GameStatistics.SaveUnitInfo((killed ? GameStatistics.KilledSaveKeys : GameStatistics.LostSaveKeys)[Math.Min(unitType, 4)]);
     }
 
     public void DisplayStatistics()
     {
-        
+        ShowStatistics(unitNamesTranslated, _unitsKilled, _unitsLost, _moneySpent, DateTime.Now - _dateStartTime,
+            unitsTextUI, unitsKilledTextUI, unitsLostTextUI, moneySpentTextUI, timePlayedTextUI);
+    }
+
+    /// <summary>
+    /// One line per unit type with a kill or a loss: its name in the chosen language (PlayerPrefs
+    /// "Language", 0 English, 1 Swedish), its kills and its losses; then the money and time.
+    /// GameStatistics shows its totals through this too.
+    /// </summary>
+    public static void ShowStatistics(string[,] names, int[] killed, int[] lost, int moneySpent, TimeSpan timePlayed,
+        TextMeshProUGUI unitsText, TextMeshProUGUI killedText, TextMeshProUGUI lostText, TextMeshProUGUI moneyText, TextMeshProUGUI timeText)
+    {
+        int language = PlayerPrefs.GetInt("Language");
+        unitsText.text = killedText.text = lostText.text = "";
+        for (int i = 0; i < killed.Length; i++)
+        {
+            if (killed[i] + lost[i] > 0)
+            {
+                unitsText.text += names[i, language] + "\n";
+                killedText.text += killed[i] + "\n";
+                lostText.text += lost[i] + "\n";
+            }
+        }
+        moneyText.text = moneySpent.ToString();
+        timeText.text = timePlayed.ToString(@"hh\:mm\:ss");
     }
 
 

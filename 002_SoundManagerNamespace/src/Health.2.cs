@@ -151,6 +151,9 @@ public partial class Health : MonoBehaviour
 		//Invoke unity events first, non-enemies don't want to bee deleted before we (self) check our tag below
 		OnDeath.Invoke();
 
+		//Count the death: an enemy's as a kill, any other unit's as a loss
+		BattleStatistics.CountDeath( CompareTag( "Enemy" ), attackMenuSoldierValue );
+
 		HostileEntity entity = null;
         if( CompareTag( "Enemy" ) )
         {
@@ -172,6 +175,9 @@ public partial class Health : MonoBehaviour
 			entity.Boss = new BossShip();
 			GameManager.CurrentNode.DoCut( 1 );
 		}
+
+		//Only enemies are reported, the listeners read entity.Health
+		if( entity == null ) { yield break; }
 
 		GameManager.OnEnemyDeath( entity );
     }
