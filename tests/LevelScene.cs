@@ -1,0 +1,184 @@
+// Builds a campaign level's objects (scene 1) as the scene holds them, through the game's classes only.
+using System;
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Level
+{
+    public GameManager GameManager;
+    public OnlineCreativeMode Online;
+    public MoneyManager Money;
+    public UnitID Rifleman, Expensive, Locked;
+    public EnemyGameHandler Enemies;
+    public Health[] StartEnemies;
+    public Health Soldier;
+    public EnemyCollisionWin Line;
+    public ParticleSystem DeathEffect;
+    public BattleStatistics Battle;
+    public GameStatistics Totals;
+}
+
+public static class LevelScene
+{
+    public static Level Build()
+    {
+        var level = new Level();
+        level.GameManager = Add<GameManager>("GameManager", g =>
+        {
+            g.pauseMenu = Hidden("Pause Menu");
+            g.pauseMenu.AddComponent<PauseMenu>().animator = g.pauseMenu.AddComponent<Animator>();
+            g.nextLevelMenu = Hidden("Next Level Menu");
+            g.unlockNewUnit = true;
+            g.unlockedUnitUI = Hidden("New Unit");
+            g.unlockedUnitButton = Hidden("New Unit Button");
+            g.nextSceneLoad = 2;
+            g.SoundButton = new GameObject("Sound Button").AddComponent<Image>();
+            g.soundButtonNormal = NewSprite();
+            g.soundButtonMuted = NewSprite();
+        });
+        level.GameManager.gameObject.AddComponent<WinLose>();
+        level.Online = Add<OnlineCreativeMode>("OnlineCreativeMode");
+        Add<GameSceneLoader>("GameSceneLoader");
+        level.Money = MoneyManager();
+        level.Rifleman = UnitButton("Rifleman Button", 15, true);
+        level.Expensive = UnitButton("Tank Button", 100, true);
+        level.Locked = UnitButton("Gas Button", 5, false);
+
+        // The pooled death effect that DeathFade swaps in for its own.
+        level.DeathEffect = new GameObject("Enemy Death FX").AddComponent<ParticleSystem>();
+        level.DeathEffect.gameObject.SetActive(false);
+        ParticleFX.Pools.Clear();
+        ParticleFX.Pools.Add(new ParticleFX.Pool());
+        ParticleFX.Pools[0].Items.Add(level.DeathEffect);
+
+        level.Enemies = Add<EnemyGameHandler>("EnemyGameHandler", h =>
+        {
+            h.transform.position = new Vector3(12f, 0f, 0f);
+            h.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1f, 4f);
+            h.enemySoldiers = new[] { Prefab(Unit("Rifleman", "Enemy", 0, typeof(DeathFade))), Prefab(Unit("Tank", "Enemy", 4, typeof(DeathFireFade))) };
+            h.unitsName = new[] { "Infantry", "Light Tank" };
+            h.includeSoldier = new[] { true, false };
+            h.timeBeforeFirstSpawn = new[] { 3, 2 };
+            h.spawnRate = new[] { 6f, 3f };
+            h.soldiersToSpawnPerWaveMin = new[] { 2, 1 };
+            h.soldiersToSpawnPerWaveMax = new[] { 3, 1 };
+        });
+        level.StartEnemies = new[]
+        {
+            Place(Unit("Rifleman", "Enemy", 0, typeof(DeathFade)), 8f),
+            Place(Unit("Tank", "Enemy", 4, typeof(DeathFireFade)), 9f),
+            Place(Unit("Gas Bomb", "Enemy", 3, typeof(GasDeathFade)), 10f),
+        };
+        level.Soldier = Place(Unit("Soldier", "Player", 0, null), -8f);
+
+        level.Line = Add<EnemyCollisionWin>("Defended Line", l =>
+        {
+            l.transform.position = new Vector3(-10f, 0f, 0f);
+            var box = l.gameObject.AddComponent<BoxCollider2D>();
+            box.isTrigger = true;
+            box.size = new Vector2(1f, 10f);
+            var audio = l.gameObject.AddComponent<AudioSource>();
+            audio.playOnAwake = false;
+            audio.clip = AudioClip.Create("Lost", 2f);
+            l.LostGameMenu = Hidden("Lost Menu");
+            l.pauseMenuOnlineCreative = Hidden("Pause Menu Online Creative");
+        });
+        level.Battle = Add<BattleStatistics>("BattleStatistics", b => SetTexts(b));
+        level.Totals = Add<GameStatistics>("GameStatistics", t =>
+        {
+            SetTexts(t);
+            t.statisticsPanel = Hidden("Statistics Panel");
+        });
+        return level;
+    }
+
+    public static MoneyManager MoneyManager() => Add<MoneyManager>("MoneyManager", m =>
+    {
+        m.fundsRate = 10;
+        m.fundsRepeat = 5f;
+        m.fundsText = new GameObject("Funds Text").AddComponent<Text>();
+    });
+
+    public static UnitID UnitButton(string name, int price, bool included) => Add<UnitID>(name, u =>
+    {
+        u.gameObject.AddComponent<Image>();
+        u.unitPrice = price;
+        u.includeUnit = included;
+        u.normalUnitSprite = NewSprite();
+        u.cantAffordUnitSprite = NewSprite();
+        u.lockedUnitSprite = NewSprite();
+    });
+
+    /// <summary>
+    /// A unit with 100 health, a body and the effect child that Health's IFrames switch on.
+    /// </summary>
+    static GameObject Unit(string name, string tag, int unitType, Type deathFade)
+    {
+        var go = Hidden(name);
+        go.tag = tag;
+        new GameObject("Smoke", typeof(ParticleSystem)).transform.SetParent(go.transform);
+        var health = go.AddComponent<Health>();
+        health.attackMenuSoldierValue = unitType;
+        Set(health, "_maxHealth", 100f);
+        if (tag == "Enemy")
+        {
+            go.AddComponent<EnemyAILogic>();
+        }
+        go.AddComponent<BoxCollider2D>();
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        if (deathFade == typeof(DeathFade))
+        {
+            Set(go.AddComponent<DeathFade>(), "_deathParticle", go.GetComponentInChildren<ParticleSystem>(true));
+        }
+        else if (deathFade != null)
+        {
+            go.AddComponent(deathFade);
+        }
+        return go;
+    }
+
+    static GameObject Prefab(GameObject go)
+    {
+        EngineLoop.MakePrefab(go);
+        go.SetActive(true);
+        return go;
+    }
+
+    static Health Place(GameObject go, float x)
+    {
+        go.transform.position = new Vector3(x, 0f, 0f);
+        go.SetActive(true);
+        return go.GetComponent<Health>();
+    }
+
+    static void SetTexts(Component c)
+    {
+        foreach (var field in new[] { "unitsTextUI", "unitsKilledTextUI", "unitsLostTextUI", "moneySpentTextUI", "timePlayedTextUI" })
+        {
+            Set(c, field, new GameObject(field).AddComponent<TextMeshProUGUI>());
+        }
+    }
+
+    static T Add<T>(string name, Action<T> setup = null) where T : Component
+    {
+        var go = Hidden(name);
+        var component = go.AddComponent<T>();
+        setup?.Invoke(component);
+        go.SetActive(true);
+        return component;
+    }
+
+    static GameObject Hidden(string name)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    static Sprite NewSprite() => Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), Vector2.zero);
+
+    static void Set(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+}

@@ -1,0 +1,250 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class LevelTests
+{
+    static Level Load(bool keepSavedPrefs = false)
+    {
+        World.Reset();
+        if (keepSavedPrefs)
+        {
+            PlayerPrefs.Reload();
+        }
+        Level level = null;
+        SceneManager.RegisterScene(1, "Level 1", () => level = LevelScene.Build());
+        SceneManager.LoadScene(1);
+        World.Run(0.1f);
+        return level;
+    }
+
+    // The hit that takes health to 0 is checked on the next hit, as under steady fire.
+    static void Kill(params Health[] units)
+    {
+        foreach (var unit in units)
+        {
+            unit.TakeDamage(1000f, true, true);
+            unit.TakeDamage(1f, true, true);
+        }
+    }
+
+    static Health[] Spawned(string name) => Object.FindObjectsOfType<Health>().Where(h => h.name == name + "(Clone)").ToArray();
+
+    static void NoErrors() => Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Exception") || m.StartsWith("Error"));
+
+    [Fact]
+    public void FundsArePaidAtOnceThenEveryRepeatAndAddMoneyShows()
+    {
+        var money = Load().Money;
+        Assert.Equal("Funds: 10", money.fundsText.text);
+
+        World.Run(5f);
+        Assert.Equal("Funds: 20", money.fundsText.text);
+
+        money.AddMoney(7);
+        Assert.Equal("Funds: 27", money.fundsText.text);
+    }
+
+    [Fact]
+    public void UserLevelFundsStayAtStartMoneyUntilTheLevelStarts()
+    {
+        World.Reset();
+        PlayerPrefs.SetInt("UserCreatedLevels", 1);
+        var custom = World.Make<CustomLevelManager>("Custom Level", ("startMoney", 40));
+        custom.tag = "CustomLevel";
+        var money = LevelScene.MoneyManager();
+
+        World.Run(6f);
+        Assert.Equal("Funds: 40", money.fundsText.text);
+
+        custom.levelStarted = true;
+        World.Run(5f);
+        Assert.Equal("Funds: 50", money.fundsText.text);
+    }
+
+    [Fact]
+    public void UnitButtonsShowNormalCantAffordOrLocked()
+    {
+        var level = Load();
+        Sprite Shown(UnitID button) => button.GetComponent<Image>().sprite;
+        Assert.Same(level.Rifleman.cantAffordUnitSprite, Shown(level.Rifleman));
+        Assert.Same(level.Locked.lockedUnitSprite, Shown(level.Locked));
+
+        World.Run(5f);
+        Assert.Same(level.Rifleman.normalUnitSprite, Shown(level.Rifleman));
+        Assert.Same(level.Locked.lockedUnitSprite, Shown(level.Locked));
+
+        level.Locked.includeUnit = true;
+        World.Run(0.1f);
+        Assert.Same(level.Locked.normalUnitSprite, Shown(level.Locked));
+    }
+
+    [Fact]
+    public void FundsBelowThePriceKeepTheButtonCantAfford()
+    {
+        var level = Load();
+        World.Run(20f);
+        Assert.Same(level.Expensive.cantAffordUnitSprite, level.Expensive.GetComponent<Image>().sprite);
+    }
+
+    [Fact]
+    public void IncludedTypesSpawnInWavesInsideTheBoundsAndEveryEnemyIsCounted()
+    {
+        var level = Load();
+        World.Run(2.8f);
+        Assert.Empty(Spawned("Rifleman"));
+
+        World.Run(0.2f);
+        var first = Spawned("Rifleman");
+        Assert.InRange(first.Length, 2, 3);
+        Assert.All(first, h => Assert.Equal(12f, h.transform.position.x));
+        Assert.All(first, h => Assert.InRange(h.transform.position.y, -2f, 2f));
+
+        World.Run(6f);
+        var all = Spawned("Rifleman");
+        Assert.InRange(all.Length - first.Length, 2, 3);
+        Assert.Empty(Spawned("Tank"));
+
+        Kill(level.StartEnemies);
+        Kill(all.Skip(1).ToArray());
+        World.Run(2.1f);
+        Assert.False(GameManager.IsWon);
+
+        Kill(all[0]);
+        World.Run(2.1f);
+        Assert.True(GameManager.IsWon);
+    }
+
+    [Fact]
+    public void AnEnemyNotYetDeadIsNotRemovedFromTheCount()
+    {
+        var level = Load();
+        Kill(level.StartEnemies[0], level.StartEnemies[1]);
+        World.Run(2.1f);
+
+        GameManager.OnEnemyDeath(new EnemyShip { Health = level.StartEnemies[2] });
+        Assert.False(GameManager.IsWon);
+        Assert.False(level.GameManager.nextLevelMenu.activeSelf);
+    }
+
+    [Fact]
+    public void KillingEveryEnemyWinsStoresTheLevelAndShowsTheNewUnit()
+    {
+        var level = Load();
+        var gameManager = level.GameManager;
+        Kill(level.StartEnemies);
+        Assert.True(EngineLoop.RunUntil(() => level.DeathEffect.gameObject.activeSelf, 2.1f));
+        World.Run(2.1f);
+
+        Assert.True(GameManager.IsWon);
+        Assert.True(gameManager.nextLevelMenu.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt(GameManager.TOTAL_LEVELS_COMPLETED_STR_KEY));
+        Assert.True(gameManager.unlockedUnitUI.activeSelf && gameManager.unlockedUnitButton.activeSelf);
+
+        gameManager.UnlockedUnitButtonClick();
+        World.Run(0.1f);
+        Assert.False(gameManager.unlockedUnitUI.activeSelf || gameManager.unlockedUnitButton.activeSelf);
+
+        // The fades end by hiding each enemy; the wave due at 3 s arrives idle.
+        World.Run(1.3f);
+        Assert.All(level.StartEnemies, e => Assert.False(e.gameObject.activeSelf));
+        var late = Spawned("Rifleman");
+        Assert.NotEmpty(late);
+        Assert.All(late, e => Assert.True(e.GetComponent<EnemyAILogic>().IsIdle));
+        NoErrors();
+    }
+
+    [Fact]
+    public void TheFirstEnemyAtTheLineLosesAndPlaysTheSoundOnce()
+    {
+        var level = Load();
+        var sound = level.Line.GetComponent<AudioSource>();
+        level.StartEnemies[0].transform.position = level.Line.transform.position;
+        World.Run(0.1f);
+        Assert.True(GameManager.IsLost);
+        Assert.True(level.Line.LostGameMenu.activeSelf);
+        Assert.True(sound.isPlaying);
+
+        World.Run(2.5f);
+        level.Line.LostGameMenu.SetActive(false);
+        level.StartEnemies[1].transform.position = level.Line.transform.position;
+        World.Run(0.1f);
+        Assert.False(sound.isPlaying);
+        Assert.False(level.Line.LostGameMenu.activeSelf);
+    }
+
+    [Fact]
+    public void PauseFreezesAndResumeMuteAndRestartDoWhatTheySay()
+    {
+        var level = Load();
+        var gameManager = level.GameManager;
+        var menuAnimator = gameManager.pauseMenu.GetComponent<PauseMenu>().animator;
+        gameManager.PauseButtonClicked();
+        World.Run(6f);
+        Assert.True(gameManager.pauseMenu.activeSelf && GameManager.gameIsPaused);
+        Assert.Equal("Funds: 10", level.Money.fundsText.text);
+
+        gameManager.ResumeButtonClicked();
+        World.Run(5f);
+        Assert.False(gameManager.pauseMenu.activeSelf);
+        Assert.Equal("Funds: 20", level.Money.fundsText.text);
+        gameManager.PauseButtonClicked();
+        Assert.False(menuAnimator.GetBool("hide"));
+
+        gameManager.SoundButtonClicked();
+        Assert.Equal(0f, AudioListener.volume);
+        Assert.Same(gameManager.soundButtonMuted, gameManager.SoundButton.sprite);
+        gameManager.SoundButtonClicked();
+        Assert.Equal(1f, AudioListener.volume);
+
+        gameManager.RestartButtonClicked();
+        Assert.True(gameManager == null);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(GameManager.gameIsPaused);
+    }
+
+    [Fact]
+    public void RestartInAnOnlineLevelGoesThroughOnlineCreativeMode()
+    {
+        var level = Load();
+        level.Online.isPlayingCreativeMode = true;
+        level.GameManager.PauseButtonClicked();
+
+        level.GameManager.RestartButtonClicked();
+        Assert.True(level.GameManager == null);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(GameManager.gameIsPaused);
+    }
+
+    [Fact]
+    public void StatisticsCountKillsLossesAndTimeAndTotalsCarryToTheNextLevel()
+    {
+        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        var level = Load();
+        PlayerPrefs.SetInt("Language", 1);
+        Kill(level.StartEnemies[0], level.StartEnemies[1], level.Soldier);
+        World.Run(2.9f);
+
+        level.Battle.DisplayStatistics();
+        Assert.Equal("Lufttransport\nKrypskyttar\n", level.Battle.unitsTextUI.text);
+        Assert.Equal("1\n1\n", level.Battle.unitsKilledTextUI.text);
+        Assert.Equal("1\n0\n", level.Battle.unitsLostTextUI.text);
+        NoErrors();
+
+        EngineLoop.Broadcast("OnApplicationPause", true);
+        level = Load(keepSavedPrefs: true);
+        Kill(level.StartEnemies[0]);
+        World.Run(2.1f);
+
+        level.Totals.DisplayStatistics();
+        Assert.True(level.Totals.statisticsPanel.activeSelf);
+        Assert.Equal("Gevärsskyttar\nFordon\n", level.Totals.unitsTextUI.text);
+        Assert.Equal("2\n1\n", level.Totals.unitsKilledTextUI.text);
+        Assert.Equal("1\n0\n", level.Totals.unitsLostTextUI.text);
+        Assert.Equal("00:00:05", level.Totals.timePlayedTextUI.text);
+        NoErrors();
+    }
+}
