@@ -151,14 +151,18 @@ public partial class Health : MonoBehaviour
 		//Invoke unity events first, non-enemies don't want to bee deleted before we (self) check our tag below
 		OnDeath.Invoke();
 
+		//Count the death: an enemy's as a kill, any other unit's as a loss
+		BattleStatistics.CountDeath( CompareTag( "Enemy" ), attackMenuSoldierValue );
+
 		HostileEntity entity = null;
         if( CompareTag( "Enemy" ) )
         {
             entity = new EnemyShip();
+            entity.Health = this;
 
-            // Front line enemies report to OnBossDeath and never raise OnEnemyDeath, so
-            // EnemyGameHandler never removes them from its count.
-            if( GetComponent<EnemyTankShooting>().FrontLine )
+            // Front line enemies report to OnBossDeath, which passes them on to OnEnemyDeath.
+            EnemyTankShooting tankShooting = GetComponent<EnemyTankShooting>();
+            if( tankShooting && tankShooting.FrontLine )
             {
                 GameManager.OnBossDeath( entity, null );
                 yield break;
@@ -171,6 +175,9 @@ public partial class Health : MonoBehaviour
 			entity.Boss = new BossShip();
 			GameManager.CurrentNode.DoCut( 1 );
 		}
+
+		//Only enemies are reported, the listeners read entity.Health
+		if( entity == null ) { yield break; }
 
 		GameManager.OnEnemyDeath( entity );
     }
