@@ -47,4 +47,12 @@ Console.WriteLine($"language {PlayerPrefs.GetInt("Language")}: Cyrillic text {Sh
 menu.LevelButtonClicked(3);
 EngineLoop.RunFor(0.1f);
 Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music object kept: {GameObject.FindGameObjectWithTag("BackgroundMusic") != null}");
+
+// The campaign level: funds come in and the enemy waves arrive.
+var money = UnityEngine.Object.FindObjectOfType<MoneyManager>();
+for (int second = 0; second < 12 && !GameManager.IsWon && !GameManager.IsLost; second += 4)
+{
+    EngineLoop.RunFor(4f);
+    Console.WriteLine($"{money.fundsText.text}, enemies spawned: {UnityEngine.Object.FindObjectsOfType<Health>().Count(h => h.name.EndsWith("(Clone)"))}");
+}
 Application.Quit();

@@ -13,7 +13,7 @@ public static class Scenes
     public static void Register()
     {
         SceneManager.RegisterScene(0, "MainMenu", () => MainMenu());
-        SceneManager.RegisterScene(1, "Level");
+        SceneManager.RegisterScene(1, "Level", () => LevelScene.Build());
         SceneManager.RegisterScene(2, "GDPR", () => Gdpr());
     }
 

@@ -1,6 +1,5 @@
 // Builds a campaign level's objects (scene 1) as the scene holds them, through the game's classes only.
 using System;
-using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -177,8 +176,7 @@ public static class LevelScene
         return go;
     }
 
-    static Sprite NewSprite() => Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), Vector2.zero);
+    static Sprite NewSprite() => Scenes.Sprite("");
 
-    static void Set(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    static void Set(object target, string field, object value) => Scenes.Wire(target, (field, value));
 }
