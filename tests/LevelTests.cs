@@ -21,13 +21,11 @@ public class LevelTests
         return level;
     }
 
-    // The hit that takes health to 0 is checked on the next hit, as under steady fire.
     static void Kill(params Health[] units)
     {
         foreach (var unit in units)
         {
             unit.TakeDamage(1000f, true, true);
-            unit.TakeDamage(1f, true, true);
         }
     }
 
@@ -100,7 +98,8 @@ public class LevelTests
         World.Run(0.2f);
         var first = Spawned("Rifleman");
         Assert.InRange(first.Length, 2, 3);
-        Assert.All(first, h => Assert.Equal(12f, h.transform.position.x));
+        // Spawned at the handler's x, they have begun walking toward the player.
+        Assert.All(first, h => Assert.InRange(h.transform.position.x, 11.8f, 12f));
         Assert.All(first, h => Assert.InRange(h.transform.position.y, -2f, 2f));
 
         World.Run(6f);

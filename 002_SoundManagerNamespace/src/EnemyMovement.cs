@@ -21,19 +21,28 @@ public class EnemyMovement : MonoBehaviour
 
     void Awake()
     {
-        
+        myAnimator = GetComponent<Animator>();
+        shootingScript = GetComponent<EnemyShooting>();
+        mortarShootingScript = GetComponent<MortarShooting>();
+        flameThrowerShootingScript = GetComponent<FlamethrowerShootingEnemy>();
     }
 
     // Start is called before the first frame update
     void Start()
     {
-        
+        moveSpeed = Random.Range(minMoveSpeed, maxMoveSpeed);
     }
 
     // Update is called once per frame
     void Update()
     {
-        
+        bool attacking = (shootingScript != null && shootingScript.isShooting) || (mortarShootingScript != null && mortarShootingScript.isShooting) || (flameThrowerShootingScript != null && flameThrowerShootingScript.isShooting);
+        if (insideTrench || attacking || myAnimator.GetBool("isDead"))
+        {
+            return;
+        }
+        // Enemies walk left, toward the player's side.
+        transform.position += Vector3.left * moveSpeed * Time.deltaTime;
     }
 
     /// <summary>
@@ -41,6 +50,9 @@ public class EnemyMovement : MonoBehaviour
     /// </summary>
     void OnTriggerEnter2D(Collider2D other)
     {
-       
+        if (other.name.Contains("Trench"))
+        {
+            insideTrench = true;
+        }
     }
 }

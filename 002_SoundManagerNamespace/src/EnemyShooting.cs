@@ -33,26 +33,37 @@ public class EnemyShooting : MonoBehaviour
     public int audioclipIndexNumber;
     bool closeToTrenchEnemy;
 
+    Health target;
+
     void Awake()
     {
-        
+        myAnimator = GetComponent<Animator>();
+        audioManager = FindObjectOfType<DigitalRuby.SoundManagerNamespace.AudioManager>();
     }
 
     // Start is called before the first frame update
     void Start()
     {
-        
+        shootDist = Random.Range(minShootDist, maxShootDist);
     }
 
     // Update is called once per frame
     void Update()
     {
-        
+        // A living player unit to the left within shootDist stops the enemy and is fired at.
+        target = myAnimator.GetBool("isDead") ? null : Health.Target(shootOffset.position, Vector2.left, shootDist, LayerMask.GetMask("Player"));
+        isShooting = target != null;
+        if (isShooting && Time.time > nextFire)
+        {
+            nextFire = Time.time + 1f / fireRate;
+            Shoot();
+        }
     }
 
     void Shoot()
     {
-        
+        myAnimator.Play("Base Layer.ShootEnemy", 0, 0.25f);
+        target.TakeDamage(damage);
     }
 
     /// <summary>
@@ -60,7 +71,8 @@ public class EnemyShooting : MonoBehaviour
     /// </summary>
     public void BulletPS()
     {
-        
+        bulletPS.Play();
+        audioManager.PlayGunSound(audioclipIndexNumber);
     }
 
     /// <summary>
@@ -68,7 +80,7 @@ public class EnemyShooting : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        
+        isShooting = false;
     }
 
     void OnTriggerEnter2D(Collider2D collision)

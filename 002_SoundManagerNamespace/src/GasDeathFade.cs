@@ -18,16 +18,39 @@ public partial class GasDeathFade : MonoBehaviour
 	/// </summary>
 	private AudioManager audioManager;
 
+	/// <summary>
+	/// A gas body fades out at once; a live unit carrying this waits for its death instead.
+	/// </summary>
 	private void Start()
 	{
+		this.spriteRenderer = base.GetComponent<SpriteRenderer>();
+		if (base.GetComponent<Health>() == null)
+		{
+			this.startTime = Time.time;
+			this.timeDuration = 1f;
+			base.StartCoroutine(this.FadeOutAndDestroy());
+		}
 	}
 
 	private void Update()
 	{
+		GasDeathFade.Fade(this.spriteRenderer, this.startTime, this.timeDuration);
+	}
+
+	/// <summary>
+	/// Once a fade has a duration, the sprite goes from opaque to clear over it.
+	/// </summary>
+	public static void Fade(SpriteRenderer spriteRenderer, float startTime, float timeDuration)
+	{
+		if (timeDuration > 0f)
+		{
+			spriteRenderer.color = new Color(1f, 1f, 1f, 1f - (Time.time - startTime) / timeDuration);
+		}
 	}
 
 	private IEnumerator FadeOutAndDestroy()
 	{
-		return null;
+		yield return new WaitForSeconds(this.timeDuration);
+		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

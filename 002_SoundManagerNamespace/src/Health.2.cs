@@ -79,13 +79,13 @@ public partial class Health : MonoBehaviour
 			//Tank can fart in the face in _iDSeconds seconds
 			if( !( value < 0 ) && gameObject.CompareTag( "Enemy" ) ) { SetIDTemp(); }
 			
-			// Death is checked against the health from before this hit is applied, so a killing
-			// hit starts PreDeath only when a later damage call arrives. _isDead makes sure it
-			// starts only once.
-			if( _currentHealth <= 0 && !_isDead )
+			// Death is checked against the health this hit leaves, so the killing hit starts
+			// PreDeath. _isDead makes sure it starts only once.
+			if( _currentHealth - ( ignoreShield ? value : 0 ) <= 0 && !_isDead )
             {
 				//Set to dead to not trigger this again
 				_isDead = true;
+				DestroySet();
 
 				//Cut scene, invincibility
 				IFrames = true;
@@ -150,6 +150,7 @@ public partial class Health : MonoBehaviour
 
 		//Invoke unity events first, non-enemies don't want to bee deleted before we (self) check our tag below
 		OnDeath.Invoke();
+		StartCoroutine( FadeOutAndDestroy() );
 
 		//Count the death: an enemy's as a kill, any other unit's as a loss
 		BattleStatistics.CountDeath( CompareTag( "Enemy" ), attackMenuSoldierValue );

@@ -50,16 +50,29 @@ public partial class Health : MonoBehaviour
 
 	public int reduceHealth;
 
-	public StructureHealth myStructureHealth = new StructureHealth();
+	public StructureHealth myStructureHealth => new StructureHealth { statMaxHealth = (int)this._maxHealth, currentHealthStat = (int)this.CurrentHealth };
 
 	public bool IsBoss;
 
 	private void Awake()
 	{
+		this.myAnimator = base.GetComponent<Animator>();
+		this.spriteRenderer = base.GetComponent<SpriteRenderer>();
+		this.movement = base.GetComponent<Movement>();
+		// The Inspector's health and shield set the one value both halves work on.
+		this._maxHealth = Mathf.Max(this._maxHealth, this.health);
+		this._maxShield = Mathf.Max(this._maxShield, this.shield);
 	}
 
 	private void Update()
 	{
+		// Artillery adds to reduceHealth while it overlaps; it is taken as damage.
+		if (this.reduceHealth > 0)
+		{
+			this.TakeDamage(this.reduceHealth);
+			this.reduceHealth = 0;
+		}
+		GasDeathFade.Fade(this.spriteRenderer, this.startTime, this.timeDuration);
 	}
 
 	/// <summary>
@@ -67,10 +80,16 @@ public partial class Health : MonoBehaviour
 	/// </summary>
 	public void TakeDamage(int damage)
 	{
+		// While the shield lasts it takes the whole hit; after that hits go to health.
+		this.TakeDamage((float)damage, this.CurrentShield <= 0f, false);
 	}
 
+	/// <summary>
+	/// A soldier touched by a flame burns: when it dies, it dies into its burning body.
+	/// </summary>
 	private void FireDamage()
 	{
+		this.deathByFlamethrower = true;
 	}
 
 	/// <summary>
@@ -79,6 +98,15 @@ public partial class Health : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
+		// A flame sets the soldier burning, a gas cloud kills it through GasDeath.
+		if (collision.CompareTag("Flamethrower"))
+		{
+			this.FireDamage();
+		}
+		if (collision.CompareTag("Gas") && !this.deathByGas)
+		{
+			base.StartCoroutine(this.GasDeath());
+		}
 	}
 
 	private void OnTriggerExit2D(Collider2D collision)
@@ -91,24 +119,65 @@ public partial class Health : MonoBehaviour
 	/// </summary>
 	public IEnumerator GasDeath()
 	{
-		return null;
+		this.deathByGas = true;
+		this.TakeDamage(this.CurrentHealth, true, true);
+		yield break;
 	}
 
+	/// <summary>
+	/// Leaves the soldier's body (burning, gassed, retreating or plain) where it died, fades the
+	/// soldier out and destroys it. A unit without a body is left to its own death fade.
+	/// </summary>
 	private IEnumerator FadeOutAndDestroy()
 	{
-		return null;
+		GameObject body = this.deathByFlamethrower ? this.soldierOnFire : (this.deathByGas ? this.deadSoldierGas : (this.movement != null && this.movement.soldierRetreatFromTrench ? this.deadSoldierRetreat : this.deadSoldier));
+		if (body == null)
+		{
+			yield break;
+		}
+		UnityEngine.Object.Instantiate<GameObject>(body, base.transform.position, base.transform.rotation);
+		this.startTime = Time.time;
+		this.timeDuration = 1f;
+		yield return new WaitForSeconds(this.timeDuration);
+		UnityEngine.Object.Destroy(base.gameObject);
 	}
 
+	/// <summary>
+	/// Puts the unit in its destroyed state: dead, at no health, its animator showing it.
+	/// </summary>
 	public void DestroySet()
 	{
+		this.IsDead = true;
+		this.CurrentHealth = 0f;
+		this.myAnimator.SetBool("isDead", true);
 	}
 
+	/// <summary>
+	/// A hit enemy is invulnerable for _iDSeconds.
+	/// </summary>
 	private void SetIDTemp()
 	{
+		this.IFrames = true;
+		this._coroutine = this.RestoreIDAfterTime();
+		base.StartCoroutine(this._coroutine);
 	}
 
+	/// <summary>
+	/// The Inspector's shield shows whether the shield item is still held.
+	/// </summary>
 	private void ShieldItem(bool active)
 	{
+		this.shield = active ? this.CurrentShield : 0f;
+	}
+
+	/// <summary>
+	/// The living unit that a shot along the ray from origin would hit within distance, or null.
+	/// </summary>
+	public static Health Target(Vector2 origin, Vector2 direction, float distance, int layerMask)
+	{
+		RaycastHit2D hit = Physics2D.Raycast(origin, direction, distance, layerMask);
+		Health health = hit.collider != null ? hit.collider.GetComponent<Health>() : null;
+		return health != null && !health.IsDead ? health : null;
 	}
 
 	public class StructureHealth

@@ -14,16 +14,22 @@ public class Movement : MonoBehaviour
 
 	private void Start()
 	{
+		this.moveSpeed = UnityEngine.Random.Range(this.minMoveSpeed, this.maxMoveSpeed);
+		this.movement = Vector2.right;
+		this.shootingScript = base.GetComponent<Shooting>();
+		this.flameThrowerShootingScript = base.GetComponent<FlamethrowerShooting>();
+		this.mortarShootingPlayerScript = base.GetComponent<MortarShootingPlayer>();
 	}
 
 	private void Update()
 	{
+		global::SoldierMove.soldier = this;
 		if (this.insideTrench)
 		{
 			if (SkipSomkeLogicAndAnimations.skipBattleLogicAndAnimations)
 			{
 				// With skipped battle logic the speed is forced to a fixed value; otherwise
-				// moveSpeed is never set here and stays 0 unless assigned elsewhere.
+				// it keeps the speed picked in Start.
 				this.moveSpeed = 1.0477213f;
 			}
 			global::SoldierMove.PlayerWalkInTrench(this.moveSpeed);
@@ -31,6 +37,12 @@ public class Movement : MonoBehaviour
 		if (this.soldierRetreatFromTrench)
 		{
 			global::SoldierMove.PlayerWalkOutTrench(this.moveSpeed);
+		}
+		// Outside a trench the soldier walks toward the enemy until something is in its range.
+		bool attacking = (this.shootingScript != null && this.shootingScript.isShooting) || (this.flameThrowerShootingScript != null && this.flameThrowerShootingScript.isShooting) || (this.mortarShootingPlayerScript != null && this.mortarShootingPlayerScript.isShooting);
+		if (!this.insideTrench && !this.soldierRetreatFromTrench && !this.stopMovementDueToAttack && !attacking && !this.myAnimator.GetBool("isDead"))
+		{
+			base.transform.position += (Vector3)this.movement * this.moveSpeed * Time.deltaTime;
 		}
 	}
 
@@ -42,6 +54,12 @@ public class Movement : MonoBehaviour
 		if (componentInParent != null && this.gameManager == null)
 		{
 			this.gameManager = componentInParent;
+		}
+		// A trench stops the soldier, which then walks to its middle.
+		if (other.name.Contains("Trench"))
+		{
+			this.insideTrench = true;
+			this.Trench = other.gameObject;
 		}
 		if (other.gameObject.tag == "PotionDrop")
 		{

@@ -22,17 +22,19 @@ public class Shooting : MonoBehaviour
     private Movement movement;
 
     private LayerMask Enemy;
+    private Health target;
 
     void Awake()
     {
         myAnimator = GetComponent<Animator>();
         movement = GetComponent<Movement>();
         Enemy = LayerMask.GetMask("Enemy");
+        audioManager = AudioManager.instance;
     }
 
     void Start()
     {
-
+        shootDist = Random.Range(minShootDist, maxShootDist);
     }
 
     // Update is called once per frame
@@ -40,6 +42,10 @@ public class Shooting : MonoBehaviour
     {
         if (Time.timeScale < 1)
             return;
+
+        // A living enemy ahead within shootDist stops the soldier (Movement) and is fired at.
+        target = myAnimator.GetBool("isDead") ? null : Health.Target(shootOffset.position, movement.movement, shootDist, Enemy);
+        isShooting = target != null;
 
         if (movement.closeToTrenchPlayer)
         {
@@ -81,6 +87,14 @@ public class Shooting : MonoBehaviour
                     Shoot();
                 }
             }
+            else if (isShooting)
+            {
+                if (Time.time > nextFire)
+                {
+                    nextFire = Time.time + 1f / fireRate;
+                    Shoot();
+                }
+            }
             else
             {
                 myAnimator.SetBool("isShooting", false);
@@ -100,13 +114,17 @@ public class Shooting : MonoBehaviour
         PlayerManager.isShooting = true;
 
         PlayerManager.animationAttack?.Invoke();
+
+        if (target != null)
+        {
+            target.TakeDamage(damage);
+        }
     }
 
     // DistanceBasedSoudSettings
     public void BulletPS()
     {
-        // audioManager is never assigned in this class. This throws unless it is set from
-        // elsewhere.
+        bulletPS.Play();
         audioManager.Play(audioclipIndexNumber);
 
     }

@@ -38,6 +38,10 @@ public static class LevelScene
             g.soundButtonMuted = NewSprite();
         });
         level.GameManager.gameObject.AddComponent<WinLose>();
+        // The sounds the soldiers' guns play, and the shoot key.
+        Add<AudioManager>("AudioManager", a => a.sounds = new[] { Scenes.Audio("Rifle") });
+        Add<DigitalRuby.SoundManagerNamespace.AudioManager>("SoundManager", a => a.GunSounds = new[] { Scenes.Audio("Enemy Rifle") });
+        Add<PlayerManager>("PlayerManager", p => p.shootKey = KeyCode.Space);
         level.Online = Add<OnlineCreativeMode>("OnlineCreativeMode");
         Add<GameSceneLoader>("GameSceneLoader");
         level.Money = MoneyManager();
@@ -56,7 +60,7 @@ public static class LevelScene
         {
             h.transform.position = new Vector3(12f, 0f, 0f);
             h.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1f, 4f);
-            h.enemySoldiers = new[] { Prefab(Unit("Rifleman", "Enemy", 0, typeof(DeathFade))), Prefab(Unit("Tank", "Enemy", 4, typeof(DeathFireFade))) };
+            h.enemySoldiers = new[] { Prefab(Soldier("Rifleman", "Enemy", typeof(DeathFade))), Prefab(Unit("Tank", "Enemy", 4, typeof(DeathFireFade))) };
             h.unitsName = new[] { "Infantry", "Light Tank" };
             h.includeSoldier = new[] { true, false };
             h.timeBeforeFirstSpawn = new[] { 3, 2 };
@@ -66,11 +70,11 @@ public static class LevelScene
         });
         level.StartEnemies = new[]
         {
-            Place(Unit("Rifleman", "Enemy", 0, typeof(DeathFade)), 8f),
+            Place(Soldier("Rifleman", "Enemy", typeof(DeathFade)), 8f),
             Place(Unit("Tank", "Enemy", 4, typeof(DeathFireFade)), 9f),
             Place(Unit("Gas Bomb", "Enemy", 3, typeof(GasDeathFade)), 10f),
         };
-        level.Soldier = Place(Unit("Soldier", "Player", 0, null), -8f);
+        level.Soldier = Place(Soldier("Soldier", "Player", null), -8f);
 
         level.Line = Add<EnemyCollisionWin>("Defended Line", l =>
         {
@@ -111,12 +115,43 @@ public static class LevelScene
     });
 
     /// <summary>
-    /// A unit with 100 health, a body and the effect child that Health's IFrames switch on.
+    /// A rifleman of either side (tag Player or Enemy, inactive until placed): it walks toward the
+    /// other side, stops to fire at what comes within its range, and dies into its body.
+    /// </summary>
+    public static GameObject Soldier(string name, string tag, Type deathFade)
+    {
+        var go = Unit(name, tag, 0, deathFade);
+        go.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 5f);
+        var offset = new GameObject("Shoot Offset").transform;
+        offset.SetParent(go.transform);
+        var bullets = new GameObject("Bullets").AddComponent<ParticleSystem>();
+        bullets.transform.SetParent(go.transform);
+        Scenes.Wire(go.GetComponent<Health>(), ("deadSoldier", Prefab(Hidden("Dead " + name))), ("deadSoldierGas", Prefab(Hidden("Gassed " + name, typeof(GasDeathFade)))),
+            ("deadSoldierRetreat", Prefab(Hidden("Fallen " + name))), ("soldierOnFire", Prefab(Hidden("Burning " + name))));
+        var speed = new (string, object)[] { ("minMoveSpeed", 0.5f), ("maxMoveSpeed", 0.7f) };
+        var gun = new (string, object)[] { ("fireRate", 1f), ("damage", 20), ("minShootDist", 3f), ("maxShootDist", 4f), ("shootOffset", offset), ("bulletPS", bullets) };
+        if (tag == "Player")
+        {
+            Scenes.Wire(go.AddComponent<Movement>(), speed);
+            Scenes.Wire(go.AddComponent<Shooting>(), gun);
+        }
+        else
+        {
+            Scenes.Wire(go.AddComponent<EnemyMovement>(), speed);
+            Scenes.Wire(go.AddComponent<EnemyShooting>(), gun);
+        }
+        return go;
+    }
+
+    /// <summary>
+    /// A unit with 100 health, a body, an animator and the effect child that Health's IFrames
+    /// switch on, on its side's layer.
     /// </summary>
     static GameObject Unit(string name, string tag, int unitType, Type deathFade)
     {
-        var go = Hidden(name);
+        var go = Hidden(name, typeof(Animator), typeof(SpriteRenderer));
         go.tag = tag;
+        go.layer = LayerMask.NameToLayer(tag);
         new GameObject("Smoke", typeof(ParticleSystem)).transform.SetParent(go.transform);
         var health = go.AddComponent<Health>();
         health.attackMenuSoldierValue = unitType;
@@ -169,10 +204,11 @@ public static class LevelScene
         return component;
     }
 
-    static GameObject Hidden(string name)
+    static GameObject Hidden(string name, params Type[] components)
     {
         var go = new GameObject(name);
         go.SetActive(false);
+        Array.ForEach(components, c => go.AddComponent(c));
         return go;
     }
 

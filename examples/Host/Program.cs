@@ -55,4 +55,10 @@ for (int second = 0; second < 12 && !GameManager.IsWon && !GameManager.IsLost; s
     EngineLoop.RunFor(4f);
     Console.WriteLine($"{money.fundsText.text}, enemies spawned: {UnityEngine.Object.FindObjectsOfType<Health>().Count(h => h.name.EndsWith("(Clone)"))}");
 }
+// The soldiers fight it out: the level plays on until it is won or lost.
+for (int second = 12; second < 120 && !GameManager.IsWon && !GameManager.IsLost; second++)
+{
+    EngineLoop.RunFor(1f);
+}
+Console.WriteLine($"enemies killed: {BattleStatistics.UnitsKilled.Sum()}, soldiers lost: {BattleStatistics.UnitsLost.Sum()}, outcome: {(GameManager.IsWon ? "won" : GameManager.IsLost ? "lost" : "none")} after {Time.time:0} s");
 Application.Quit();

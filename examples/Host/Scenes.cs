@@ -91,7 +91,7 @@ public static class Scenes
     /// </summary>
     public static MenuScript MainMenu()
     {
-        var audio = Make<AudioManager>("AudioManager", ("music", new[] { Audio("MenuMusic") }), ("tapSfx", new[] { Audio("Tap") }));
+        var audio = Make<AudioManager>("AudioManager", ("music", new[] { Audio("MenuMusic") }), ("tapSfx", new[] { Audio("Tap") }), ("sounds", new[] { Audio("Rifle") }));
         audio.music.Concat(audio.tapSfx).ToList().ForEach(source => source.transform.SetParent(audio.transform));
         var music = Tagged("BackgroundMusic", "BackgroundMusic");
         music.AddComponent<AudioSource>().clip = AudioClip.Create("Theme", 60f);
