@@ -38,10 +38,7 @@ public static class LevelScene
             g.soundButtonMuted = NewSprite();
         });
         level.GameManager.gameObject.AddComponent<WinLose>();
-        // The sounds the soldiers' guns play, and the shoot key.
-        Add<AudioManager>("AudioManager", a => a.sounds = new[] { Scenes.Audio("Rifle") });
-        Add<DigitalRuby.SoundManagerNamespace.AudioManager>("SoundManager", a => a.GunSounds = new[] { Scenes.Audio("Enemy Rifle") });
-        Add<PlayerManager>("PlayerManager", p => p.shootKey = KeyCode.Space);
+        Infantry();
         level.Online = Add<OnlineCreativeMode>("OnlineCreativeMode");
         Add<GameSceneLoader>("GameSceneLoader");
         level.Money = MoneyManager();
@@ -113,6 +110,16 @@ public static class LevelScene
         u.cantAffordUnitSprite = NewSprite();
         u.lockedUnitSprite = NewSprite();
     });
+
+    /// <summary>
+    /// What the soldiers look up: the sounds their guns play, and the shoot key.
+    /// </summary>
+    public static void Infantry()
+    {
+        Add<AudioManager>("AudioManager", a => a.sounds = new[] { Scenes.Audio("Rifle") });
+        Add<DigitalRuby.SoundManagerNamespace.AudioManager>("SoundManager", a => a.GunSounds = new[] { Scenes.Audio("Enemy Rifle") });
+        Add<PlayerManager>("PlayerManager", p => p.shootKey = KeyCode.Space);
+    }
 
     /// <summary>
     /// A rifleman of either side (tag Player or Enemy, inactive until placed): it walks toward the
