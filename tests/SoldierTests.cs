@@ -65,14 +65,14 @@ public class SoldierTests
         Assert.InRange(X(soldier) - stopped, 0.49f, 0.71f);
 
         // The trench: walk in to its middle and stay, holding fire until there; then walk out.
-        var trench = Zone("Trench", "Untagged", X(soldier) + 1.5f);
+        var trench = Zone("Trench", "Untagged", X(soldier) + 1.5f).AddComponent<Trench>();
         World.Run(6f);
         var movement = soldier.GetComponent<Movement>();
-        Assert.Equal(X(trench.transform), X(soldier));
+        Assert.Equal(X(trench), X(soldier));
         Assert.True(movement.insideTrench && !movement.closeToTrenchPlayer);
         movement.soldierRetreatFromTrench = true;
         World.Run(1f);
-        Assert.InRange(X(trench.transform) - X(soldier), 0.49f, 0.71f);
+        Assert.InRange(X(trench) - X(soldier), 0.49f, 0.71f);
 
         // Water behind kills a soldier outside a trench.
         Zone("Water", "Water", X(soldier) - 1f);

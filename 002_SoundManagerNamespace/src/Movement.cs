@@ -56,7 +56,7 @@ public class Movement : MonoBehaviour
 			this.gameManager = componentInParent;
 		}
 		// A trench stops the soldier, which then walks to its middle.
-		if (other.name.Contains("Trench"))
+		if (other.GetComponent<Trench>() != null)
 		{
 			this.insideTrench = true;
 			this.Trench = other.gameObject;
