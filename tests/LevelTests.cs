@@ -152,7 +152,9 @@ public class LevelTests
         Assert.All(level.StartEnemies, e => Assert.False(e.gameObject.activeSelf));
         var late = Spawned("Rifleman");
         Assert.NotEmpty(late);
-        Assert.All(late, e => Assert.True(e.GetComponent<EnemyAILogic>().IsIdle));
+        var positions = late.Select(e => e.transform.position.x).ToArray();
+        World.Run(1f);
+        Assert.Equal(positions, late.Select(e => e.transform.position.x));
         NoErrors();
     }
 
