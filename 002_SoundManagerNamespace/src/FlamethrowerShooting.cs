@@ -54,14 +54,44 @@ public class FlamethrowerShooting : MonoBehaviour
 
 	private void Awake()
 	{
+		myAnimator = GetComponent<Animator>();
 	}
 
 	private void Start()
 	{
+		shootDist = Random.Range(minShootDist, maxShootDist);
 	}
 
 	private void Update()
 	{
+		isShooting = Flame(shootOffset, Vector2.right, shootDist, "Enemy", flameThrowerPS, flameThrowerDamageEffectAndSound, fireRate, ref nextFire);
+		myAnimator.SetBool("isShooting", isShooting);
+	}
+
+	/// <summary>
+	/// Shared with FlamethrowerShootingEnemy. While a soldier on the target layer is within shootDist
+	/// along direction, the flame burns; every fireRate seconds it sets that soldier on fire and
+	/// spawns the flame's damage effect and sound at shootOffset. Returns whether it is shooting.
+	/// </summary>
+	internal static bool Flame(Transform shootOffset, Vector2 direction, float shootDist, string targetLayer, ParticleSystem flameThrowerPS, GameObject flame, float fireRate, ref float nextFire)
+	{
+		RaycastHit2D hit = Physics2D.Raycast(shootOffset.position, direction, shootDist, LayerMask.GetMask(targetLayer));
+		if (hit.collider == null)
+		{
+			flameThrowerPS.Stop();
+			return false;
+		}
+		if (!flameThrowerPS.isPlaying)
+		{
+			flameThrowerPS.Play();
+		}
+		if (Time.time > nextFire)
+		{
+			nextFire = Time.time + fireRate;
+			hit.transform.GetComponent<Health>().deathByFlamethrower = true;
+			Instantiate(flame, shootOffset.position, shootOffset.rotation);
+		}
+		return true;
 	}
 
 	private void OnTriggerEnter2D(Collider2D collision)

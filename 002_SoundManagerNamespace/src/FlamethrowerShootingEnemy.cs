@@ -52,14 +52,18 @@ public class FlamethrowerShootingEnemy : MonoBehaviour
 
 	private void Awake()
 	{
+		myAnimator = GetComponent<Animator>();
 	}
 
 	private void Start()
 	{
+		shootDist = Random.Range(minShootDist, maxShootDist);
 	}
 
 	private void Update()
 	{
+		isShooting = FlamethrowerShooting.Flame(shootOffset, Vector2.left, shootDist, "Player", flameThrowerPS, flameThrowerDamageEffectAndSound, fireRate, ref nextFire);
+		myAnimator.SetBool("isShooting", isShooting);
 	}
 
 	private void OnTriggerEnter2D(Collider2D collision)

@@ -31,28 +31,45 @@ public class OnFire : MonoBehaviour
 
     private void Awake()
 	{
+        spriteRenderer = GetComponent<SpriteRenderer>();
+        // A burning soldier lives 3 to 5 whole seconds.
+        deathTimeMin = 3;
+        deathTimeMax = 6;
 	}
 
     private void Start()
 	{
+        moveSpeed = Random.Range(minMoveSpeed, maxMoveSpeed);
+        StartCoroutine(Flip01());
+        StartCoroutine(Death());
     }
 
     private void Update()
 	{
+        // The soldier runs the way it faces.
+        transform.Translate((facingRight ? Vector2.right : Vector2.left) * moveSpeed * Time.deltaTime);
 	}
 
 	private IEnumerator Flip01()
 	{
-        yield return null;
+        yield return new WaitForSeconds(Random.Range(0.5f, 1.5f));
+        facingRight = true;
+        spriteRenderer.flipX = true;
+        StartCoroutine(Flip02());
 	}
 
     private IEnumerator Flip02()
     {
-        yield return null;
+        yield return new WaitForSeconds(Random.Range(0.5f, 1.5f));
+        facingRight = false;
+        spriteRenderer.flipX = false;
+        StartCoroutine(Flip01());
     }
 
     private IEnumerator Death()
     {
-        yield return null;
+        yield return new WaitForSeconds(Random.Range(deathTimeMin, deathTimeMax));
+        Instantiate(deadSoldierOnFire, transform.position, transform.rotation);
+        Destroy(gameObject);
     }
 }

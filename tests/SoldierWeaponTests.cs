@@ -1,0 +1,81 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SoldierWeaponTests
+{
+    // A soldier of one side: tag and layer, body, collider and health, hidden until its parts are set.
+    static GameObject Soldier(string side, float x)
+    {
+        var go = new GameObject(side + " Soldier") { tag = side, layer = LayerMask.NameToLayer(side) };
+        go.SetActive(false);
+        go.transform.position = new Vector3(x, 0f, 0f);
+        go.AddComponent<BoxCollider2D>();
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        go.AddComponent<Health>();
+        return go;
+    }
+
+    static Transform Child(GameObject parent, string name, float x, float y = 0f)
+    {
+        var t = new GameObject(name).transform;
+        t.SetParent(parent.transform);
+        t.localPosition = new Vector3(x, y, 0f);
+        return t;
+    }
+
+    static GameObject Prefab(string name, params System.Type[] components)
+    {
+        var go = new GameObject(name, components);
+        return EngineLoop.MakePrefab(go);
+    }
+
+    static T Flamer<T>(string side, float x, float facing) where T : Component
+    {
+        var go = Soldier(side, x);
+        go.AddComponent<Animator>();
+        var flamer = World.Wire(go.AddComponent<T>(), ("fireRate", 0.5f), ("minShootDist", 4f), ("maxShootDist", 5f),
+            ("shootOffset", Child(go, "Nozzle", facing * 0.6f)), ("flameThrowerPS", Child(go, "Flame PS", 0f).gameObject.AddComponent<ParticleSystem>()),
+            ("flameThrowerDamageEffectAndSound", Prefab(side + " Flame")));
+        go.SetActive(true);
+        return flamer;
+    }
+
+    [Fact]
+    public void FlamethrowersSetOpponentsOnFireAndABurningSoldierRunsFlipsAndBurnsDown()
+    {
+        World.Reset();
+        var player = Flamer<FlamethrowerShooting>("Player", 0f, 1f);
+        var enemy = Flamer<FlamethrowerShootingEnemy>("Enemy", 3f, -1f);
+        World.Run(1.1f);
+
+        Assert.True(player.isShooting && enemy.isShooting);
+        Assert.True(player.flameThrowerPS.isPlaying && enemy.GetComponent<Animator>().GetBool("isShooting"));
+        Assert.True(enemy.GetComponent<Health>().deathByFlamethrower && player.GetComponent<Health>().deathByFlamethrower);
+        var flames = Object.FindObjectsOfType<Transform>().Where(t => t.name == "Player Flame(Clone)").ToArray();
+        Assert.InRange(flames.Length, 2, 3);
+        Assert.Equal(player.shootOffset.position, flames[0].position);
+
+        Object.Destroy(enemy.gameObject);
+        World.Run(0.1f);
+        Assert.False(player.isShooting || player.flameThrowerPS.isPlaying);
+
+        // The burning soldier that the fire death leaves behind.
+        var burning = new GameObject("Burning Soldier", typeof(SpriteRenderer));
+        burning.SetActive(false);
+        var onFire = World.Wire(burning.AddComponent<OnFire>(), ("minMoveSpeed", 2f), ("maxMoveSpeed", 3f), ("deadSoldierOnFire", Prefab("Burned Body")));
+        burning.SetActive(true);
+        float start = Time.time, minX = 0f, maxX = 0f, x = 0f;
+        bool flipped = false;
+        while (onFire != null && Time.time - start < 7f)
+        {
+            x = burning.transform.position.x;
+            (minX, maxX) = (Mathf.Min(minX, x), Mathf.Max(maxX, x));
+            flipped |= burning.GetComponent<SpriteRenderer>().flipX;
+            EngineLoop.Step(EngineLoop.FrameTime);
+        }
+        Assert.InRange(Time.time - start, 3f, 6.1f);
+        Assert.True(flipped && minX < -0.9f && maxX > minX + 0.9f);
+        Assert.InRange(GameObject.Find("Burned Body(Clone)").transform.position.x, x - 0.1f, x + 0.1f);
+    }
+}
