@@ -16,6 +16,23 @@ public class SoldierWeaponTests
         return go;
     }
 
+    static Health Placed(GameObject go)
+    {
+        World.Wire(go.GetComponent<Health>(), ("_maxHealth", 100f));
+        go.SetActive(true);
+        return go.GetComponent<Health>();
+    }
+
+    // An explosion prefab that hurts what is within a unit of it.
+    static GameObject Blast(string name)
+    {
+        var blast = Prefab(name, typeof(CircleCollider2D), typeof(Explosion));
+        blast.GetComponent<CircleCollider2D>().isTrigger = true;
+        blast.GetComponent<CircleCollider2D>().radius = 1f;
+        blast.GetComponent<Explosion>().damage = 30;
+        return blast;
+    }
+
     static Transform Child(GameObject parent, string name, float x, float y = 0f)
     {
         var t = new GameObject(name).transform;
@@ -77,5 +94,42 @@ public class SoldierWeaponTests
         Assert.InRange(Time.time - start, 3f, 6.1f);
         Assert.True(flipped && minX < -0.9f && maxX > minX + 0.9f);
         Assert.InRange(GameObject.Find("Burned Body(Clone)").transform.position.x, x - 0.1f, x + 0.1f);
+    }
+
+    [Fact]
+    public void TrenchTroopsThrowGrenadesThatLandAndHurtThoseInTheBlast()
+    {
+        World.Reset();
+        var troop = Soldier("Player", 0f);
+        var animator = troop.AddComponent<Animator>();
+        var grenade = Prefab("Grenade", typeof(Rigidbody2D), typeof(Grenade));
+        grenade.GetComponent<Rigidbody2D>().velocity = new Vector2(4f, 0f);
+        grenade.GetComponent<Rigidbody2D>().gravityScale = 0f;
+        World.Wire(grenade.GetComponent<Grenade>(), ("grenadeExplosion", Blast("Grenade Blast")));
+        World.Wire(troop.AddComponent<GrenadeThrow>(), ("grenade", grenade), ("grenadeSpawnPoint", Child(troop, "Hand", 0.5f)),
+            ("grenadeThrowMinSec", 2f), ("grenadeThrowMaxSec", 3f));
+        var thrower = Placed(troop);
+        var near = Placed(Soldier("Enemy", 4.5f));
+        var far = Placed(Soldier("Enemy", 8f));
+
+        World.Run(1.9f);
+        Assert.False(animator.GetBool("ThrowGrenade"));
+        World.Run(1.2f);
+        Assert.True(animator.GetBool("ThrowGrenade"));
+        animator.ResetTrigger("ThrowGrenade");
+        World.Run(3f);
+        Assert.True(animator.GetBool("ThrowGrenade"));
+
+        troop.SendMessage("SpawnGrenade");
+        World.Run(1.2f);
+        var flying = GameObject.Find("Grenade(Clone)");
+        Assert.InRange(flying.transform.position.x, 4.3f, 4.7f);
+        Assert.Equal(100f, near.CurrentHealth);
+        World.Run(0.5f);
+        Assert.Null(GameObject.Find("Grenade(Clone)"));
+        Assert.NotNull(GameObject.Find("Grenade Blast(Clone)"));
+        Assert.Equal(70f, near.CurrentHealth);
+        Assert.Equal(100f, far.CurrentHealth);
+        Assert.Equal(100f, thrower.CurrentHealth);
     }
 }

@@ -22,7 +22,12 @@ public class Explosion : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        
+        // Everyone with health in the blast is hurt.
+        Health health = collision.GetComponent<Health>();
+        if (health != null)
+        {
+            health.TakeDamage(damage, true, false);
+        }
     }
 
 

@@ -11,6 +11,8 @@ public partial class Grenade : MonoBehaviour
 
 	private void Start()
 	{
+		myRigidbody2D = GetComponent<Rigidbody2D>();
+		StartCoroutine(LandGrenade());
 	}
 
 	/// <summary>
@@ -18,7 +20,12 @@ public partial class Grenade : MonoBehaviour
 	/// </summary>
 	private IEnumerator LandGrenade()
 	{
-		return null;
+		// It flies for a second, lies still for half a second, then explodes.
+		yield return new WaitForSeconds(1f);
+		myRigidbody2D.velocity = Vector2.zero;
+		yield return new WaitForSeconds(0.5f);
+		Instantiate(grenadeExplosion, transform.position, Quaternion.identity);
+		Destroy(gameObject);
 	}
 
 	private void OnTriggerEnter2D(Collider2D collision)

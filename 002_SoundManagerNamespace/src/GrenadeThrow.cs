@@ -25,10 +25,15 @@ public class GrenadeThrow : MonoBehaviour
 
 	private void Start()
 	{
+		myAnimator = GetComponent<Animator>();
+		Invoke("ThrowGrenade", Random.Range(grenadeThrowMinSec, grenadeThrowMaxSec));
 	}
 
 	private void ThrowGrenade()
 	{
+		// The throw clip calls SpawnGrenade.
+		myAnimator.SetTrigger("ThrowGrenade");
+		Invoke("ThrowGrenade", Random.Range(grenadeThrowMinSec, grenadeThrowMaxSec));
 	}
 
 	/// <summary>
@@ -36,5 +41,6 @@ public class GrenadeThrow : MonoBehaviour
 	/// </summary>
 	private void SpawnGrenade()
 	{
+		Instantiate(grenade, grenadeSpawnPoint.position, grenadeSpawnPoint.rotation);
 	}
 }
