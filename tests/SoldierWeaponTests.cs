@@ -132,4 +132,64 @@ public class SoldierWeaponTests
         Assert.Equal(100f, far.CurrentHealth);
         Assert.Equal(100f, thrower.CurrentHealth);
     }
+
+    [Fact]
+    public void MeleeStopsToStrikeATaggedEnemyAheadAndScreamsAtMostEveryTenSeconds()
+    {
+        World.Reset();
+        var soldier = Soldier("Player", 0f);
+        var arm = Child(soldier, "Bayonet", 0f).gameObject;
+        var scream = arm.AddComponent<AudioSource>();
+        scream.clip = AudioClip.Create("Scream", 0.5f);
+        var animator = arm.AddComponent<Animator>();
+        var melee = World.Wire(arm.AddComponent<MeleeAttack>(), ("layerMaskTargetName", "Enemy"), ("damage", 30), ("moveSpeed", 2f));
+        Placed(soldier);
+        var enemy = Soldier("Enemy", 3f);
+        enemy.AddComponent<Entity>();
+        enemy.AddComponent<EnemyAI>();
+        enemy.AddComponent<SpriteRenderer>();
+        var health = Placed(enemy);
+
+        World.Run(0.1f);
+        Assert.True(animator.GetBool("IsAttacking"));
+        Assert.Equal(0f, melee.moveSpeed);
+        melee.GiveDamage();
+        Assert.Equal(70f, health.CurrentHealth);
+        Assert.True(scream.isPlaying);
+        World.Run(1f);
+        melee.GiveDamage();
+        Assert.Equal(40f, health.CurrentHealth);
+        Assert.False(scream.isPlaying);
+        World.Run(10f);
+        melee.GiveDamage();
+        Assert.True(scream.isPlaying);
+
+        enemy.transform.position = new Vector3(6f, 0f, 0f);
+        World.Run(0.1f);
+        Assert.False(animator.GetBool("IsAttacking"));
+        Assert.Equal(2f, melee.moveSpeed);
+    }
+
+    [Fact]
+    public void TheMineLayerWalksAndPlantsMinesThatExplodeOnlyUnderOpponents()
+    {
+        World.Reset();
+        var layer = Soldier("Enemy", 0f);
+        var mine = Prefab("Mine", typeof(BoxCollider2D), typeof(Landmine));
+        mine.GetComponent<BoxCollider2D>().isTrigger = true;
+        World.Wire(mine.GetComponent<Landmine>(), ("targetMask", "Player"), ("LandmineExplosion", Blast("Mine Blast")));
+        World.Wire(layer.AddComponent<LandmineSoldier>(), ("direction", Vector2.left), ("mine", mine), ("mineSpawnPoint", Child(layer, "Hand", 0.5f)));
+        Placed(layer);
+
+        World.Run(8f);
+        var mines = Object.FindObjectsOfType<Landmine>().Select(m => m.transform.position.x).OrderBy(x => x).ToArray();
+        Assert.True(mines.Length >= 2 && mines[0] < -1f);
+        Assert.True(layer.transform.position.x < mines[0]);
+
+        var player = Placed(Soldier("Player", mines.Last()));
+        World.Run(0.1f);
+        Assert.Equal(mines.Length - 1, Object.FindObjectsOfType<Landmine>().Length);
+        Assert.NotNull(GameObject.Find("Mine Blast(Clone)"));
+        Assert.Equal(70f, player.CurrentHealth);
+    }
 }

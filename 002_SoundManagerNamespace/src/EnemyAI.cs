@@ -2,5 +2,8 @@ using UnityEngine;
 
 public class EnemyAI : MonoBehaviour
 {
-    public int health;
+    /// <summary>
+    /// The enemy's health as its Health keeps it.
+    /// </summary>
+    public int health => (int)GetComponent<Health>().CurrentHealth;
 }

@@ -9,6 +9,7 @@ public class Landmine : MonoBehaviour
 
 	private void Start()
 	{
+		layerMaskTarget = LayerMask.GetMask(targetMask);
 	}
 
 	/// <summary>
@@ -16,5 +17,10 @@ public class Landmine : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
+		if ((layerMaskTarget & 1 << collision.gameObject.layer) != 0)
+		{
+			Instantiate(LandmineExplosion, transform.position, Quaternion.identity);
+			Destroy(gameObject);
+		}
 	}
 }
