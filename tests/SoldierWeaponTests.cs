@@ -192,4 +192,52 @@ public class SoldierWeaponTests
         Assert.NotNull(GameObject.Find("Mine Blast(Clone)"));
         Assert.Equal(70f, player.CurrentHealth);
     }
+
+    [Fact]
+    public void SentriesShootThePlayerWithinTwentyDegreesStopFootstepsAndShowTheirHealth()
+    {
+        World.Reset();
+        var lightUI = new GameObject("Light Health UI");
+        lightUI.SetActive(false);
+        var data = World.Make<GameDataManager>("GameManager", ("health", 100), ("currentLevelNumber", 2), ("healthUIs", new[] { lightUI }));
+        var steps = new GameObject("FootstepsSound").AddComponent<AudioSource>();
+        steps.clip = AudioClip.Create("Steps", 60f);
+        var sentry = new GameObject("Sentry") { tag = "Enemies" };
+        sentry.SetActive(false);
+        var health = sentry.AddComponent<Health>();
+        (health.myStructureHealth.statMaxHealth, health.myStructureHealth.currentHealthStat) = (100, 100);
+        var movement = sentry.AddComponent<SentryMovement>();
+        var gun = Child(sentry, "Gun", 0f).gameObject;
+        var animator = gun.AddComponent<Animator>();
+        var shooting = World.Wire(gun.AddComponent<SentryShooting>(), ("fireRate", 2f), ("damage", 5), ("shootOffset", Child(gun, "Muzzle", -0.6f)));
+        shooting.shootOffset.up = Vector3.right;
+        var bar = World.Wire(Child(sentry, "Bar", 0f).gameObject.AddComponent<SentryHealthbar>(), ("numbToDivideHealthBy", 2),
+            ("healthBarImg", new GameObject("Bar Image").AddComponent<UnityEngine.UI.Image>()));
+        sentry.SetActive(true);
+        // The player's body lies on the line of fire, its sprite 34 degrees off the aim.
+        var player = new GameObject("Player", typeof(SpriteRenderer), typeof(BoxCollider2D)) { tag = "Player" };
+        player.transform.position = new Vector3(-5f, 3f, 0f);
+        player.GetComponent<BoxCollider2D>().offset = new Vector2(0f, -3f);
+
+        World.Run(0.5f);
+        Assert.True(steps.isPlaying);
+        Assert.Equal(100, data.health);
+        Assert.Equal(0.5f, bar.healthBarImg.fillAmount);
+
+        (player.transform.position, player.GetComponent<BoxCollider2D>().offset) = (new Vector3(-5f, 0f, 0f), Vector2.zero);
+        movement.insideTrench = true;
+        World.Run(0.5f);
+        Assert.False(steps.isPlaying);
+        Assert.Equal(100, data.health);
+
+        movement.insideTrench = false;
+        World.Run(1f);
+        Assert.True(data.health < 100 && data.health % 10 == 0);
+        Assert.True(lightUI.activeSelf && shooting.isShooting && !steps.isPlaying);
+        Assert.Equal("Base Layer.ShootingEnemy", animator.CurrentState);
+
+        health.myStructureHealth.currentHealthStat = 40;
+        World.Run(0.1f);
+        Assert.Equal(0.2f, bar.healthBarImg.fillAmount, 3);
+    }
 }

@@ -6,6 +6,10 @@ public class GameDataManager : MonoBehaviour
     public int currentLevelNumber;
     public int health;
     public bool isPlayerLoggedIn;
+    /// <summary>
+    /// One object per HealthUI value, shown when that damage is taken.
+    /// </summary>
+    public GameObject[] healthUIs;
 
     private void Awake()
     {
@@ -14,5 +18,6 @@ public class GameDataManager : MonoBehaviour
 
     public void EmitHealthUI(HealthUI healthUI)
     {
+        healthUIs[(int)healthUI].SetActive(true);
     }
 }

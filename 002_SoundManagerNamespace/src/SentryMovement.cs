@@ -11,7 +11,7 @@ public class SentryMovement : MonoBehaviour
 
     private void Start()
     {
-        sentryShootingScript = GetComponent<SentryShooting>();
+        sentryShootingScript = GetComponentInChildren<SentryShooting>();
         // Always starts at maxMoveSpeed. minMoveSpeed is not read here.
         moveSpeed = maxMoveSpeed;
     }

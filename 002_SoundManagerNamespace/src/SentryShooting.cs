@@ -80,7 +80,7 @@ public class SentryShooting : MonoBehaviour
             var centerOfHitObject = hit.transform.gameObject.GetComponent<Renderer>().bounds.center;
 
             Vector2 directionToTarget = new Vector2(centerOfHitObject.x - shootOffset.position.x, centerOfHitObject.y - shootOffset.position.y);
-            Vector2 myDirection = shootOffset.up;
+            Vector2 myDirection = -shootOffset.up;
             // Fires only when the ray hits the Player within 20 degrees of the muzzle direction.
             if (Vector2.Angle(directionToTarget, myDirection) < 20f)
             {
