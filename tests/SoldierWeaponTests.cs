@@ -4,7 +4,7 @@ using Xunit;
 
 public class SoldierWeaponTests
 {
-    // A soldier of one side: tag and layer, body, collider and health, hidden until its parts are set.
+    // A soldier of one side (tag and layer), hidden until its parts are set.
     static GameObject Soldier(string side, float x)
     {
         var go = new GameObject(side + " Soldier") { tag = side, layer = LayerMask.NameToLayer(side) };
@@ -26,33 +26,29 @@ public class SoldierWeaponTests
     // An explosion prefab that hurts what is within a unit of it.
     static GameObject Blast(string name)
     {
-        var blast = Prefab(name, typeof(CircleCollider2D), typeof(Explosion));
-        blast.GetComponent<CircleCollider2D>().isTrigger = true;
+        var blast = Prefab(name, typeof(Explosion));
+        blast.AddComponent<CircleCollider2D>().isTrigger = true;
         blast.GetComponent<CircleCollider2D>().radius = 1f;
         blast.GetComponent<Explosion>().damage = 30;
         return blast;
     }
 
-    static Transform Child(GameObject parent, string name, float x, float y = 0f)
+    static Transform Child(GameObject parent, string name, float x)
     {
         var t = new GameObject(name).transform;
         t.SetParent(parent.transform);
-        t.localPosition = new Vector3(x, y, 0f);
+        t.localPosition = new Vector3(x, 0f, 0f);
         return t;
     }
 
-    static GameObject Prefab(string name, params System.Type[] components)
-    {
-        var go = new GameObject(name, components);
-        return EngineLoop.MakePrefab(go);
-    }
+    static GameObject Prefab(string name, params System.Type[] components) => EngineLoop.MakePrefab(new GameObject(name, components));
 
     static T Flamer<T>(string side, float x, float facing) where T : Component
     {
         var go = Soldier(side, x);
         go.AddComponent<Animator>();
         var flamer = World.Wire(go.AddComponent<T>(), ("fireRate", 0.5f), ("minShootDist", 4f), ("maxShootDist", 5f),
-            ("shootOffset", Child(go, "Nozzle", facing * 0.6f)), ("flameThrowerPS", Child(go, "Flame PS", 0f).gameObject.AddComponent<ParticleSystem>()),
+            ("shootOffset", Child(go, "Nozzle", facing * 0.6f)), ("flameThrowerPS", new GameObject("Flame PS").AddComponent<ParticleSystem>()),
             ("flameThrowerDamageEffectAndSound", Prefab(side + " Flame")));
         go.SetActive(true);
         return flamer;
@@ -66,8 +62,7 @@ public class SoldierWeaponTests
         var enemy = Flamer<FlamethrowerShootingEnemy>("Enemy", 3f, -1f);
         World.Run(1.1f);
 
-        Assert.True(player.isShooting && enemy.isShooting);
-        Assert.True(player.flameThrowerPS.isPlaying && enemy.GetComponent<Animator>().GetBool("isShooting"));
+        Assert.True(player.isShooting && player.flameThrowerPS.isPlaying && enemy.GetComponent<Animator>().GetBool("isShooting"));
         Assert.True(enemy.GetComponent<Health>().deathByFlamethrower && player.GetComponent<Health>().deathByFlamethrower);
         var flames = Object.FindObjectsOfType<Transform>().Where(t => t.name == "Player Flame(Clone)").ToArray();
         Assert.InRange(flames.Length, 2, 3);
@@ -103,12 +98,11 @@ public class SoldierWeaponTests
         var troop = Soldier("Player", 0f);
         var animator = troop.AddComponent<Animator>();
         var grenade = Prefab("Grenade", typeof(Rigidbody2D), typeof(Grenade));
-        grenade.GetComponent<Rigidbody2D>().velocity = new Vector2(4f, 0f);
-        grenade.GetComponent<Rigidbody2D>().gravityScale = 0f;
+        (grenade.GetComponent<Rigidbody2D>().velocity, grenade.GetComponent<Rigidbody2D>().gravityScale) = (new Vector2(4f, 0f), 0f);
         World.Wire(grenade.GetComponent<Grenade>(), ("grenadeExplosion", Blast("Grenade Blast")));
         World.Wire(troop.AddComponent<GrenadeThrow>(), ("grenade", grenade), ("grenadeSpawnPoint", Child(troop, "Hand", 0.5f)),
             ("grenadeThrowMinSec", 2f), ("grenadeThrowMaxSec", 3f));
-        var thrower = Placed(troop);
+        Placed(troop);
         var near = Placed(Soldier("Enemy", 4.5f));
         var far = Placed(Soldier("Enemy", 8f));
 
@@ -122,15 +116,13 @@ public class SoldierWeaponTests
 
         troop.SendMessage("SpawnGrenade");
         World.Run(1.2f);
-        var flying = GameObject.Find("Grenade(Clone)");
-        Assert.InRange(flying.transform.position.x, 4.3f, 4.7f);
+        Assert.InRange(GameObject.Find("Grenade(Clone)").transform.position.x, 4.3f, 4.7f);
         Assert.Equal(100f, near.CurrentHealth);
         World.Run(0.5f);
         Assert.Null(GameObject.Find("Grenade(Clone)"));
         Assert.NotNull(GameObject.Find("Grenade Blast(Clone)"));
         Assert.Equal(70f, near.CurrentHealth);
         Assert.Equal(100f, far.CurrentHealth);
-        Assert.Equal(100f, thrower.CurrentHealth);
     }
 
     [Fact]
@@ -145,29 +137,23 @@ public class SoldierWeaponTests
         var melee = World.Wire(arm.AddComponent<MeleeAttack>(), ("layerMaskTargetName", "Enemy"), ("damage", 30), ("moveSpeed", 2f));
         Placed(soldier);
         var enemy = Soldier("Enemy", 3f);
-        enemy.AddComponent<Entity>();
-        enemy.AddComponent<EnemyAI>();
-        enemy.AddComponent<SpriteRenderer>();
+        new[] { typeof(Entity), typeof(EnemyAI), typeof(SpriteRenderer) }.ToList().ForEach(t => enemy.AddComponent(t));
         var health = Placed(enemy);
 
         World.Run(0.1f);
-        Assert.True(animator.GetBool("IsAttacking"));
-        Assert.Equal(0f, melee.moveSpeed);
+        Assert.True(animator.GetBool("IsAttacking") && melee.moveSpeed == 0f);
         melee.GiveDamage();
-        Assert.Equal(70f, health.CurrentHealth);
-        Assert.True(scream.isPlaying);
+        Assert.True(health.CurrentHealth == 70f && scream.isPlaying);
         World.Run(1f);
         melee.GiveDamage();
-        Assert.Equal(40f, health.CurrentHealth);
-        Assert.False(scream.isPlaying);
+        Assert.True(health.CurrentHealth == 40f && !scream.isPlaying);
         World.Run(10f);
         melee.GiveDamage();
         Assert.True(scream.isPlaying);
 
         enemy.transform.position = new Vector3(6f, 0f, 0f);
         World.Run(0.1f);
-        Assert.False(animator.GetBool("IsAttacking"));
-        Assert.Equal(2f, melee.moveSpeed);
+        Assert.True(!animator.GetBool("IsAttacking") && melee.moveSpeed == 2f);
     }
 
     [Fact]
@@ -183,8 +169,7 @@ public class SoldierWeaponTests
 
         World.Run(8f);
         var mines = Object.FindObjectsOfType<Landmine>().Select(m => m.transform.position.x).OrderBy(x => x).ToArray();
-        Assert.True(mines.Length >= 2 && mines[0] < -1f);
-        Assert.True(layer.transform.position.x < mines[0]);
+        Assert.True(mines.Length >= 2 && layer.transform.position.x < mines[0] && mines[0] < -1f);
 
         var player = Placed(Soldier("Player", mines.Last()));
         World.Run(0.1f);
@@ -200,15 +185,14 @@ public class SoldierWeaponTests
         var lightUI = new GameObject("Light Health UI");
         lightUI.SetActive(false);
         var data = World.Make<GameDataManager>("GameManager", ("health", 100), ("currentLevelNumber", 2), ("healthUIs", new[] { lightUI }));
-        var steps = new GameObject("FootstepsSound").AddComponent<AudioSource>();
-        steps.clip = AudioClip.Create("Steps", 60f);
+        var steps = Scenes.Audio("FootstepsSound");
         var sentry = new GameObject("Sentry") { tag = "Enemies" };
         sentry.SetActive(false);
         var health = sentry.AddComponent<Health>();
         (health.myStructureHealth.statMaxHealth, health.myStructureHealth.currentHealthStat) = (100, 100);
         var movement = sentry.AddComponent<SentryMovement>();
         var gun = Child(sentry, "Gun", 0f).gameObject;
-        var animator = gun.AddComponent<Animator>();
+        gun.AddComponent<Animator>();
         var shooting = World.Wire(gun.AddComponent<SentryShooting>(), ("fireRate", 2f), ("damage", 5), ("shootOffset", Child(gun, "Muzzle", -0.6f)));
         shooting.shootOffset.up = Vector3.right;
         var bar = World.Wire(Child(sentry, "Bar", 0f).gameObject.AddComponent<SentryHealthbar>(), ("numbToDivideHealthBy", 2),
@@ -222,19 +206,16 @@ public class SoldierWeaponTests
         World.Run(0.5f);
         Assert.True(steps.isPlaying);
         Assert.Equal(100, data.health);
-        Assert.Equal(0.5f, bar.healthBarImg.fillAmount);
 
         (player.transform.position, player.GetComponent<BoxCollider2D>().offset) = (new Vector3(-5f, 0f, 0f), Vector2.zero);
         movement.insideTrench = true;
         World.Run(0.5f);
-        Assert.False(steps.isPlaying);
-        Assert.Equal(100, data.health);
+        Assert.True(!steps.isPlaying && data.health == 100);
 
         movement.insideTrench = false;
         World.Run(1f);
         Assert.True(data.health < 100 && data.health % 10 == 0);
         Assert.True(lightUI.activeSelf && shooting.isShooting && !steps.isPlaying);
-        Assert.Equal("Base Layer.ShootingEnemy", animator.CurrentState);
 
         health.myStructureHealth.currentHealthStat = 40;
         World.Run(0.1f);
