@@ -119,7 +119,6 @@ public class SoldierTests
         var gassed = Put("A", "Player", -20f);
         Zone("Gas Cloud", "Gas", -20f);
         var burnt = Put("B", "Player", -40f);
-        Zone("Flame", "Flamethrower", -40f);
         World.Run(0.1f);
         Assert.True(enemy.IsDead && gassed.IsDead);
 
@@ -127,9 +126,9 @@ public class SoldierTests
         Assert.True(EngineLoop.RunUntil(() => Count("Gassed A(Clone)") == 1, 2.1f));
         Assert.True(EngineLoop.RunUntil(() => Count("Gassed A(Clone)") == 0, 1.1f));
 
-        // Artillery kills the burning soldier into its burning body; the soldier fades out.
-        burnt.reduceHealth += 2000;
-        Assert.True(EngineLoop.RunUntil(() => Count("Burning B(Clone)") == 1, 2.1f));
+        // A flame sets a soldier on fire: it dies into its burning body and fades out.
+        Zone("Flame", "Flamethrower", X(burnt));
+        Assert.True(EngineLoop.RunUntil(() => Count("Burning B(Clone)") == 1, 2.2f));
         World.Run(0.5f);
         Assert.InRange(burnt.GetComponent<SpriteRenderer>().color.a, 0.4f, 0.6f);
         World.Run(0.6f);
@@ -139,6 +138,12 @@ public class SoldierTests
         Assert.Equal(1, reported);
         Assert.Equal(1, BattleStatistics.UnitsKilled[0]);
         Assert.Equal(2, BattleStatistics.UnitsLost[0]);
+
+        // Artillery's reduceHealth is taken as damage.
+        var shelled = Put("C", "Player", -60f);
+        shelled.reduceHealth += 2000;
+        World.Run(0.1f);
+        Assert.True(shelled.IsDead);
     }
 
     [Fact]

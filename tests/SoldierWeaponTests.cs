@@ -13,6 +13,8 @@ public class SoldierWeaponTests
         go.AddComponent<BoxCollider2D>();
         go.AddComponent<Rigidbody2D>().gravityScale = 0f;
         go.AddComponent<Health>();
+        // Health's hit invulnerability shows through a particle system among the children.
+        new GameObject("Smoke", typeof(ParticleSystem)).transform.SetParent(go.transform);
         return go;
     }
 
@@ -188,8 +190,7 @@ public class SoldierWeaponTests
         var steps = Scenes.Audio("FootstepsSound");
         var sentry = new GameObject("Sentry") { tag = "Enemies" };
         sentry.SetActive(false);
-        var health = sentry.AddComponent<Health>();
-        (health.myStructureHealth.statMaxHealth, health.myStructureHealth.currentHealthStat) = (100, 100);
+        var health = World.Wire(sentry.AddComponent<Health>(), ("_maxHealth", 100f));
         var movement = sentry.AddComponent<SentryMovement>();
         var gun = Child(sentry, "Gun", 0f).gameObject;
         gun.AddComponent<Animator>();
@@ -217,7 +218,7 @@ public class SoldierWeaponTests
         Assert.True(data.health < 100 && data.health % 10 == 0);
         Assert.True(lightUI.activeSelf && shooting.isShooting && !steps.isPlaying);
 
-        health.myStructureHealth.currentHealthStat = 40;
+        health.TakeDamage(60f, true, true);
         World.Run(0.1f);
         Assert.Equal(0.2f, bar.healthBarImg.fillAmount, 3);
     }

@@ -85,11 +85,12 @@ public partial class Health : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A soldier touched by a flame burns: when it dies, it dies into its burning body.
+	/// A soldier touched by a flame is set on fire: it dies into its burning body.
 	/// </summary>
 	private void FireDamage()
 	{
 		this.deathByFlamethrower = true;
+		this.TakeDamage(this.CurrentHealth, true, true);
 	}
 
 	/// <summary>
@@ -98,7 +99,7 @@ public partial class Health : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
-		// A flame sets the soldier burning, a gas cloud kills it through GasDeath.
+		// A flame sets the soldier on fire, a gas cloud kills it through GasDeath.
 		if (collision.CompareTag("Flamethrower"))
 		{
 			this.FireDamage();
