@@ -208,6 +208,22 @@ public class LevelTests
     }
 
     [Fact]
+    public void MainMenuAndNextLevelFromThePauseMenuLoadThroughTheSceneLoader()
+    {
+        var level = Load();
+        SceneManager.RegisterScene(0, "Main Menu");
+        level.GameManager.PauseButtonClicked();
+        level.GameManager.MainMenuButtonClicked();
+        Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 0, 1f));
+        Assert.Equal(1f, Time.timeScale);
+
+        level = Load();
+        SceneManager.RegisterScene(2, "Level 2");
+        level.GameManager.NextLevelButtonClicked();
+        Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 1f));
+    }
+
+    [Fact]
     public void RestartInAnOnlineLevelGoesThroughOnlineCreativeMode()
     {
         var level = Load();

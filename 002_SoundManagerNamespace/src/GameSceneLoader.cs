@@ -8,6 +8,9 @@ public class GameSceneLoader : MonoBehaviour
     /// </summary>
     public void GoToSceneAsync(int sceneIndex)
     {
+        // A scene left from the pause menu starts unpaused.
+        Time.timeScale = 1f;
+        GameManager.gameIsPaused = false;
         FindObjectOfType<LoadingScreen>(true).LoadLevel(sceneIndex);
     }
 }

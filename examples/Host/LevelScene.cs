@@ -41,6 +41,12 @@ public static class LevelScene
         Infantry();
         level.Online = Add<OnlineCreativeMode>("OnlineCreativeMode");
         Add<GameSceneLoader>("GameSceneLoader");
+        Add<LoadingScreen>("Loading Screen", l =>
+        {
+            l.loadingScreen = l.gameObject;
+            l.loadingBar = new GameObject("Loading Bar").AddComponent<Image>();
+            l.progressTxt = new GameObject("Loading Progress").AddComponent<Text>();
+        });
         level.Money = MoneyManager();
         level.Rifleman = UnitButton("Rifleman Button", 15, true);
         level.Expensive = UnitButton("Tank Button", 100, true);
