@@ -81,6 +81,27 @@ public class SoldierTests
     }
 
     [Fact]
+    public void ZoneTriggersUnderTheGameManagerPrepareTheLandingAndEndItWithTheCountdown()
+    {
+        Level();
+        var soldier = Put("Soldier", "Player", 0f);
+        var countdown = Scenes.Audio("Countdown");
+        AudioManager.BattlefieldAudioManager.battlefieldAudioData.audioSource = countdown;
+        AudioManager.BattlefieldAudioManager.MortarCountdownAudioClip = countdown.clip;
+        var gameManager = World.Make<GameManager>("GameManager", ("currentZone", 3));
+        PlayerController.aboutToLand = false;
+        Zone("Future", "Future1", 0f).transform.SetParent(gameManager.transform);
+        World.Run(0.1f);
+        Assert.True(PlayerController.aboutToLand);
+
+        Zone("End", "Endzone1", X(soldier));
+        World.Run(0.1f);
+        Assert.False(PlayerController.aboutToLand);
+        Assert.True(countdown.isPlaying);
+        Assert.Equal("RobotZone3EndDeath", soldier.GetComponent<Animator>().CurrentState);
+    }
+
+    [Fact]
     public void SoldiersInRangeFireAtFireRateWithSoundAndBulletsAndThePlayerAlsoOnTheShootKey()
     {
         Level();

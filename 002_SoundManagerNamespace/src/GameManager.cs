@@ -277,9 +277,14 @@ public class GameManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The zone of the battlefield this level plays in, as its scene sets it.
+    /// </summary>
+    public int currentZone;
+
     public int GetCurrentZone()
     {
-        return 0;
+        return currentZone;
     }
 
     public class Node
