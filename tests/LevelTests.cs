@@ -208,6 +208,21 @@ public class LevelTests
     }
 
     [Fact]
+    public void BuyingAUnitSpendsItsPriceSpawnsItAndCountsTheMoneySpent()
+    {
+        var level = Load();
+        World.Run(5f);
+        level.Rifleman.AssignID();
+        level.Rifleman.AssignID();
+        Assert.Equal("Funds: 5", level.Money.fundsText.text);
+        Assert.Equal(2, Spawned("Soldier").Length);
+
+        level.Battle.DisplayStatistics();
+        level.Totals.DisplayStatistics();
+        Assert.Equal(("15", "15"), (level.Battle.moneySpentTextUI.text, level.Totals.moneySpentTextUI.text));
+    }
+
+    [Fact]
     public void MainMenuAndNextLevelFromThePauseMenuLoadThroughTheSceneLoader()
     {
         var level = Load();

@@ -16,6 +16,7 @@ public class UnitID : MonoBehaviour
 	private void Awake()
 	{
 		moneyManager = FindObjectOfType<MoneyManager>();
+		soldierSpawnerScript = FindObjectOfType<SoldierSpawner>();
 	}
 
 	private void Update()
@@ -36,8 +37,18 @@ public class UnitID : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The button's click: an included unit the player can afford is paid for and spawned.
+	/// </summary>
 	public void AssignID()
 	{
+		if (includeUnit && moneyManager.funds >= unitPrice)
+		{
+			moneyManager.AddMoney(-unitPrice);
+			BattleStatistics.MoneySpent += unitPrice;
+			GameStatistics.SaveMoneySpent(unitPrice);
+			soldierSpawnerScript.SpawnUnits(UnitIdentification, amountOfUnitsToSpawn);
+		}
 	}
 
 	private SoldierSpawner soldierSpawnerScript;

@@ -48,7 +48,14 @@ public static class LevelScene
             l.progressTxt = new GameObject("Loading Progress").AddComponent<Text>();
         });
         level.Money = MoneyManager();
+        Add<SoldierSpawner>("SoldierSpawner", s =>
+        {
+            s.transform.position = new Vector3(-9f, 0f, 0f);
+            s.units = new[] { Prefab(Soldier("Soldier", "Player", null)) };
+            (s.minY, s.maxY) = (-2f, 2f);
+        });
         level.Rifleman = UnitButton("Rifleman Button", 15, true);
+        level.Rifleman.amountOfUnitsToSpawn = 2;
         level.Expensive = UnitButton("Tank Button", 100, true);
         level.Locked = UnitButton("Gas Button", 5, false);
 

@@ -48,17 +48,18 @@ menu.LevelButtonClicked(3);
 EngineLoop.RunFor(0.1f);
 Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music object kept: {GameObject.FindGameObjectWithTag("BackgroundMusic") != null}");
 
-// The campaign level: funds come in and the enemy waves arrive.
+// The campaign level: funds come in, the player buys riflemen when they can and the enemy waves
+// arrive; the level plays on until it is won or lost.
 var money = UnityEngine.Object.FindObjectOfType<MoneyManager>();
-for (int second = 0; second < 12 && !GameManager.IsWon && !GameManager.IsLost; second += 4)
+var rifleman = GameObject.Find("Rifleman Button").GetComponent<UnitID>();
+for (int second = 0; second < 120 && !GameManager.IsWon && !GameManager.IsLost; second += 4)
 {
     EngineLoop.RunFor(4f);
-    Console.WriteLine($"{money.fundsText.text}, enemies spawned: {UnityEngine.Object.FindObjectsOfType<Health>().Count(h => h.name.EndsWith("(Clone)"))}");
-}
-// The soldiers fight it out: the level plays on until it is won or lost.
-for (int second = 12; second < 120 && !GameManager.IsWon && !GameManager.IsLost; second++)
-{
-    EngineLoop.RunFor(1f);
+    rifleman.AssignID();
+    if (second < 12)
+    {
+        Console.WriteLine($"{money.fundsText.text}, enemies spawned: {UnityEngine.Object.FindObjectsOfType<Health>().Count(h => h.CompareTag("Enemy") && h.name.EndsWith("(Clone)"))}");
+    }
 }
 Console.WriteLine($"enemies killed: {BattleStatistics.UnitsKilled.Sum()}, soldiers lost: {BattleStatistics.UnitsLost.Sum()}, outcome: {(GameManager.IsWon ? "won" : GameManager.IsLost ? "lost" : "none")} after {Time.time:0} s");
 Application.Quit();
