@@ -55,7 +55,8 @@ public class SoldierTests
 
         World.Run(4f);
         float stopped = X(soldier);
-        Assert.InRange(X(enemy) - stopped, 2.95f, 4f);
+        // Each stops once the other's body, a quarter unit from its centre, is within its 3 to 4 units.
+        Assert.InRange(X(enemy) - stopped, 2.95f, 4.3f);
         World.Run(0.5f);
         Assert.Equal(stopped, X(soldier));
         Assert.InRange(X(far), 29.2f, 29.25f);

@@ -173,9 +173,13 @@ public class SoldierWeaponTests
         var mines = Object.FindObjectsOfType<Landmine>().Select(m => m.transform.position.x).OrderBy(x => x).ToArray();
         Assert.True(mines.Length >= 2 && layer.transform.position.x < mines[0] && mines[0] < -1f);
 
-        var player = Placed(Soldier("Player", mines.Last()));
+        // A narrow soldier, so that only the mine it stands on can go off.
+        var walker = Soldier("Player", mines.Last());
+        walker.GetComponent<BoxCollider2D>().size = new Vector2(0.2f, 1f);
+        var player = Placed(walker);
         World.Run(0.1f);
-        Assert.Equal(mines.Length - 1, Object.FindObjectsOfType<Landmine>().Length);
+        Assert.DoesNotContain(Object.FindObjectsOfType<Landmine>(), m => m.transform.position.x == mines.Last());
+        Assert.Contains(Object.FindObjectsOfType<Landmine>(), m => m.transform.position.x == mines.First());
         Assert.NotNull(GameObject.Find("Mine Blast(Clone)"));
         Assert.Equal(70f, player.CurrentHealth);
     }

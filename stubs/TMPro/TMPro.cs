@@ -1,7 +1,5 @@
 // Stand-in for TextMeshPro (TMPro): text components, font asset placeholder, input field and dropdown.
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace TMPro
@@ -46,44 +44,5 @@ namespace TMPro
 
     public class TMP_Dropdown : Selectable
     {
-        public class OptionData
-        {
-            public OptionData()
-            {
-            }
-
-            public OptionData(string text)
-            {
-                this.text = text;
-            }
-
-            public string text { get; set; }
-        }
-
-        public class DropdownEvent : UnityEvent<int>
-        {
-        }
-
-        private int _value;
-
-        public List<OptionData> options { get; set; } = new List<OptionData>();
-
-        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
-
-        // Setting a new value (kept within the options) calls onValueChanged, as a player's choice does.
-        public int value
-        {
-            get { return _value; }
-            set
-            {
-                int newValue = options.Count == 0 ? 0 : System.Math.Clamp(value, 0, options.Count - 1);
-                if (newValue == _value)
-                {
-                    return;
-                }
-                _value = newValue;
-                onValueChanged.Invoke(_value);
-            }
-        }
     }
 }

@@ -79,15 +79,6 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public bool IsPointerOverGameObject()
-        {
-            PointerEventData data = new PointerEventData(this);
-            data.position = Input.mousePosition;
-            List<RaycastResult> results = new List<RaycastResult>();
-            RaycastAll(data, results);
-            return results.Count > 0;
-        }
-
         private static bool Contains(Graphic graphic, Vector2 point)
         {
             RectTransform rectTransform = graphic.transform as RectTransform;

@@ -45,10 +45,6 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Post(string url, WWWForm form) => WithBody(url, "POST", form.data, "application/x-www-form-urlencoded");
 
-        public static UnityWebRequest Put(string url, string data) => WithBody(url, "PUT", Encoding.UTF8.GetBytes(data ?? ""), "application/octet-stream");
-
-        public static UnityWebRequest Delete(string url) => new UnityWebRequest(url, "DELETE");
-
         private static UnityWebRequest WithBody(string url, string method, byte[] body, string contentType)
         {
             return new UnityWebRequest(url, method)

@@ -4,16 +4,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class RuntimeAnimatorController : Object
-    {
-    }
-
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
         public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public string CurrentState { get; private set; }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => CurrentState = stateName;
@@ -24,8 +19,6 @@ namespace UnityEngine
         public bool GetBool(string name) => Get<bool>(name);
         public void SetTrigger(string name) => parameters[name] = true;
         public void ResetTrigger(string name) => parameters[name] = false;
-        public void SetInteger(string name, int value) => parameters[name] = value;
-        public int GetInteger(string name) => Get<int>(name);
         public void SetFloat(string name, float value) => parameters[name] = value;
         public float GetFloat(string name) => Get<float>(name);
     }
@@ -44,6 +37,5 @@ namespace UnityEngine
         public void Stop(bool withChildren = true) => Each(withChildren, p => (p.playing, p.paused) = (false, false));
         public void Pause(bool withChildren = true) => Each(withChildren, p => p.paused = p.playing);
         public void Clear(bool withChildren = true) => Each(withChildren, p => p.particleCount = 0);
-        public void Emit(int count) => particleCount += count;
     }
 }

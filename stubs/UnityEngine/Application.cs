@@ -22,8 +22,6 @@ namespace UnityEngine
 
         public static RuntimePlatform platform => RuntimePlatform.Android;
 
-        public static int targetFrameRate { get; set; } = -1;
-
         public static string LastOpenedUrl { get; private set; }
 
         public static bool QuitCalled { get; set; }

@@ -23,16 +23,13 @@ namespace UnityEngine
         public bool mute;
         public bool playOnAwake = true;
         [NonSerialized] bool playing;
-        [NonSerialized] bool paused;
         [NonSerialized] double start;
-        [NonSerialized] double pausedAt;
-        [NonSerialized] double oneShotEnd;
 
         static double Now => EngineLoop.unscaledTime;
 
         double Duration(AudioClip c) => pitch == 0f ? double.PositiveInfinity : c.length / Math.Abs(pitch);
 
-        public bool isPlaying => !paused && (playing && clip != null && (loop || Now - start < Duration(clip)) || Now < oneShotEnd);
+        public bool isPlaying => playing && clip != null && (loop || Now - start < Duration(clip));
 
         public void Play()
         {
@@ -41,42 +38,12 @@ namespace UnityEngine
                 return;
             }
             playing = true;
-            paused = false;
             start = Now;
         }
 
         public void Stop()
         {
             playing = false;
-            paused = false;
-            oneShotEnd = 0.0;
-        }
-
-        public void Pause()
-        {
-            if (isPlaying)
-            {
-                paused = true;
-                pausedAt = Now;
-            }
-        }
-
-        public void UnPause()
-        {
-            if (paused)
-            {
-                paused = false;
-                start += Now - pausedAt;
-                oneShotEnd += Now - pausedAt;
-            }
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-        {
-            if (clip != null)
-            {
-                oneShotEnd = Math.Max(oneShotEnd, Now + Duration(clip));
-            }
         }
 
         void OnEnable()

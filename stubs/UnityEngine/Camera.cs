@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
-        public static float dpi { get; set; } = 160f;
     }
 
     public class Camera : Behaviour
@@ -36,13 +35,6 @@ namespace UnityEngine
             Vector3 c = transform.position;
             float h = orthographicSize;
             return new Vector3(c.x + (p.x / Screen.width * 2f - 1f) * h * aspect, c.y + (p.y / Screen.height * 2f - 1f) * h, c.z + p.z);
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            Vector3 c = transform.position;
-            float h = orthographicSize;
-            return new Vector3(((p.x - c.x) / (h * aspect) + 1f) * Screen.width / 2f, ((p.y - c.y) / h + 1f) * Screen.height / 2f, p.z - c.z);
         }
     }
 }

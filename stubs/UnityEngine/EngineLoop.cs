@@ -369,7 +369,6 @@ namespace UnityEngine
 
         public static float time => (float)EngineLoop.scaledTime;
         public static float unscaledTime => (float)EngineLoop.unscaledTime;
-        public static float realtimeSinceStartup => (float)EngineLoop.unscaledTime;
         public static float timeSinceLevelLoad => (float)(EngineLoop.scaledTime - EngineLoop.levelLoadTime);
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }

@@ -57,7 +57,6 @@ namespace UnityEngine
         Material materialField;
 
         public bool enabled { get; set; } = true;
-        public int sortingOrder { get; set; }
 
         public Material material
         {
@@ -73,8 +72,6 @@ namespace UnityEngine
             set => materialField = value;
         }
 
-        public Material sharedMaterial { get => materialField; set => materialField = value; }
-
         public virtual Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
 
@@ -87,7 +84,6 @@ namespace UnityEngine
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
         public bool flipX { get; set; }
-        public bool flipY { get; set; }
 
         public override Bounds bounds => new Bounds(transform.position, sprite == null ? Vector3.zero : Vector3.Scale(sprite.bounds.size, transform.lossyScale));
     }

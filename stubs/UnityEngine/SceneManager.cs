@@ -25,9 +25,6 @@ namespace UnityEngine.SceneManagement
 
         public string name { get; }
         public int buildIndex { get; }
-        public bool isLoaded => handle != 0 && (handle == SceneManager.GetActiveScene().handle || handle == SceneManager.DontDestroyScene.handle);
-
-        public bool IsValid() => handle != 0;
 
         public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
         public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
@@ -47,8 +44,6 @@ namespace UnityEngine.SceneManagement
 
         public static event UnityAction<Scene, Scene> activeSceneChanged;
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-
-        public static int sceneCountInBuildSettings => build.Count;
 
         public static void RegisterScene(int buildIndex, string name, Action builder = null) => build[buildIndex] = (name, builder);
 
