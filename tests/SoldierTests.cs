@@ -210,3 +210,230 @@ public class SoldierTests
         Assert.InRange(X(soldier), 0.9f, 1.5f);
     }
 }
+
+
+public class SoldierWeaponTests
+{
+    // A soldier of one side (tag and layer), hidden until its parts are set.
+    static GameObject Soldier(string side, float x)
+    {
+        var go = new GameObject(side + " Soldier") { tag = side, layer = LayerMask.NameToLayer(side) };
+        go.SetActive(false);
+        go.transform.position = new Vector3(x, 0f, 0f);
+        go.AddComponent<BoxCollider2D>();
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        go.AddComponent<Health>();
+        // Health's hit invulnerability shows through a particle system among the children.
+        new GameObject("Smoke", typeof(ParticleSystem)).transform.SetParent(go.transform);
+        return go;
+    }
+
+    static Health Placed(GameObject go)
+    {
+        World.Wire(go.GetComponent<Health>(), ("_maxHealth", 100f));
+        go.SetActive(true);
+        return go.GetComponent<Health>();
+    }
+
+    // An explosion prefab that hurts what is within a unit of it.
+    static GameObject Blast(string name)
+    {
+        var blast = Prefab(name, typeof(Explosion));
+        blast.AddComponent<CircleCollider2D>().isTrigger = true;
+        blast.GetComponent<CircleCollider2D>().radius = 1f;
+        blast.GetComponent<Explosion>().damage = 30;
+        return blast;
+    }
+
+    static Transform Child(GameObject parent, string name, float x)
+    {
+        var t = new GameObject(name).transform;
+        t.SetParent(parent.transform);
+        t.localPosition = new Vector3(x, 0f, 0f);
+        return t;
+    }
+
+    static GameObject Prefab(string name, params System.Type[] components) => EngineLoop.MakePrefab(new GameObject(name, components));
+
+    static T Flamer<T>(string side, float x, float facing) where T : Component
+    {
+        var go = Soldier(side, x);
+        go.AddComponent<Animator>();
+        var flamer = World.Wire(go.AddComponent<T>(), ("fireRate", 0.5f), ("minShootDist", 4f), ("maxShootDist", 5f),
+            ("shootOffset", Child(go, "Nozzle", facing * 0.6f)), ("flameThrowerPS", new GameObject("Flame PS").AddComponent<ParticleSystem>()),
+            ("flameThrowerDamageEffectAndSound", Prefab(side + " Flame")));
+        go.SetActive(true);
+        return flamer;
+    }
+
+    [Fact]
+    public void FlamethrowersSetOpponentsOnFireAndABurningSoldierRunsFlipsAndBurnsDown()
+    {
+        World.Reset();
+        var player = Flamer<FlamethrowerShooting>("Player", 0f, 1f);
+        var enemy = Flamer<FlamethrowerShootingEnemy>("Enemy", 3f, -1f);
+        World.Run(1.1f);
+
+        Assert.True(player.isShooting && player.flameThrowerPS.isPlaying && enemy.GetComponent<Animator>().GetBool("isShooting"));
+        Assert.True(enemy.GetComponent<Health>().deathByFlamethrower && player.GetComponent<Health>().deathByFlamethrower);
+        var flames = Object.FindObjectsOfType<Transform>().Where(t => t.name == "Player Flame(Clone)").ToArray();
+        Assert.InRange(flames.Length, 2, 3);
+        Assert.Equal(player.shootOffset.position, flames[0].position);
+
+        Object.Destroy(enemy.gameObject);
+        World.Run(0.1f);
+        Assert.False(player.isShooting || player.flameThrowerPS.isPlaying);
+
+        // The burning soldier that the fire death leaves behind.
+        var burning = new GameObject("Burning Soldier", typeof(SpriteRenderer));
+        burning.SetActive(false);
+        var onFire = World.Wire(burning.AddComponent<OnFire>(), ("minMoveSpeed", 2f), ("maxMoveSpeed", 3f), ("deadSoldierOnFire", Prefab("Burned Body")));
+        burning.SetActive(true);
+        float start = Time.time, minX = 0f, maxX = 0f, x = 0f;
+        bool flipped = false;
+        while (onFire != null && Time.time - start < 7f)
+        {
+            x = burning.transform.position.x;
+            (minX, maxX) = (Mathf.Min(minX, x), Mathf.Max(maxX, x));
+            flipped |= burning.GetComponent<SpriteRenderer>().flipX;
+            EngineLoop.Step(EngineLoop.FrameTime);
+        }
+        Assert.InRange(Time.time - start, 3f, 6.1f);
+        Assert.True(flipped && minX < -0.9f && maxX > minX + 0.9f);
+        Assert.InRange(GameObject.Find("Burned Body(Clone)").transform.position.x, x - 0.1f, x + 0.1f);
+    }
+
+    [Fact]
+    public void TrenchTroopsThrowGrenadesThatLandAndHurtThoseInTheBlast()
+    {
+        World.Reset();
+        var troop = Soldier("Player", 0f);
+        var animator = troop.AddComponent<Animator>();
+        var grenade = Prefab("Grenade", typeof(Rigidbody2D), typeof(Grenade));
+        (grenade.GetComponent<Rigidbody2D>().velocity, grenade.GetComponent<Rigidbody2D>().gravityScale) = (new Vector2(4f, 0f), 0f);
+        World.Wire(grenade.GetComponent<Grenade>(), ("grenadeExplosion", Blast("Grenade Blast")));
+        World.Wire(troop.AddComponent<GrenadeThrow>(), ("grenade", grenade), ("grenadeSpawnPoint", Child(troop, "Hand", 0.5f)),
+            ("grenadeThrowMinSec", 2f), ("grenadeThrowMaxSec", 3f));
+        Placed(troop);
+        var near = Placed(Soldier("Enemy", 4.5f));
+        var far = Placed(Soldier("Enemy", 8f));
+
+        World.Run(1.9f);
+        Assert.False(animator.GetBool("ThrowGrenade"));
+        World.Run(1.2f);
+        Assert.True(animator.GetBool("ThrowGrenade"));
+        animator.ResetTrigger("ThrowGrenade");
+        World.Run(3f);
+        Assert.True(animator.GetBool("ThrowGrenade"));
+
+        troop.SendMessage("SpawnGrenade");
+        World.Run(1.2f);
+        Assert.InRange(GameObject.Find("Grenade(Clone)").transform.position.x, 4.3f, 4.7f);
+        Assert.Equal(100f, near.CurrentHealth);
+        World.Run(0.5f);
+        Assert.Null(GameObject.Find("Grenade(Clone)"));
+        Assert.NotNull(GameObject.Find("Grenade Blast(Clone)"));
+        Assert.Equal(70f, near.CurrentHealth);
+        Assert.Equal(100f, far.CurrentHealth);
+    }
+
+    [Fact]
+    public void MeleeStopsToStrikeATaggedEnemyAheadAndScreamsAtMostEveryTenSeconds()
+    {
+        World.Reset();
+        var soldier = Soldier("Player", 0f);
+        var arm = Child(soldier, "Bayonet", 0f).gameObject;
+        var scream = arm.AddComponent<AudioSource>();
+        scream.clip = AudioClip.Create("Scream", 0.5f);
+        var animator = arm.AddComponent<Animator>();
+        var melee = World.Wire(arm.AddComponent<MeleeAttack>(), ("layerMaskTargetName", "Enemy"), ("damage", 30), ("moveSpeed", 2f));
+        Placed(soldier);
+        var enemy = Soldier("Enemy", 3f);
+        new[] { typeof(Entity), typeof(EnemyAI), typeof(SpriteRenderer) }.ToList().ForEach(t => enemy.AddComponent(t));
+        var health = Placed(enemy);
+
+        World.Run(0.1f);
+        Assert.True(animator.GetBool("IsAttacking") && melee.moveSpeed == 0f);
+        melee.GiveDamage();
+        Assert.True(health.CurrentHealth == 70f && scream.isPlaying);
+        World.Run(1f);
+        melee.GiveDamage();
+        Assert.True(health.CurrentHealth == 40f && !scream.isPlaying);
+        World.Run(10f);
+        melee.GiveDamage();
+        Assert.True(scream.isPlaying);
+
+        enemy.transform.position = new Vector3(6f, 0f, 0f);
+        World.Run(0.1f);
+        Assert.True(!animator.GetBool("IsAttacking") && melee.moveSpeed == 2f);
+    }
+
+    [Fact]
+    public void TheMineLayerWalksAndPlantsMinesThatExplodeOnlyUnderOpponents()
+    {
+        World.Reset();
+        var layer = Soldier("Enemy", 0f);
+        var mine = Prefab("Mine", typeof(BoxCollider2D), typeof(Landmine));
+        mine.GetComponent<BoxCollider2D>().isTrigger = true;
+        World.Wire(mine.GetComponent<Landmine>(), ("targetMask", "Player"), ("LandmineExplosion", Blast("Mine Blast")));
+        World.Wire(layer.AddComponent<LandmineSoldier>(), ("direction", Vector2.left), ("mine", mine), ("mineSpawnPoint", Child(layer, "Hand", 0.5f)));
+        Placed(layer);
+
+        World.Run(8f);
+        var mines = Object.FindObjectsOfType<Landmine>().Select(m => m.transform.position.x).OrderBy(x => x).ToArray();
+        Assert.True(mines.Length >= 2 && layer.transform.position.x < mines[0] && mines[0] < -1f);
+
+        // A narrow soldier, so that only the mine it stands on can go off.
+        var walker = Soldier("Player", mines.Last());
+        walker.GetComponent<BoxCollider2D>().size = new Vector2(0.2f, 1f);
+        var player = Placed(walker);
+        World.Run(0.1f);
+        Assert.DoesNotContain(Object.FindObjectsOfType<Landmine>(), m => m.transform.position.x == mines.Last());
+        Assert.Contains(Object.FindObjectsOfType<Landmine>(), m => m.transform.position.x == mines.First());
+        Assert.NotNull(GameObject.Find("Mine Blast(Clone)"));
+        Assert.Equal(70f, player.CurrentHealth);
+    }
+
+    [Fact]
+    public void SentriesShootThePlayerWithinTwentyDegreesStopFootstepsAndShowTheirHealth()
+    {
+        World.Reset();
+        var lightUI = new GameObject("Light Health UI");
+        lightUI.SetActive(false);
+        var data = World.Make<GameDataManager>("GameManager", ("health", 100), ("currentLevelNumber", 2), ("healthUIs", new[] { lightUI }));
+        var steps = Scenes.Audio("FootstepsSound");
+        var sentry = new GameObject("Sentry") { tag = "Enemies" };
+        sentry.SetActive(false);
+        var health = World.Wire(sentry.AddComponent<Health>(), ("_maxHealth", 100f));
+        var movement = sentry.AddComponent<SentryMovement>();
+        var gun = Child(sentry, "Gun", 0f).gameObject;
+        gun.AddComponent<Animator>();
+        var shooting = World.Wire(gun.AddComponent<SentryShooting>(), ("fireRate", 2f), ("damage", 5), ("shootOffset", Child(gun, "Muzzle", -0.6f)));
+        shooting.shootOffset.up = Vector3.right;
+        var bar = World.Wire(Child(sentry, "Bar", 0f).gameObject.AddComponent<SentryHealthbar>(), ("numbToDivideHealthBy", 2),
+            ("healthBarImg", new GameObject("Bar Image").AddComponent<UnityEngine.UI.Image>()));
+        sentry.SetActive(true);
+        // The player's body lies on the line of fire, its sprite 34 degrees off the aim.
+        var player = new GameObject("Player", typeof(SpriteRenderer), typeof(BoxCollider2D)) { tag = "Player" };
+        player.transform.position = new Vector3(-5f, 3f, 0f);
+        player.GetComponent<BoxCollider2D>().offset = new Vector2(0f, -3f);
+
+        World.Run(0.5f);
+        Assert.True(steps.isPlaying);
+        Assert.Equal(100, data.health);
+
+        (player.transform.position, player.GetComponent<BoxCollider2D>().offset) = (new Vector3(-5f, 0f, 0f), Vector2.zero);
+        movement.insideTrench = true;
+        World.Run(0.5f);
+        Assert.True(!steps.isPlaying && data.health == 100);
+
+        movement.insideTrench = false;
+        World.Run(1f);
+        Assert.True(data.health < 100 && data.health % 10 == 0);
+        Assert.True(lightUI.activeSelf && shooting.isShooting && !steps.isPlaying);
+
+        health.TakeDamage(60f, true, true);
+        World.Run(0.1f);
+        Assert.Equal(0.2f, bar.healthBarImg.fillAmount, 3);
+    }
+}
