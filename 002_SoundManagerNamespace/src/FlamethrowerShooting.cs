@@ -69,14 +69,14 @@ public class FlamethrowerShooting : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shared with FlamethrowerShootingEnemy. While a soldier on the target layer is within shootDist
+	/// Shared with FlamethrowerShootingEnemy. While a living soldier on the target layer is within shootDist
 	/// along direction, the flame burns; every fireRate seconds it sets that soldier on fire and
 	/// spawns the flame's damage effect and sound at shootOffset. Returns whether it is shooting.
 	/// </summary>
 	internal static bool Flame(Transform shootOffset, Vector2 direction, float shootDist, string targetLayer, ParticleSystem flameThrowerPS, GameObject flame, float fireRate, ref float nextFire)
 	{
-		RaycastHit2D hit = Physics2D.Raycast(shootOffset.position, direction, shootDist, LayerMask.GetMask(targetLayer));
-		if (hit.collider == null)
+		Health target = Health.Target(shootOffset.position, direction, shootDist, LayerMask.GetMask(targetLayer));
+		if (target == null)
 		{
 			flameThrowerPS.Stop();
 			return false;
@@ -88,7 +88,7 @@ public class FlamethrowerShooting : MonoBehaviour
 		if (Time.time > nextFire)
 		{
 			nextFire = Time.time + fireRate;
-			hit.transform.GetComponent<Health>().deathByFlamethrower = true;
+			target.deathByFlamethrower = true;
 			Instantiate(flame, shootOffset.position, shootOffset.rotation);
 		}
 		return true;
