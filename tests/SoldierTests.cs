@@ -214,23 +214,16 @@ public class SoldierTests
 
 public class SoldierWeaponTests
 {
-    // A soldier of one side (tag and layer), hidden until its parts are set.
+    // A soldier of one side as the level builds its units, hidden until its parts are set.
     static GameObject Soldier(string side, float x)
     {
-        var go = new GameObject(side + " Soldier") { tag = side, layer = LayerMask.NameToLayer(side) };
-        go.SetActive(false);
+        var go = LevelScene.Unit(side + " Soldier", side, 0, null);
         go.transform.position = new Vector3(x, 0f, 0f);
-        go.AddComponent<BoxCollider2D>();
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
-        go.AddComponent<Health>();
-        // Health's hit invulnerability shows through a particle system among the children.
-        new GameObject("Smoke", typeof(ParticleSystem)).transform.SetParent(go.transform);
         return go;
     }
 
     static Health Placed(GameObject go)
     {
-        World.Wire(go.GetComponent<Health>(), ("_maxHealth", 100f));
         go.SetActive(true);
         return go.GetComponent<Health>();
     }
@@ -253,12 +246,11 @@ public class SoldierWeaponTests
         return t;
     }
 
-    static GameObject Prefab(string name, params System.Type[] components) => EngineLoop.MakePrefab(new GameObject(name, components));
+    static GameObject Prefab(string name, params System.Type[] components) => Scenes.Prefab(Scenes.Hidden(name, components));
 
     static T Flamer<T>(string side, float x, float facing) where T : Component
     {
         var go = Soldier(side, x);
-        go.AddComponent<Animator>();
         var flamer = World.Wire(go.AddComponent<T>(), ("fireRate", 0.5f), ("minShootDist", 4f), ("maxShootDist", 5f),
             ("shootOffset", Child(go, "Nozzle", facing * 0.6f)), ("flameThrowerPS", new GameObject("Flame PS").AddComponent<ParticleSystem>()),
             ("flameThrowerDamageEffectAndSound", Prefab(side + " Flame")));
@@ -308,7 +300,7 @@ public class SoldierWeaponTests
     {
         World.Reset();
         var troop = Soldier("Player", 0f);
-        var animator = troop.AddComponent<Animator>();
+        var animator = troop.GetComponent<Animator>();
         var grenade = Prefab("Grenade", typeof(Rigidbody2D), typeof(Grenade));
         (grenade.GetComponent<Rigidbody2D>().velocity, grenade.GetComponent<Rigidbody2D>().gravityScale) = (new Vector2(4f, 0f), 0f);
         World.Wire(grenade.GetComponent<Grenade>(), ("grenadeExplosion", Blast("Grenade Blast")));
@@ -349,7 +341,7 @@ public class SoldierWeaponTests
         var melee = World.Wire(arm.AddComponent<MeleeAttack>(), ("layerMaskTargetName", "Enemy"), ("damage", 30), ("moveSpeed", 2f));
         Placed(soldier);
         var enemy = Soldier("Enemy", 3f);
-        new[] { typeof(Entity), typeof(EnemyAI), typeof(SpriteRenderer) }.ToList().ForEach(t => enemy.AddComponent(t));
+        new[] { typeof(Entity), typeof(EnemyAI) }.ToList().ForEach(t => enemy.AddComponent(t));
         var health = Placed(enemy);
 
         World.Run(0.1f);

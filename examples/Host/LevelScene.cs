@@ -3,6 +3,7 @@ using System;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using static Scenes;
 
 public class Level
 {
@@ -34,13 +35,13 @@ public static class LevelScene
             g.unlockedUnitButton = Hidden("New Unit Button");
             g.nextSceneLoad = 2;
             g.SoundButton = new GameObject("Sound Button").AddComponent<Image>();
-            g.soundButtonNormal = NewSprite();
-            g.soundButtonMuted = NewSprite();
+            g.soundButtonNormal = Sprite("");
+            g.soundButtonMuted = Sprite("");
         });
         level.GameManager.gameObject.AddComponent<WinLose>();
         Infantry();
-        level.Online = Add<OnlineCreativeMode>("OnlineCreativeMode");
-        Add<GameSceneLoader>("GameSceneLoader");
+        level.Online = Make<OnlineCreativeMode>("OnlineCreativeMode");
+        Make<GameSceneLoader>("GameSceneLoader");
         Add<LoadingScreen>("Loading Screen", l =>
         {
             l.loadingScreen = l.gameObject;
@@ -119,9 +120,9 @@ public static class LevelScene
         u.gameObject.AddComponent<Image>();
         u.unitPrice = price;
         u.includeUnit = included;
-        u.normalUnitSprite = NewSprite();
-        u.cantAffordUnitSprite = NewSprite();
-        u.lockedUnitSprite = NewSprite();
+        u.normalUnitSprite = Sprite("");
+        u.cantAffordUnitSprite = Sprite("");
+        u.lockedUnitSprite = Sprite("");
     });
 
     /// <summary>
@@ -129,8 +130,8 @@ public static class LevelScene
     /// </summary>
     public static void Infantry()
     {
-        Add<AudioManager>("AudioManager", a => a.sounds = new[] { Scenes.Audio("Rifle") });
-        Add<DigitalRuby.SoundManagerNamespace.AudioManager>("SoundManager", a => a.GunSounds = new[] { Scenes.Audio("Enemy Rifle") });
+        Add<AudioManager>("AudioManager", a => a.sounds = new[] { Audio("Rifle") });
+        Add<DigitalRuby.SoundManagerNamespace.AudioManager>("SoundManager", a => a.GunSounds = new[] { Audio("Enemy Rifle") });
         Add<PlayerManager>("PlayerManager", p => p.shootKey = KeyCode.Space);
     }
 
@@ -146,19 +147,19 @@ public static class LevelScene
         offset.SetParent(go.transform);
         var bullets = new GameObject("Bullets").AddComponent<ParticleSystem>();
         bullets.transform.SetParent(go.transform);
-        Scenes.Wire(go.GetComponent<Health>(), ("deadSoldier", Prefab(Hidden("Dead " + name))), ("deadSoldierGas", Prefab(Hidden("Gassed " + name, typeof(GasDeathFade)))),
+        Wire(go.GetComponent<Health>(), ("deadSoldier", Prefab(Hidden("Dead " + name))), ("deadSoldierGas", Prefab(Hidden("Gassed " + name, typeof(GasDeathFade)))),
             ("deadSoldierRetreat", Prefab(Hidden("Fallen " + name))), ("soldierOnFire", Prefab(Hidden("Burning " + name))));
         var speed = new (string, object)[] { ("minMoveSpeed", 0.5f), ("maxMoveSpeed", 0.7f) };
         var gun = new (string, object)[] { ("fireRate", 1f), ("damage", 20), ("minShootDist", 3f), ("maxShootDist", 4f), ("shootOffset", offset), ("bulletPS", bullets) };
         if (tag == "Player")
         {
-            Scenes.Wire(go.AddComponent<Movement>(), speed);
-            Scenes.Wire(go.AddComponent<Shooting>(), gun);
+            Wire(go.AddComponent<Movement>(), speed);
+            Wire(go.AddComponent<Shooting>(), gun);
         }
         else
         {
-            Scenes.Wire(go.AddComponent<EnemyMovement>(), speed);
-            Scenes.Wire(go.AddComponent<EnemyShooting>(), gun);
+            Wire(go.AddComponent<EnemyMovement>(), speed);
+            Wire(go.AddComponent<EnemyShooting>(), gun);
         }
         return go;
     }
@@ -167,7 +168,7 @@ public static class LevelScene
     /// A unit with 100 health, a body, an animator and the effect child that Health's IFrames
     /// switch on, on its side's layer.
     /// </summary>
-    static GameObject Unit(string name, string tag, int unitType, Type deathFade)
+    public static GameObject Unit(string name, string tag, int unitType, Type deathFade)
     {
         var go = Hidden(name, typeof(Animator), typeof(SpriteRenderer));
         go.tag = tag;
@@ -175,7 +176,7 @@ public static class LevelScene
         new GameObject("Smoke", typeof(ParticleSystem)).transform.SetParent(go.transform);
         var health = go.AddComponent<Health>();
         health.attackMenuSoldierValue = unitType;
-        Set(health, "_maxHealth", 100f);
+        Wire(health, ("_maxHealth", 100f));
         if (tag == "Enemy")
         {
             go.AddComponent<EnemyAILogic>();
@@ -184,19 +185,12 @@ public static class LevelScene
         go.AddComponent<Rigidbody2D>().gravityScale = 0f;
         if (deathFade == typeof(DeathFade))
         {
-            Set(go.AddComponent<DeathFade>(), "_deathParticle", go.GetComponentInChildren<ParticleSystem>(true));
+            Wire(go.AddComponent<DeathFade>(), ("_deathParticle", go.GetComponentInChildren<ParticleSystem>(true)));
         }
         else if (deathFade != null)
         {
             go.AddComponent(deathFade);
         }
-        return go;
-    }
-
-    static GameObject Prefab(GameObject go)
-    {
-        EngineLoop.MakePrefab(go);
-        go.SetActive(true);
         return go;
     }
 
@@ -211,28 +205,7 @@ public static class LevelScene
     {
         foreach (var field in new[] { "unitsTextUI", "unitsKilledTextUI", "unitsLostTextUI", "moneySpentTextUI", "timePlayedTextUI" })
         {
-            Set(c, field, new GameObject(field).AddComponent<TextMeshProUGUI>());
+            Wire(c, (field, new GameObject(field).AddComponent<TextMeshProUGUI>()));
         }
     }
-
-    static T Add<T>(string name, Action<T> setup = null) where T : Component
-    {
-        var go = Hidden(name);
-        var component = go.AddComponent<T>();
-        setup?.Invoke(component);
-        go.SetActive(true);
-        return component;
-    }
-
-    static GameObject Hidden(string name, params Type[] components)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        Array.ForEach(components, c => go.AddComponent(c));
-        return go;
-    }
-
-    static Sprite NewSprite() => Scenes.Sprite("");
-
-    static void Set(object target, string field, object value) => Scenes.Wire(target, (field, value));
 }

@@ -18,18 +18,31 @@ public static class Scenes
     }
 
     /// <summary>
-    /// Adds T to a new object and sets its fields before Awake runs, as a scene's saved values are.
+    /// An inactive object with the given components: nothing of it wakes until it is set up and
+    /// shown.
     /// </summary>
-    public static T Make<T>(string name, params (string field, object value)[] fields)
-        where T : Component
+    public static GameObject Hidden(string name, params Type[] components)
     {
         var go = new GameObject(name);
         go.SetActive(false);
-        var component = go.AddComponent<T>();
-        Wire(component, fields);
-        go.SetActive(true);
+        Array.ForEach(components, c => go.AddComponent(c));
+        return go;
+    }
+
+    /// <summary>
+    /// Adds T to a new object and sets it up before Awake runs, as a scene's saved values are.
+    /// </summary>
+    public static T Add<T>(string name, Action<T> setup)
+        where T : Component
+    {
+        var component = Hidden(name).AddComponent<T>();
+        setup(component);
+        component.gameObject.SetActive(true);
         return component;
     }
+
+    public static T Make<T>(string name, params (string field, object value)[] fields)
+        where T : Component => Add<T>(name, c => Wire(c, fields));
 
     public static T Wire<T>(T target, params (string field, object value)[] fields)
     {
@@ -79,9 +92,17 @@ public static class Scenes
 
     public static TextMeshProUGUI Text(string name) => new GameObject(name).AddComponent<TextMeshProUGUI>();
 
-    public static GameObject Prefab(string name) => EngineLoop.MakePrefab(new GameObject(name));
+    /// <summary>
+    /// Turns a set-up object into a prefab: an asset outside the scene that Instantiate copies.
+    /// </summary>
+    public static GameObject Prefab(GameObject go)
+    {
+        EngineLoop.MakePrefab(go);
+        go.SetActive(true);
+        return go;
+    }
 
-    static GameObject[] Prefabs(string name, int count) => Enumerable.Repeat(Prefab(name), count).ToArray();
+    static GameObject[] Prefabs(string name, int count) => Enumerable.Repeat(Prefab(new GameObject(name)), count).ToArray();
 
     public static readonly string[] Nations = { "German", "French", "Russian", "Ottoman", "AustriaHungary", "USA", "Italy", "RedArmy", "WhiteArmy" };
 
@@ -129,16 +150,9 @@ public static class Scenes
         Make<LevelUnlockedChecker>("LevelSelect", ("_textLevelsCompleted", Text("LevelsCompleted")), ("blackAndWhite", Sprite("Locked")),
             ("levelButtons", Enumerable.Range(1, Levels.MAX_LEVELS).Select(i => Button(new GameObject("Level" + i))).ToArray()));
 
-        var languageText = Text("Title");
-        languageText.gameObject.SetActive(false);
-        Wire(languageText.gameObject.AddComponent<LanguageText>(), ("englishLanguage", "War"), ("russianLanguage", "Voyna"));
-        languageText.gameObject.SetActive(true);
+        Add<LanguageText>("Title", t => Wire(t, ("englishLanguage", "War"), ("russianLanguage", "Voyna")).gameObject.AddComponent<TextMeshProUGUI>());
         Make<LanguageButton>("LanguageButton", ("CryllicText", Text("LanguageCyrillic")), ("LatinText", Text("LanguageLatin")));
-        var flag = new GameObject("LanguageFlag");
-        flag.SetActive(false);
-        flag.AddComponent<Image>();
-        Wire(flag.AddComponent<LanguageFlagButton>(), ("Flags", new[] { Sprite("EnglishFlag"), Sprite("RussianFlag") }));
-        flag.SetActive(true);
+        Add<LanguageFlagButton>("LanguageFlag", f => Wire(f, ("Flags", new[] { Sprite("EnglishFlag"), Sprite("RussianFlag") })).gameObject.AddComponent<Image>());
         return menu;
     }
 
