@@ -51,7 +51,7 @@ public class LevelTests
     {
         World.Reset();
         PlayerPrefs.SetInt("UserCreatedLevels", 1);
-        var custom = World.Make<CustomLevelManager>("Custom Level", ("startMoney", 40));
+        var custom = Scenes.Make<CustomLevelManager>("Custom Level", ("startMoney", 40));
         custom.tag = "CustomLevel";
         var money = LevelScene.MoneyManager();
 

@@ -9,12 +9,10 @@ public class ScreenPiecesTests
 {
     const float F = 1f / 60f;
 
-    static Sprite NewSprite() => Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
-
     static CameraController MakeCamera(float x)
     {
-        World.Make<EventSystem>("EventSystem");
-        var controller = World.Make<CameraController>("Main Camera");
+        Scenes.Make<EventSystem>("EventSystem");
+        var controller = Scenes.Make<CameraController>("Main Camera");
         controller.gameObject.AddComponent<Camera>();
         controller.tag = "MainCamera";
         controller.transform.position = new Vector3(x, 0f, -10f);
@@ -49,11 +47,10 @@ public class ScreenPiecesTests
 
     static ToastUI MakeToast()
     {
-        var background = new GameObject("Background");
-        background.SetActive(false);
+        var background = Scenes.Hidden("Background");
         background.AddComponent<Image>();
         new GameObject("Text", typeof(TextMeshProUGUI)).transform.SetParent(background.transform);
-        return World.Wire(background.AddComponent<ToastUI>(), ("_defaultSize", 1f), ("_newSize", 2f), ("_pulseDuration", 0.5f),
+        return Scenes.Wire(background.AddComponent<ToastUI>(), ("_defaultSize", 1f), ("_newSize", 2f), ("_pulseDuration", 0.5f),
             ("_endPosition", new Vector2(0f, 100f)), ("_moveDuration", 1f), ("_fadeStartDelay", 1f), ("_fadeDuration", 0.5f));
     }
 
@@ -62,9 +59,8 @@ public class ScreenPiecesTests
     {
         World.Reset();
         var camera = MakeCamera(5f);
-        var window = new GameObject("Window");
-        window.SetActive(false);
-        var button = World.Make<CloseWindowBtn>("Close", ("objectToSetInactive", window));
+        var window = Scenes.Hidden("Window");
+        var button = Scenes.Make<CloseWindowBtn>("Close", ("objectToSetInactive", window));
 
         button.OpenBtn();
         Assert.True(window.activeSelf);
@@ -79,11 +75,11 @@ public class ScreenPiecesTests
     public void CinematicModeHidesTheRestOfItsCanvasAndShowsItAgain()
     {
         World.Reset();
-        var canvas = World.Make<Canvas>("Canvas");
-        var panel = World.Make<Image>("Panel");
+        var canvas = Scenes.Make<Canvas>("Canvas");
+        var panel = Scenes.Make<Image>("Panel");
         panel.transform.SetParent(canvas.transform);
-        Sprite on = NewSprite(), off = NewSprite();
-        var button = World.Make<CinematicModeBtn>("Cinematic", ("turnedOn", on), ("turnedOff", off));
+        Sprite on = Scenes.Sprite(""), off = Scenes.Sprite("");
+        var button = Scenes.Make<CinematicModeBtn>("Cinematic", ("turnedOn", on), ("turnedOff", off));
         var image = button.gameObject.AddComponent<Image>();
         button.transform.SetParent(canvas.transform);
         World.Run(F);
@@ -119,7 +115,7 @@ public class ScreenPiecesTests
         toast.Hide();
         Assert.False(toast.gameObject.activeSelf);
 
-        var pointer = World.Make<TutorialPointerDoTween>("Pointer", ("_startPositionX", 0f), ("_endPositionX", 100f), ("_duration", 0.5f));
+        var pointer = Scenes.Make<TutorialPointerDoTween>("Pointer", ("_startPositionX", 0f), ("_endPositionX", 100f), ("_duration", 0.5f));
         World.Run(0.9f);
         Assert.True(pointer.transform.position.x > 90f);
         World.Run(1f);
@@ -132,7 +128,7 @@ public class ScreenPiecesTests
         Assert.Equal(x, pointer.transform.position.x);
 
         GameObject background = new GameObject("Background"), rifleman = new GameObject("Rifleman"), attack = new GameObject("Attack");
-        var tutorial = World.Make<TutorialManager>("Tutorial", ("_backgroundGO", background), ("_riflemanPointerGO", rifleman), ("_attackPointerGO", attack));
+        var tutorial = Scenes.Make<TutorialManager>("Tutorial", ("_backgroundGO", background), ("_riflemanPointerGO", rifleman), ("_attackPointerGO", attack));
         tutorial.RiflemanStepComplete();
         Assert.False(background.activeSelf || rifleman.activeSelf);
         rifleman.SetActive(true);
@@ -146,14 +142,14 @@ public class ScreenPiecesTests
     public void SpriteAnimationAndEffectsFollowTheirSettings()
     {
         World.Reset();
-        Sprite[] frames = { NewSprite(), NewSprite(), NewSprite() };
-        var animation = World.Make<ImageSpriteAnimation>("Animation", ("frameRate", 4), ("imgs", frames));
+        Sprite[] frames = { Scenes.Sprite(""), Scenes.Sprite(""), Scenes.Sprite("") };
+        var animation = Scenes.Make<ImageSpriteAnimation>("Animation", ("frameRate", 4), ("imgs", frames));
         var image = animation.gameObject.AddComponent<Image>();
-        var scale = World.Make<ScaleEffect>("Scale", ("scalingTime", 0.5f), ("scalingSpeed", 1f), ("targetScale", 3f));
-        var canvas = World.Make<Canvas>("Canvas");
+        var scale = Scenes.Make<ScaleEffect>("Scale", ("scalingTime", 0.5f), ("scalingSpeed", 1f), ("targetScale", 3f));
+        var canvas = Scenes.Make<Canvas>("Canvas");
         ((RectTransform)canvas.transform).sizeDelta = new Vector2(1080f, 1920f);
-        var bar = World.Make<SetWidthElementUI>("Bar", ("parentCanvasRectTransform", canvas.transform), ("desiredScreenWidth", 0.5f));
-        var temporary = World.Make<DeactivateAfterTime>("Temporary", ("_timeToLive", 1f));
+        var bar = Scenes.Make<SetWidthElementUI>("Bar", ("parentCanvasRectTransform", canvas.transform), ("desiredScreenWidth", 0.5f));
+        var temporary = Scenes.Make<DeactivateAfterTime>("Temporary", ("_timeToLive", 1f));
 
         World.Run(F);
         Assert.Equal(540f, ((RectTransform)bar.transform).sizeDelta.x);
@@ -177,15 +173,14 @@ public class ScreenPiecesTests
         bool built = false;
         SceneManager.RegisterScene(0, "Menu");
         SceneManager.RegisterScene(1, "Level", () => built = true);
-        var introText = new GameObject("Intro Text");
-        introText.SetActive(false);
-        var intro = World.Make<IntroText>("Intro", ("introText", introText), ("TimeBeforeVisible", 1f), ("timeBeforeDelete", 2f));
-        var bar = World.Make<Image>("Bar");
-        var progress = World.Make<Text>("Progress");
-        var screen = World.Make<LoadingScreen>("Loading Screen", ("loadingBar", bar), ("progressTxt", progress));
-        World.Wire(screen, ("loadingScreen", screen.gameObject));
-        var level = World.Make<GameManager>("GameManager", ("nextSceneLoad", 1));
-        World.Make<GameSceneLoader>("Scene Loader");
+        var introText = Scenes.Hidden("Intro Text");
+        var intro = Scenes.Make<IntroText>("Intro", ("introText", introText), ("TimeBeforeVisible", 1f), ("timeBeforeDelete", 2f));
+        var bar = Scenes.Make<Image>("Bar");
+        var progress = Scenes.Make<Text>("Progress");
+        var screen = Scenes.Make<LoadingScreen>("Loading Screen", ("loadingBar", bar), ("progressTxt", progress));
+        Scenes.Wire(screen, ("loadingScreen", screen.gameObject));
+        var level = Scenes.Make<GameManager>("GameManager", ("nextSceneLoad", 1));
+        Scenes.Make<GameSceneLoader>("Scene Loader");
 
         World.Run(0.5f);
         Assert.False(introText.activeSelf);
@@ -211,15 +206,15 @@ public class ScreenPiecesTests
     public void CameraPansWithDragsOnlyWhenNothingStopsIt()
     {
         World.Reset();
-        var editor = World.Make<CustomLevelManager>("Editor");
+        var editor = Scenes.Make<CustomLevelManager>("Editor");
         var camera = MakeCamera(5f);
-        var follower = World.Make<FollowCamera>("Weather");
+        var follower = Scenes.Make<FollowCamera>("Weather");
 
         Assert.Equal(3.7f, Drag(camera, 960f, 760f), 0.01f);
         Assert.Equal(-3.7f, Drag(camera, 760f, 960f, touch: true), 0.01f);
         Assert.Equal(camera.transform.position.x, follower.transform.position.x);
 
-        var button = World.Make<Image>("Button");
+        var button = Scenes.Make<Image>("Button");
         button.transform.position = new Vector2(960f, 540f);
         ((RectTransform)button.transform).sizeDelta = new Vector2(400f, 400f);
         Assert.Equal(0f, Drag(camera, 960f, 760f));
@@ -240,7 +235,7 @@ public class ScreenPiecesTests
 
         var target = new GameObject("Left Target");
         target.transform.position = new Vector3(2f, 0f, 0f);
-        var zone = World.Make<MoveCameraLeft>("Left Zone", ("Camera", target));
+        var zone = Scenes.Make<MoveCameraLeft>("Left Zone", ("Camera", target));
         zone.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
         var player = new GameObject("Soldier") { tag = "Player" };
         player.AddComponent<Rigidbody2D>().gravityScale = 0f;

@@ -23,7 +23,7 @@ public class SoldierTests
     static Health Put(string name, string tag, float x, params (string, object)[] fields)
     {
         var go = LevelScene.Soldier(name, tag, null);
-        World.Wire(go.GetComponent<Health>(), fields);
+        Scenes.Wire(go.GetComponent<Health>(), fields);
         go.transform.position = new Vector3(x, 0f, 0f);
         go.SetActive(true);
         return go.GetComponent<Health>();
@@ -89,7 +89,7 @@ public class SoldierTests
         var countdown = Scenes.Audio("Countdown");
         AudioManager.BattlefieldAudioManager.battlefieldAudioData.audioSource = countdown;
         AudioManager.BattlefieldAudioManager.MortarCountdownAudioClip = countdown.clip;
-        var gameManager = World.Make<GameManager>("GameManager", ("currentZone", 3));
+        var gameManager = Scenes.Make<GameManager>("GameManager", ("currentZone", 3));
         PlayerController.aboutToLand = false;
         Zone("Future", "Future1", 0f).transform.SetParent(gameManager.transform);
         World.Run(0.1f);
@@ -251,7 +251,7 @@ public class SoldierWeaponTests
     static T Flamer<T>(string side, float x, float facing) where T : Component
     {
         var go = Soldier(side, x);
-        var flamer = World.Wire(go.AddComponent<T>(), ("fireRate", 0.5f), ("minShootDist", 4f), ("maxShootDist", 5f),
+        var flamer = Scenes.Wire(go.AddComponent<T>(), ("fireRate", 0.5f), ("minShootDist", 4f), ("maxShootDist", 5f),
             ("shootOffset", Child(go, "Nozzle", facing * 0.6f)), ("flameThrowerPS", new GameObject("Flame PS").AddComponent<ParticleSystem>()),
             ("flameThrowerDamageEffectAndSound", Prefab(side + " Flame")));
         go.SetActive(true);
@@ -277,9 +277,8 @@ public class SoldierWeaponTests
         Assert.False(player.isShooting || player.flameThrowerPS.isPlaying);
 
         // The burning soldier that the fire death leaves behind.
-        var burning = new GameObject("Burning Soldier", typeof(SpriteRenderer));
-        burning.SetActive(false);
-        var onFire = World.Wire(burning.AddComponent<OnFire>(), ("minMoveSpeed", 2f), ("maxMoveSpeed", 3f), ("deadSoldierOnFire", Prefab("Burned Body")));
+        var burning = Scenes.Hidden("Burning Soldier", typeof(SpriteRenderer));
+        var onFire = Scenes.Wire(burning.AddComponent<OnFire>(), ("minMoveSpeed", 2f), ("maxMoveSpeed", 3f), ("deadSoldierOnFire", Prefab("Burned Body")));
         burning.SetActive(true);
         float start = Time.time, minX = 0f, maxX = 0f, x = 0f;
         bool flipped = false;
@@ -303,8 +302,8 @@ public class SoldierWeaponTests
         var animator = troop.GetComponent<Animator>();
         var grenade = Prefab("Grenade", typeof(Rigidbody2D), typeof(Grenade));
         (grenade.GetComponent<Rigidbody2D>().velocity, grenade.GetComponent<Rigidbody2D>().gravityScale) = (new Vector2(4f, 0f), 0f);
-        World.Wire(grenade.GetComponent<Grenade>(), ("grenadeExplosion", Blast("Grenade Blast")));
-        World.Wire(troop.AddComponent<GrenadeThrow>(), ("grenade", grenade), ("grenadeSpawnPoint", Child(troop, "Hand", 0.5f)),
+        Scenes.Wire(grenade.GetComponent<Grenade>(), ("grenadeExplosion", Blast("Grenade Blast")));
+        Scenes.Wire(troop.AddComponent<GrenadeThrow>(), ("grenade", grenade), ("grenadeSpawnPoint", Child(troop, "Hand", 0.5f)),
             ("grenadeThrowMinSec", 2f), ("grenadeThrowMaxSec", 3f));
         Placed(troop);
         var near = Placed(Soldier("Enemy", 4.5f));
@@ -338,7 +337,7 @@ public class SoldierWeaponTests
         var scream = arm.AddComponent<AudioSource>();
         scream.clip = AudioClip.Create("Scream", 0.5f);
         var animator = arm.AddComponent<Animator>();
-        var melee = World.Wire(arm.AddComponent<MeleeAttack>(), ("layerMaskTargetName", "Enemy"), ("damage", 30), ("moveSpeed", 2f));
+        var melee = Scenes.Wire(arm.AddComponent<MeleeAttack>(), ("layerMaskTargetName", "Enemy"), ("damage", 30), ("moveSpeed", 2f));
         Placed(soldier);
         var enemy = Soldier("Enemy", 3f);
         new[] { typeof(Entity), typeof(EnemyAI) }.ToList().ForEach(t => enemy.AddComponent(t));
@@ -367,8 +366,8 @@ public class SoldierWeaponTests
         var layer = Soldier("Enemy", 0f);
         var mine = Prefab("Mine", typeof(BoxCollider2D), typeof(Landmine));
         mine.GetComponent<BoxCollider2D>().isTrigger = true;
-        World.Wire(mine.GetComponent<Landmine>(), ("targetMask", "Player"), ("LandmineExplosion", Blast("Mine Blast")));
-        World.Wire(layer.AddComponent<LandmineSoldier>(), ("direction", Vector2.left), ("mine", mine), ("mineSpawnPoint", Child(layer, "Hand", 0.5f)));
+        Scenes.Wire(mine.GetComponent<Landmine>(), ("targetMask", "Player"), ("LandmineExplosion", Blast("Mine Blast")));
+        Scenes.Wire(layer.AddComponent<LandmineSoldier>(), ("direction", Vector2.left), ("mine", mine), ("mineSpawnPoint", Child(layer, "Hand", 0.5f)));
         Placed(layer);
 
         World.Run(8f);
@@ -390,19 +389,18 @@ public class SoldierWeaponTests
     public void SentriesShootThePlayerWithinTwentyDegreesStopFootstepsAndShowTheirHealth()
     {
         World.Reset();
-        var lightUI = new GameObject("Light Health UI");
-        lightUI.SetActive(false);
-        var data = World.Make<GameDataManager>("GameManager", ("health", 100), ("currentLevelNumber", 2), ("healthUIs", new[] { lightUI }));
+        var lightUI = Scenes.Hidden("Light Health UI");
+        var data = Scenes.Make<GameDataManager>("GameManager", ("health", 100), ("currentLevelNumber", 2), ("healthUIs", new[] { lightUI }));
         var steps = Scenes.Audio("FootstepsSound");
         var sentry = new GameObject("Sentry") { tag = "Enemies" };
         sentry.SetActive(false);
-        var health = World.Wire(sentry.AddComponent<Health>(), ("_maxHealth", 100f));
+        var health = Scenes.Wire(sentry.AddComponent<Health>(), ("_maxHealth", 100f));
         var movement = sentry.AddComponent<SentryMovement>();
         var gun = Child(sentry, "Gun", 0f).gameObject;
         gun.AddComponent<Animator>();
-        var shooting = World.Wire(gun.AddComponent<SentryShooting>(), ("fireRate", 2f), ("damage", 5), ("shootOffset", Child(gun, "Muzzle", -0.6f)));
+        var shooting = Scenes.Wire(gun.AddComponent<SentryShooting>(), ("fireRate", 2f), ("damage", 5), ("shootOffset", Child(gun, "Muzzle", -0.6f)));
         shooting.shootOffset.up = Vector3.right;
-        var bar = World.Wire(Child(sentry, "Bar", 0f).gameObject.AddComponent<SentryHealthbar>(), ("numbToDivideHealthBy", 2),
+        var bar = Scenes.Wire(Child(sentry, "Bar", 0f).gameObject.AddComponent<SentryHealthbar>(), ("numbToDivideHealthBy", 2),
             ("healthBarImg", new GameObject("Bar Image").AddComponent<UnityEngine.UI.Image>()));
         sentry.SetActive(true);
         // The player's body lies on the line of fire, its sprite 34 degrees off the aim.

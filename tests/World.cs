@@ -1,4 +1,4 @@
-// Test helper: a fresh engine state per test, objects wired as the Inspector would, and the loop.
+// Test helper: a fresh engine state per test and the loop; scenes are built with examples/Host's Scenes.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -11,13 +11,6 @@ static class World
         PlayerPrefs.DeleteAll();
         UnityEngine.Debug.Messages.Clear();
     }
-
-    public static T Make<T>(string name, params (string field, object value)[] fields)
-        where T : Component => Scenes.Make<T>(name, fields);
-
-    public static T Wire<T>(T target, params (string field, object value)[] fields) => Scenes.Wire(target, fields);
-
-    public static object Get(object target, string field) => Scenes.Field(target.GetType(), field).GetValue(target);
 
     public static void Run(float seconds) => EngineLoop.RunFor(seconds);
 }

@@ -53,7 +53,7 @@ public static class Scenes
         return target;
     }
 
-    public static FieldInfo Field(Type type, string name)
+    static FieldInfo Field(Type type, string name)
     {
         const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         for (; type != null; type = type.BaseType)
