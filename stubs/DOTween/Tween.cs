@@ -147,6 +147,12 @@ namespace DG.Tweening
             this.duration = duration;
         }
 
+        // Sets the start value instead of reading it when the tween first plays.
+        internal float[] From
+        {
+            set { _from = value; }
+        }
+
         internal override bool TargetDestroyed()
         {
             return (object)_target != null && _target == null;

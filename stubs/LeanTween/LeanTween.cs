@@ -1,47 +1,31 @@
-// Stand-in for LeanTween: colour, rotate-around and scale tweens on GameObjects, advanced by the engine loop.
+// Stand-in for LeanTween: colour, rotate-around and scale tweens on GameObjects, run as linear
+// tweens of the DOTween stand-in on scaled time.
 using System;
-using System.Collections.Generic;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
 public class LTDescr
 {
-    internal readonly GameObject gameObject;
-    internal readonly float time;
-    internal float passed;
-    internal bool started;
-    internal Action start;
-    internal Action<float> update;
-    internal Color fromColor;
-    internal bool hasFromColor;
+    internal readonly Tweener tween;
 
-    internal LTDescr(GameObject gameObject, float time)
+    internal LTDescr(Tweener tween)
     {
-        this.gameObject = gameObject;
-        this.time = time;
+        this.tween = tween;
     }
 
     public LTDescr setFromColor(Color color)
     {
-        fromColor = color;
-        hasFromColor = true;
+        tween.From = new[] { color.r, color.g, color.b, color.a };
         return this;
     }
 }
 
 public static class LeanTween
 {
-    private static readonly List<LTDescr> Tweens = new List<LTDescr>();
-
-    static LeanTween()
-    {
-        EngineLoop.FrameUpdaters.Add(Update);
-    }
-
     // Tweens the colour of the object's SpriteRenderer, UI Graphic or other Renderer's material.
     public static LTDescr color(GameObject gameObject, Color to, float time)
     {
-        LTDescr d = Add(gameObject, time);
         SpriteRenderer sprite = gameObject.GetComponent<SpriteRenderer>();
         Graphic graphic = gameObject.GetComponent<Graphic>();
         Renderer renderer = gameObject.GetComponent<Renderer>();
@@ -61,65 +45,28 @@ public static class LeanTween
                 renderer.material.color = c;
             }
         };
-        d.start = () =>
-        {
-            if (!d.hasFromColor)
-            {
-                d.fromColor = get();
-            }
-        };
-        d.update = t => set(Color.Lerp(d.fromColor, to, t));
-        return d;
+        return Add(gameObject, () => { Color c = get(); return new[] { c.r, c.g, c.b, c.a }; },
+            v => set(new Color(v[0], v[1], v[2], v[3])), new[] { to.r, to.g, to.b, to.a }, time);
     }
 
     // Turns the object by degrees about the axis (through its own position) over time.
     public static LTDescr rotateAround(GameObject gameObject, Vector3 axis, float degrees, float time)
     {
-        LTDescr d = Add(gameObject, time);
         Quaternion from = Quaternion.identity;
-        d.start = () => from = gameObject.transform.rotation;
-        d.update = t => gameObject.transform.rotation = Quaternion.AngleAxis(degrees * t, axis) * from;
-        return d;
+        return Add(gameObject, () => { from = gameObject.transform.rotation; return new[] { 0f }; },
+            v => gameObject.transform.rotation = Quaternion.AngleAxis(v[0], axis) * from, new[] { degrees }, time);
     }
 
     public static LTDescr scale(GameObject gameObject, Vector3 to, float time)
     {
-        LTDescr d = Add(gameObject, time);
-        Vector3 from = Vector3.zero;
-        d.start = () => from = gameObject.transform.localScale;
-        d.update = t => gameObject.transform.localScale = Vector3.Lerp(from, to, t);
-        return d;
-    }
-
-    private static LTDescr Add(GameObject gameObject, float time)
-    {
-        LTDescr d = new LTDescr(gameObject, time);
-        Tweens.Add(d);
-        return d;
+        Transform transform = gameObject.transform;
+        return Add(gameObject, () => new[] { transform.localScale.x, transform.localScale.y, transform.localScale.z },
+            v => transform.localScale = new Vector3(v[0], v[1], v[2]), new[] { to.x, to.y, to.z }, time);
     }
 
     // Linear over scaled time; a tween whose object is destroyed is dropped.
-    private static void Update()
+    private static LTDescr Add(GameObject gameObject, Func<float[]> getter, Action<float[]> setter, float[] to, float time)
     {
-        foreach (LTDescr d in Tweens.ToArray())
-        {
-            if (d.gameObject == null)
-            {
-                Tweens.Remove(d);
-                continue;
-            }
-            if (!d.started)
-            {
-                d.started = true;
-                d.start();
-            }
-            d.passed += Time.deltaTime;
-            float t = d.time <= 0f ? 1f : Mathf.Clamp(d.passed / d.time, 0f, 1f);
-            d.update(t);
-            if (t >= 1f)
-            {
-                Tweens.Remove(d);
-            }
-        }
+        return new LTDescr(new Tweener(gameObject, getter, setter, to, time) { ease = Ease.Linear });
     }
 }
