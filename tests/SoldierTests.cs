@@ -287,7 +287,7 @@ public class SoldierWeaponTests
             x = burning.transform.position.x;
             (minX, maxX) = (Mathf.Min(minX, x), Mathf.Max(maxX, x));
             flipped |= burning.GetComponent<SpriteRenderer>().flipX;
-            EngineLoop.Step(EngineLoop.FrameTime);
+            EngineLoop.Frame();
         }
         Assert.InRange(Time.time - start, 3f, 6.1f);
         Assert.True(flipped && minX < -0.9f && maxX > minX + 0.9f);

@@ -75,27 +75,14 @@ namespace UnityEngine
     {
         public static void print(object message) => Debug.Log(message);
 
-        public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine, null);
+        public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine);
 
-        public Coroutine StartCoroutine(string methodName, object value = null) =>
-            EngineLoop.StartCoroutine(this, (value == null ? EngineLoop.Send(this, methodName) : EngineLoop.Send(this, methodName, value)) as IEnumerator, methodName);
+        public Coroutine StartCoroutine(string methodName) => EngineLoop.StartCoroutine(this, EngineLoop.Send(this, methodName) as IEnumerator);
 
         public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(this, c => routine != null && c.root == routine);
-
-        public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutines(this, c => c == routine);
-
-        public void StopCoroutine(string methodName) => EngineLoop.StopCoroutines(this, c => c.method == methodName);
 
         public void StopAllCoroutines() => EngineLoop.StopCoroutines(this, c => true);
 
         public void Invoke(string methodName, float time) => EngineLoop.AddInvoke(this, methodName, time, 0f);
-
-        public void CancelInvoke() => EngineLoop.CancelInvoke(this, null);
-
-        public void CancelInvoke(string methodName) => EngineLoop.CancelInvoke(this, methodName);
-
-        public bool IsInvoking() => EngineLoop.IsInvoking(this, null);
-
-        public bool IsInvoking(string methodName) => EngineLoop.IsInvoking(this, methodName);
     }
 }

@@ -13,18 +13,16 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator root;
-        internal readonly string method;
         internal bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitFor;
         double resumeAt;
         int yieldFrame;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string method)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
             root = routine;
-            this.method = method;
             stack.Push(routine);
         }
 

@@ -32,7 +32,10 @@ namespace UnityEngine
 
         public static bool InFrame { get; private set; }
 
-        public static int Step(float seconds)
+        /// <summary>
+        /// Runs the whole frames that cover the given time.
+        /// </summary>
+        public static int RunFor(float seconds)
         {
             int n = (int)Math.Ceiling(seconds / FrameTime - 1e-6);
             for (int i = 0; i < n; i++)
@@ -41,8 +44,6 @@ namespace UnityEngine
             }
             return n;
         }
-
-        public static int RunFor(float seconds) => Step(seconds);
 
         public static bool RunUntil(Func<bool> condition, float maxSeconds)
         {
@@ -76,7 +77,7 @@ namespace UnityEngine
                     c.started = true;
                     if (Send(c, "Start") is IEnumerator routine && c is MonoBehaviour mb)
                     {
-                        StartCoroutine(mb, routine, "Start");
+                        StartCoroutine(mb, routine);
                     }
                 }
                 SendToStarted("Update");
@@ -113,7 +114,6 @@ namespace UnityEngine
             Time.deltaTime = Time.unscaledDeltaTime = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;
-            Time.fixedDeltaTime = 0.02f;
             Input.Reset();
             SceneManager.Reset();
         }
@@ -295,14 +295,14 @@ namespace UnityEngine
 
         static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null || !owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started: " + (routine == null ? "routine is null." : "the game object '" + owner.name + "' is inactive!"));
                 return null;
             }
-            var co = new Coroutine(owner, routine, method);
+            var co = new Coroutine(owner, routine);
             coroutines.Add(co);
             co.Resume();
             return co;
@@ -339,8 +339,6 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour mb, string method) => Invokes(mb, method).ToList().ForEach(t => t.dead = true);
 
-        internal static bool IsInvoking(MonoBehaviour mb, string method) => Invokes(mb, method).Any();
-
         static void RunTimers()
         {
             foreach (Timer t in timers.ToArray())
@@ -373,7 +371,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         public static float timeScale { get => scale; set => scale = value < 0f ? 0f : value; }
     }
