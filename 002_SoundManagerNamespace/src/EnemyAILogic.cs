@@ -19,6 +19,8 @@ public class EnemyAILogic : MonoBehaviour
             {
                 shooting.enabled = false;
             }
+            // Once stopped, the enemy stays idle; nothing is left to check each frame.
+            enabled = false;
         }
     }
 }

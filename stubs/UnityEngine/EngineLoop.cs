@@ -272,7 +272,7 @@ namespace UnityEngine
                 return;
             }
             var go = obj as GameObject;
-            List<GameObject> tree = go == null ? new List<GameObject>() : Tree(go).ToList();
+            List<GameObject> tree = go == null ? new List<GameObject>() : go.Tree(true).ToList();
             List<Component> all = obj is Component comp ? new List<Component> { comp } : tree.SelectMany(g => g.components).ToList();
             if (!Object.Alive(obj))
             {
@@ -292,8 +292,6 @@ namespace UnityEngine
             go?.transform.Detach();
             objects.RemoveAll(g => g.destroyed);
         }
-
-        static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {

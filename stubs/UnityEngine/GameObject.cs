@@ -97,7 +97,7 @@ namespace UnityEngine
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-        IEnumerable<GameObject> Tree(bool includeInactive) =>
+        internal IEnumerable<GameObject> Tree(bool includeInactive) =>
             (includeInactive || activeInHierarchy ? new[] { this } : new GameObject[0]).Concat(transformField.children.SelectMany(c => c.gameObject.Tree(includeInactive)));
 
         public T GetComponentInChildren<T>(bool includeInactive = false) => Tree(includeInactive).SelectMany(g => g.components.OfType<T>()).FirstOrDefault();
