@@ -279,4 +279,61 @@ public class LevelTests
         Assert.Equal("00:00:05", level.Totals.timePlayedTextUI.text);
         NoErrors();
     }
+
+    [Fact]
+    public void WinningAndPressingNextOpensTheNextLevelAndTheMenuShowsTheProgress()
+    {
+        World.Reset();
+        Scenes.Register();
+        PlayerPrefs.SetInt("DoingBuild", 1);
+        SceneManager.LoadScene(1);
+        World.Run(0.1f);
+        Kill(Object.FindObjectsOfType<Health>().Where(h => h.CompareTag("Enemy")).ToArray());
+        Assert.True(EngineLoop.RunUntil(() => GameManager.IsWon, 2.5f));
+
+        Object.FindObjectOfType<GameManager>().NextLevelButtonClicked();
+        Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "Level 2", 1f));
+        Assert.Equal(3, Object.FindObjectOfType<GameManager>().nextSceneLoad);
+        SceneManager.LoadScene(Levels.MAX_LEVELS);
+        Assert.Equal(0, Object.FindObjectOfType<GameManager>().nextSceneLoad);
+
+        SceneManager.LoadScene(0);
+        World.Run(0.05f);
+        Assert.Equal("1 / 5", GameObject.Find("britishProgress").GetComponent<TMPro.TextMeshProUGUI>().text);
+        Assert.True(GameObject.Find("Level2").GetComponent<Button>().interactable);
+        Assert.False(GameObject.Find("Level3").GetComponent<Button>().interactable);
+    }
+
+    [Fact]
+    public void ABossDyingLastIsCutFromTheNodeAndWinsTheLevel()
+    {
+        var level = Load();
+        level.Enemies.StopAllCoroutines();
+        var boss = level.StartEnemies.Single(e => e.IsBoss);
+        Kill(level.StartEnemies.Where(e => e != boss).ToArray());
+        World.Run(2.1f);
+        Assert.False(GameManager.IsWon);
+
+        Kill(boss);
+        Assert.True(EngineLoop.RunUntil(() => GameManager.IsWon, 2.1f));
+        Assert.Equal(1, GameManager.CurrentNode.Cuts);
+        NoErrors();
+    }
+
+    [Fact]
+    public void EveryIncludedUnitButtonPlacesItsOwnUnits()
+    {
+        var level = Load();
+        level.Money.AddMoney(1000);
+        var spawner = Object.FindObjectOfType<SoldierSpawner>();
+        foreach (var button in level.Buttons.Where(b => b.includeUnit))
+        {
+            button.AssignID();
+            Assert.Equal(button.amountOfUnitsToSpawn, Spawned(spawner.units[button.UnitIdentification].name).Length);
+        }
+        Assert.NotEmpty(Spawned("Tank"));
+        Assert.Equal(1000 + 10 - level.Buttons.Where(b => b.includeUnit).Sum(b => b.unitPrice), level.Money.funds);
+        World.Run(1f);
+        NoErrors();
+    }
 }

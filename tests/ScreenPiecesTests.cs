@@ -9,16 +9,6 @@ public class ScreenPiecesTests
 {
     const float F = 1f / 60f;
 
-    static CameraController MakeCamera(float x)
-    {
-        Scenes.Make<EventSystem>("EventSystem");
-        var controller = Scenes.Make<CameraController>("Main Camera");
-        controller.gameObject.AddComponent<Camera>();
-        controller.tag = "MainCamera";
-        controller.transform.position = new Vector3(x, 0f, -10f);
-        return controller;
-    }
-
     static void Pointer(float x, TouchPhase phase, bool touch)
     {
         if (touch)
@@ -58,7 +48,7 @@ public class ScreenPiecesTests
     public void WindowStopsCameraDraggingWhileOpen()
     {
         World.Reset();
-        var camera = MakeCamera(5f);
+        var camera = LevelScene.Camera(5f);
         var window = Scenes.Hidden("Window");
         var button = Scenes.Make<CloseWindowBtn>("Close", ("objectToSetInactive", window));
 
@@ -72,12 +62,15 @@ public class ScreenPiecesTests
     }
 
     [Fact]
-    public void CinematicModeHidesTheRestOfItsCanvasAndShowsItAgain()
+    public void CinematicModeHidesTheRestOfItsCanvasAndShowsAgainOnlyWhatItHid()
     {
         World.Reset();
         var canvas = Scenes.Make<Canvas>("Canvas");
         var panel = Scenes.Make<Image>("Panel");
         panel.transform.SetParent(canvas.transform);
+        var lost = Scenes.Make<Image>("Lost Menu");
+        lost.transform.SetParent(canvas.transform);
+        lost.gameObject.SetActive(false);
         Sprite on = Scenes.Sprite(""), off = Scenes.Sprite("");
         var button = Scenes.Make<CinematicModeBtn>("Cinematic", ("turnedOn", on), ("turnedOff", off));
         var image = button.gameObject.AddComponent<Image>();
@@ -90,7 +83,7 @@ public class ScreenPiecesTests
         Assert.Same(on, image.sprite);
 
         button.CinematicModeBtnClicked();
-        Assert.True(panel.gameObject.activeSelf);
+        Assert.True(panel.gameObject.activeSelf && !lost.gameObject.activeSelf);
         Assert.Same(off, image.sprite);
     }
 
@@ -207,7 +200,7 @@ public class ScreenPiecesTests
     {
         World.Reset();
         var editor = Scenes.Make<CustomLevelManager>("Editor");
-        var camera = MakeCamera(5f);
+        var camera = LevelScene.Camera(5f);
         var follower = Scenes.Make<FollowCamera>("Weather");
 
         Assert.Equal(3.7f, Drag(camera, 960f, 760f), 0.01f);
@@ -233,22 +226,20 @@ public class ScreenPiecesTests
             GameManager.gameIsPaused = false;
         }
 
-        var target = new GameObject("Left Target");
-        target.transform.position = new Vector3(2f, 0f, 0f);
-        var zone = Scenes.Make<MoveCameraLeft>("Left Zone", ("Camera", target));
-        zone.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+        // A soldier entering the left camera zone brings the camera to the zone's target.
         var player = new GameObject("Soldier") { tag = "Player" };
+        player.transform.position = new Vector3(-6f, 0f, 0f);
         player.AddComponent<Rigidbody2D>().gravityScale = 0f;
         player.AddComponent<BoxCollider2D>();
         World.Run(F);
-        Assert.Equal(2f, camera.transform.position.x);
+        Assert.Equal(0.8f, camera.transform.position.x);
     }
 
     [Fact]
     public void DragPastMaxXStopsAtMaxX()
     {
         World.Reset();
-        var camera = MakeCamera(17f);
+        var camera = LevelScene.Camera(17f);
         Drag(camera, 1900f, 20f);
         Assert.Equal(camera.maxX, camera.transform.position.x);
     }

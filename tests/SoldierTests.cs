@@ -214,56 +214,21 @@ public class SoldierTests
 
 public class SoldierWeaponTests
 {
-    // A soldier of one side as the level builds its units, hidden until its parts are set.
-    static GameObject Soldier(string side, float x)
+    // A soldier of the level's kind, placed at x.
+    static Health Placed(GameObject go, float x)
     {
-        var go = LevelScene.Unit(side + " Soldier", side, 0, null);
         go.transform.position = new Vector3(x, 0f, 0f);
-        return go;
-    }
-
-    static Health Placed(GameObject go)
-    {
         go.SetActive(true);
         return go.GetComponent<Health>();
-    }
-
-    // An explosion prefab that hurts what is within a unit of it.
-    static GameObject Blast(string name)
-    {
-        var blast = Prefab(name, typeof(Explosion));
-        blast.AddComponent<CircleCollider2D>().isTrigger = true;
-        blast.GetComponent<CircleCollider2D>().radius = 1f;
-        blast.GetComponent<Explosion>().damage = 30;
-        return blast;
-    }
-
-    static Transform Child(GameObject parent, string name, float x)
-    {
-        var t = new GameObject(name).transform;
-        t.SetParent(parent.transform);
-        t.localPosition = new Vector3(x, 0f, 0f);
-        return t;
-    }
-
-    static GameObject Prefab(string name, params System.Type[] components) => Scenes.Prefab(Scenes.Hidden(name, components));
-
-    static T Flamer<T>(string side, float x, float facing) where T : Component
-    {
-        var go = Soldier(side, x);
-        var flamer = Scenes.Wire(go.AddComponent<T>(), ("fireRate", 0.5f), ("minShootDist", 4f), ("maxShootDist", 5f),
-            ("shootOffset", Child(go, "Nozzle", facing * 0.6f)), ("flameThrowerPS", new GameObject("Flame PS").AddComponent<ParticleSystem>()),
-            ("flameThrowerDamageEffectAndSound", Prefab(side + " Flame")));
-        go.SetActive(true);
-        return flamer;
     }
 
     [Fact]
     public void FlamethrowersSetOpponentsOnFireAndABurningSoldierRunsFlipsAndBurnsDown()
     {
         World.Reset();
-        var player = Flamer<FlamethrowerShooting>("Player", 0f, 1f);
-        var enemy = Flamer<FlamethrowerShootingEnemy>("Enemy", 3f, -1f);
+        LevelScene.Infantry();
+        var player = Placed(LevelScene.Flamethrower("Player"), 0f).GetComponent<FlamethrowerShooting>();
+        var enemy = Placed(LevelScene.Flamethrower("Enemy"), 3f).GetComponent<FlamethrowerShootingEnemy>();
         World.Run(1.1f);
 
         Assert.True(player.isShooting && player.flameThrowerPS.isPlaying && enemy.GetComponent<Animator>().GetBool("isShooting"));
@@ -276,10 +241,9 @@ public class SoldierWeaponTests
         World.Run(0.1f);
         Assert.False(player.isShooting || player.flameThrowerPS.isPlaying);
 
-        // The burning soldier that the fire death leaves behind.
-        var burning = Scenes.Hidden("Burning Soldier", typeof(SpriteRenderer));
-        var onFire = Scenes.Wire(burning.AddComponent<OnFire>(), ("minMoveSpeed", 2f), ("maxMoveSpeed", 3f), ("deadSoldierOnFire", Prefab("Burned Body")));
-        burning.SetActive(true);
+        // The burning body that the fire death leaves behind.
+        var burning = Object.Instantiate(player.GetComponent<Health>().soldierOnFire, Vector3.zero, Quaternion.identity);
+        var onFire = burning.GetComponent<OnFire>();
         float start = Time.time, minX = 0f, maxX = 0f, x = 0f;
         bool flipped = false;
         while (onFire != null && Time.time - start < 7f)
@@ -291,23 +255,20 @@ public class SoldierWeaponTests
         }
         Assert.InRange(Time.time - start, 3f, 6.1f);
         Assert.True(flipped && minX < -0.9f && maxX > minX + 0.9f);
-        Assert.InRange(GameObject.Find("Burned Body(Clone)").transform.position.x, x - 0.1f, x + 0.1f);
+        Assert.InRange(GameObject.Find("Burned Player Flamethrower(Clone)").transform.position.x, x - 0.1f, x + 0.1f);
     }
 
     [Fact]
     public void TrenchTroopsThrowGrenadesThatLandAndHurtThoseInTheBlast()
     {
         World.Reset();
-        var troop = Soldier("Player", 0f);
+        LevelScene.Infantry();
+        var troop = LevelScene.Grenadier("Player");
+        troop.GetComponent<Movement>().enabled = false;
         var animator = troop.GetComponent<Animator>();
-        var grenade = Prefab("Grenade", typeof(Rigidbody2D), typeof(Grenade));
-        (grenade.GetComponent<Rigidbody2D>().velocity, grenade.GetComponent<Rigidbody2D>().gravityScale) = (new Vector2(4f, 0f), 0f);
-        Scenes.Wire(grenade.GetComponent<Grenade>(), ("grenadeExplosion", Blast("Grenade Blast")));
-        Scenes.Wire(troop.AddComponent<GrenadeThrow>(), ("grenade", grenade), ("grenadeSpawnPoint", Child(troop, "Hand", 0.5f)),
-            ("grenadeThrowMinSec", 2f), ("grenadeThrowMaxSec", 3f));
-        Placed(troop);
-        var near = Placed(Soldier("Enemy", 4.5f));
-        var far = Placed(Soldier("Enemy", 8f));
+        Placed(troop, 0f);
+        var near = Placed(LevelScene.Unit("Near", "Enemy", 0, null), 4.5f);
+        var far = Placed(LevelScene.Unit("Far", "Enemy", 0, null), 8f);
 
         World.Run(1.9f);
         Assert.False(animator.GetBool("ThrowGrenade"));
@@ -317,7 +278,7 @@ public class SoldierWeaponTests
         World.Run(3f);
         Assert.True(animator.GetBool("ThrowGrenade"));
 
-        troop.SendMessage("SpawnGrenade");
+        LevelScene.PlayClips();
         World.Run(1.2f);
         Assert.InRange(GameObject.Find("Grenade(Clone)").transform.position.x, 4.3f, 4.7f);
         Assert.Equal(100f, near.CurrentHealth);
@@ -332,20 +293,16 @@ public class SoldierWeaponTests
     public void MeleeStopsToStrikeATaggedEnemyAheadAndScreamsAtMostEveryTenSeconds()
     {
         World.Reset();
-        var soldier = Soldier("Player", 0f);
-        var arm = Child(soldier, "Bayonet", 0f).gameObject;
-        var scream = arm.AddComponent<AudioSource>();
-        scream.clip = AudioClip.Create("Scream", 0.5f);
-        var animator = arm.AddComponent<Animator>();
-        var melee = Scenes.Wire(arm.AddComponent<MeleeAttack>(), ("layerMaskTargetName", "Enemy"), ("damage", 30), ("moveSpeed", 2f));
-        Placed(soldier);
-        var enemy = Soldier("Enemy", 3f);
-        new[] { typeof(Entity), typeof(EnemyAI) }.ToList().ForEach(t => enemy.AddComponent(t));
-        var health = Placed(enemy);
+        var soldier = LevelScene.Bayonet();
+        soldier.GetComponent<Movement>().enabled = false;
+        Placed(soldier, 0f);
+        var arm = soldier.transform.Find("Bayonet Arm");
+        var (scream, animator, melee) = (arm.GetComponent<AudioSource>(), arm.GetComponent<Animator>(), arm.GetComponent<MeleeAttack>());
+        var health = Placed(LevelScene.Unit("Rifleman", "Enemy", 0, null), 3f);
 
         World.Run(0.1f);
         Assert.True(animator.GetBool("IsAttacking") && melee.moveSpeed == 0f);
-        melee.GiveDamage();
+        LevelScene.PlayClips();
         Assert.True(health.CurrentHealth == 70f && scream.isPlaying);
         World.Run(1f);
         melee.GiveDamage();
@@ -354,7 +311,7 @@ public class SoldierWeaponTests
         melee.GiveDamage();
         Assert.True(scream.isPlaying);
 
-        enemy.transform.position = new Vector3(6f, 0f, 0f);
+        health.transform.position = new Vector3(6f, 0f, 0f);
         World.Run(0.1f);
         Assert.True(!animator.GetBool("IsAttacking") && melee.moveSpeed == 2f);
     }
@@ -363,21 +320,16 @@ public class SoldierWeaponTests
     public void TheMineLayerWalksAndPlantsMinesThatExplodeOnlyUnderOpponents()
     {
         World.Reset();
-        var layer = Soldier("Enemy", 0f);
-        var mine = Prefab("Mine", typeof(BoxCollider2D), typeof(Landmine));
-        mine.GetComponent<BoxCollider2D>().isTrigger = true;
-        Scenes.Wire(mine.GetComponent<Landmine>(), ("targetMask", "Player"), ("LandmineExplosion", Blast("Mine Blast")));
-        Scenes.Wire(layer.AddComponent<LandmineSoldier>(), ("direction", Vector2.left), ("mine", mine), ("mineSpawnPoint", Child(layer, "Hand", 0.5f)));
-        Placed(layer);
+        var layer = Placed(LevelScene.MineLayer("Enemy"), 0f);
 
         World.Run(8f);
         var mines = Object.FindObjectsOfType<Landmine>().Select(m => m.transform.position.x).OrderBy(x => x).ToArray();
         Assert.True(mines.Length >= 2 && layer.transform.position.x < mines[0] && mines[0] < -1f);
 
         // A narrow soldier, so that only the mine it stands on can go off.
-        var walker = Soldier("Player", mines.Last());
+        var walker = LevelScene.Unit("Soldier", "Player", 0, null);
         walker.GetComponent<BoxCollider2D>().size = new Vector2(0.2f, 1f);
-        var player = Placed(walker);
+        var player = Placed(walker, mines.Last());
         World.Run(0.1f);
         Assert.DoesNotContain(Object.FindObjectsOfType<Landmine>(), m => m.transform.position.x == mines.Last());
         Assert.Contains(Object.FindObjectsOfType<Landmine>(), m => m.transform.position.x == mines.First());
@@ -389,20 +341,10 @@ public class SoldierWeaponTests
     public void SentriesShootThePlayerWithinTwentyDegreesStopFootstepsAndShowTheirHealth()
     {
         World.Reset();
-        var lightUI = Scenes.Hidden("Light Health UI");
-        var data = Scenes.Make<GameDataManager>("GameManager", ("health", 100), ("currentLevelNumber", 2), ("healthUIs", new[] { lightUI }));
-        var steps = Scenes.Audio("FootstepsSound");
-        var sentry = new GameObject("Sentry") { tag = "Enemies" };
-        sentry.SetActive(false);
-        var health = Scenes.Wire(sentry.AddComponent<Health>(), ("_maxHealth", 100f));
-        var movement = sentry.AddComponent<SentryMovement>();
-        var gun = Child(sentry, "Gun", 0f).gameObject;
-        gun.AddComponent<Animator>();
-        var shooting = Scenes.Wire(gun.AddComponent<SentryShooting>(), ("fireRate", 2f), ("damage", 5), ("shootOffset", Child(gun, "Muzzle", -0.6f)));
-        shooting.shootOffset.up = Vector3.right;
-        var bar = Scenes.Wire(Child(sentry, "Bar", 0f).gameObject.AddComponent<SentryHealthbar>(), ("numbToDivideHealthBy", 2),
-            ("healthBarImg", new GameObject("Bar Image").AddComponent<UnityEngine.UI.Image>()));
-        sentry.SetActive(true);
+        var data = Scenes.Make<GameDataManager>("GameManager", ("health", 100), ("currentLevelNumber", 2), ("healthUIs", new[] { Scenes.Hidden("Light Health UI") }));
+        var sentry = LevelScene.Sentry();
+        var (movement, shooting, bar) = (sentry.GetComponent<SentryMovement>(), sentry.GetComponentInChildren<SentryShooting>(), sentry.GetComponentInChildren<SentryHealthbar>());
+        var steps = GameObject.Find("FootstepsSound").GetComponent<AudioSource>();
         // The player's body lies on the line of fire, its sprite 34 degrees off the aim.
         var player = new GameObject("Player", typeof(SpriteRenderer), typeof(BoxCollider2D)) { tag = "Player" };
         player.transform.position = new Vector3(-5f, 3f, 0f);
@@ -420,9 +362,9 @@ public class SoldierWeaponTests
         movement.insideTrench = false;
         World.Run(1f);
         Assert.True(data.health < 100 && data.health % 10 == 0);
-        Assert.True(lightUI.activeSelf && shooting.isShooting && !steps.isPlaying);
+        Assert.True(data.healthUIs[0].activeSelf && shooting.isShooting && !steps.isPlaying);
 
-        health.TakeDamage(60f, true, true);
+        sentry.GetComponent<Health>().TakeDamage(60f, true, true);
         World.Run(0.1f);
         Assert.Equal(0.2f, bar.healthBarImg.fillAmount, 3);
     }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,6 +18,7 @@ public class CinematicModeBtn : MonoBehaviour
     /// Interface elements hidden or shown together when the mode toggles.
     /// </summary>
     private RectTransform[] _userInterfaceElements;
+    private readonly List<RectTransform> _hidden = new List<RectTransform>();
 
 
     private void Start()
@@ -32,13 +35,16 @@ public class CinematicModeBtn : MonoBehaviour
     public void CinematicModeBtnClicked()
     {
         _isTurnedOn = !_isTurnedOn;
-        foreach (RectTransform element in _userInterfaceElements)
+        if (_isTurnedOn)
         {
-            // The element holding this button stays, so the mode can be turned off again.
-            if (!transform.IsChildOf(element))
-            {
-                element.gameObject.SetActive(!_isTurnedOn);
-            }
+            // The element holding this button stays, so the mode can be turned off again; what is
+            // already hidden is left out, so turning the mode off shows only what it hid.
+            _hidden.AddRange(_userInterfaceElements.Where(e => !transform.IsChildOf(e) && e.gameObject.activeSelf));
+        }
+        _hidden.ForEach(element => element.gameObject.SetActive(!_isTurnedOn));
+        if (!_isTurnedOn)
+        {
+            _hidden.Clear();
         }
         _image.sprite = _isTurnedOn ? turnedOn : turnedOff;
     }

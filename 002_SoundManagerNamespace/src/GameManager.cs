@@ -55,6 +55,7 @@ public class GameManager : MonoBehaviour
         // A new level starts neither won nor lost.
         IsWon = false;
         IsLost = false;
+        CurrentNode = new Node();
 
         // Only bunker clones spawned into custom levels get parented and tracked; every other
         // GameManager skips this block. Throws if no object is tagged LevelParent.
@@ -287,10 +288,17 @@ public class GameManager : MonoBehaviour
         return currentZone;
     }
 
+    /// <summary>
+    /// The level being played, as a node of the campaign: DoCut plays its cut scenes (a boss's
+    /// death plays one) and counts them.
+    /// </summary>
     public class Node
     {
+        public int Cuts;
+
         public void DoCut(int count)
         {
+            Cuts += count;
         }
     }
 }

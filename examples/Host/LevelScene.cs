@@ -1,7 +1,10 @@
 // Builds a campaign level's objects (scene 1) as the scene holds them, through the game's classes only.
 using System;
+using System.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using static Scenes;
 
@@ -11,6 +14,7 @@ public class Level
     public OnlineCreativeMode Online;
     public MoneyManager Money;
     public UnitID Rifleman, Expensive, Locked;
+    public UnitID[] Buttons;
     public EnemyGameHandler Enemies;
     public Health[] StartEnemies;
     public Health Soldier;
@@ -22,8 +26,12 @@ public class Level
 
 public static class LevelScene
 {
+    /// <summary>
+    /// Campaign level N stands at build index N; the last one's next scene is the menu.
+    /// </summary>
     public static Level Build()
     {
+        int scene = SceneManager.GetActiveScene().buildIndex;
         var level = new Level();
         level.GameManager = Add<GameManager>("GameManager", g =>
         {
@@ -33,13 +41,15 @@ public static class LevelScene
             g.unlockNewUnit = true;
             g.unlockedUnitUI = Hidden("New Unit");
             g.unlockedUnitButton = Hidden("New Unit Button");
-            g.nextSceneLoad = 2;
+            g.nextSceneLoad = scene < Levels.MAX_LEVELS ? scene + 1 : 0;
             g.SoundButton = new GameObject("Sound Button").AddComponent<Image>();
             g.soundButtonNormal = Sprite("");
             g.soundButtonMuted = Sprite("");
         });
         level.GameManager.gameObject.AddComponent<WinLose>();
+        Wire(level.GameManager.gameObject.AddComponent<GameDataManager>(), ("health", 100), ("currentLevelNumber", scene), ("healthUIs", new[] { Hidden("Light Health UI") }));
         Infantry();
+        Camera(1f);
         level.Online = Make<OnlineCreativeMode>("OnlineCreativeMode");
         Make<GameSceneLoader>("GameSceneLoader");
         Add<LoadingScreen>("Loading Screen", l =>
@@ -52,13 +62,13 @@ public static class LevelScene
         Add<SoldierSpawner>("SoldierSpawner", s =>
         {
             s.transform.position = new Vector3(-9f, 0f, 0f);
-            s.units = new[] { Prefab(Soldier("Soldier", "Player", null)) };
+            s.units = new[] { Soldier("Soldier", "Player", null), Unit("Tank", "Player", 4, null), Hidden("Gas Attack", typeof(GasAttack)), Flamethrower("Player"),
+                Grenadier("Player"), Bayonet(), MineLayer("Player") }.Select(Prefab).ToArray();
             (s.minY, s.maxY) = (-2f, 2f);
         });
-        level.Rifleman = UnitButton("Rifleman Button", 15, true);
-        level.Rifleman.amountOfUnitsToSpawn = 2;
-        level.Expensive = UnitButton("Tank Button", 100, true);
-        level.Locked = UnitButton("Gas Button", 5, false);
+        level.Buttons = new[] { ("Rifleman", 15, 2), ("Tank", 100, 1), ("Gas", 5, 1), ("Flamethrower", 20, 1), ("Grenadier", 20, 1), ("Bayonet", 10, 1), ("Mine Layer", 25, 1) }
+            .Select((b, id) => UnitButton(b.Item1 + " Button", b.Item2, b.Item1 != "Gas", id, b.Item3)).ToArray();
+        (level.Rifleman, level.Expensive, level.Locked) = (level.Buttons[0], level.Buttons[1], level.Buttons[2]);
 
         // The pooled death effect that DeathFade swaps in for its own.
         level.DeathEffect = new GameObject("Enemy Death FX").AddComponent<ParticleSystem>();
@@ -71,13 +81,13 @@ public static class LevelScene
         {
             h.transform.position = new Vector3(12f, 0f, 0f);
             h.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1f, 4f);
-            h.enemySoldiers = new[] { Prefab(Soldier("Rifleman", "Enemy", typeof(DeathFade))), Prefab(Unit("Tank", "Enemy", 4, typeof(DeathFireFade))) };
-            h.unitsName = new[] { "Infantry", "Light Tank" };
-            h.includeSoldier = new[] { true, false };
-            h.timeBeforeFirstSpawn = new[] { 3, 2 };
-            h.spawnRate = new[] { 6f, 3f };
-            h.soldiersToSpawnPerWaveMin = new[] { 2, 1 };
-            h.soldiersToSpawnPerWaveMax = new[] { 3, 1 };
+            h.enemySoldiers = new[] { Soldier("Rifleman", "Enemy", typeof(DeathFade)), Unit("Tank", "Enemy", 4, typeof(DeathFireFade)), Flamethrower("Enemy") }.Select(Prefab).ToArray();
+            h.unitsName = new[] { "Infantry", "Light Tank", "Flame Infantry" };
+            h.includeSoldier = new[] { true, false, true };
+            h.timeBeforeFirstSpawn = new[] { 3, 2, 20 };
+            h.spawnRate = new[] { 6f, 3f, 15f };
+            h.soldiersToSpawnPerWaveMin = new[] { 2, 1, 1 };
+            h.soldiersToSpawnPerWaveMax = new[] { 3, 1, 1 };
         });
         level.StartEnemies = new[]
         {
@@ -85,7 +95,9 @@ public static class LevelScene
             Place(Unit("Tank", "Enemy", 4, typeof(DeathFireFade)), 9f),
             Place(Unit("Gas Bomb", "Enemy", 3, typeof(GasDeathFade)), 10f),
         };
+        level.StartEnemies[1].IsBoss = true;
         level.Soldier = Place(Soldier("Soldier", "Player", null), -8f);
+        Sentry().transform.position = new Vector3(11f, 0f, 0f);
 
         level.Line = Add<EnemyCollisionWin>("Defended Line", l =>
         {
@@ -115,11 +127,15 @@ public static class LevelScene
         m.fundsText = new GameObject("Funds Text").AddComponent<Text>();
     });
 
-    public static UnitID UnitButton(string name, int price, bool included) => Add<UnitID>(name, u =>
+    /// <summary>
+    /// A unit button that buys amount units of the spawner's unit number id.
+    /// </summary>
+    public static UnitID UnitButton(string name, int price, bool included, int id, int amount) => Add<UnitID>(name, u =>
     {
         u.gameObject.AddComponent<Image>();
         u.unitPrice = price;
         u.includeUnit = included;
+        (u.UnitIdentification, u.amountOfUnitsToSpawn) = (id, amount);
         u.normalUnitSprite = Sprite("");
         u.cantAffordUnitSprite = Sprite("");
         u.lockedUnitSprite = Sprite("");
@@ -141,27 +157,167 @@ public static class LevelScene
     /// </summary>
     public static GameObject Soldier(string name, string tag, Type deathFade)
     {
-        var go = Unit(name, tag, 0, deathFade);
-        go.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 5f);
-        var offset = new GameObject("Shoot Offset").transform;
-        offset.SetParent(go.transform);
-        var bullets = new GameObject("Bullets").AddComponent<ParticleSystem>();
-        bullets.transform.SetParent(go.transform);
-        Wire(go.GetComponent<Health>(), ("deadSoldier", Prefab(Hidden("Dead " + name))), ("deadSoldierGas", Prefab(Hidden("Gassed " + name, typeof(GasDeathFade)))),
-            ("deadSoldierRetreat", Prefab(Hidden("Fallen " + name))), ("soldierOnFire", Prefab(Hidden("Burning " + name))));
-        var speed = new (string, object)[] { ("minMoveSpeed", 0.5f), ("maxMoveSpeed", 0.7f) };
-        var gun = new (string, object)[] { ("fireRate", 1f), ("damage", 20), ("minShootDist", 3f), ("maxShootDist", 4f), ("shootOffset", offset), ("bulletPS", bullets) };
-        if (tag == "Player")
-        {
-            Wire(go.AddComponent<Movement>(), speed);
-            Wire(go.AddComponent<Shooting>(), gun);
-        }
-        else
-        {
-            Wire(go.AddComponent<EnemyMovement>(), speed);
-            Wire(go.AddComponent<EnemyShooting>(), gun);
-        }
+        var go = Walker(name, tag, 0, deathFade);
+        var bullets = Child(go, "Bullets", 0f).gameObject.AddComponent<ParticleSystem>();
+        var gun = new (string, object)[] { ("fireRate", 1f), ("damage", 20), ("minShootDist", 3f), ("maxShootDist", 4f), ("shootOffset", Child(go, "Shoot Offset", 0f)), ("bulletPS", bullets) };
+        Wire(tag == "Player" ? go.AddComponent<Shooting>() : (Component)go.AddComponent<EnemyShooting>(), gun);
         return go;
+    }
+
+    /// <summary>
+    /// A soldier of either side that walks toward the other side at a speed between 0.5 and 0.7
+    /// and dies into its plain, gassed, fallen or burning body; its weapon is added to it.
+    /// </summary>
+    public static GameObject Walker(string name, string tag, int unitType, Type deathFade)
+    {
+        var go = Unit(name, tag, unitType, deathFade);
+        go.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 5f);
+        var burning = Hidden("Burning " + name, typeof(SpriteRenderer));
+        Wire(burning.AddComponent<OnFire>(), ("minMoveSpeed", 2f), ("maxMoveSpeed", 3f), ("deadSoldierOnFire", Prefab(Hidden("Burned " + name))));
+        Wire(go.GetComponent<Health>(), ("deadSoldier", Prefab(Hidden("Dead " + name))), ("deadSoldierGas", Prefab(Hidden("Gassed " + name, typeof(SpriteRenderer), typeof(GasDeathFade)))),
+            ("deadSoldierRetreat", Prefab(Hidden("Fallen " + name))), ("soldierOnFire", Prefab(burning)));
+        var speed = new (string, object)[] { ("minMoveSpeed", 0.5f), ("maxMoveSpeed", 0.7f) };
+        Wire(tag == "Player" ? go.AddComponent<Movement>() : (Component)go.AddComponent<EnemyMovement>(), speed);
+        return go;
+    }
+
+    /// <summary>
+    /// A flamethrower of either side: it sets on fire what comes within 4 to 5 units ahead.
+    /// </summary>
+    public static GameObject Flamethrower(string tag)
+    {
+        var go = Walker(tag + " Flamethrower", tag, 3, tag == "Enemy" ? typeof(DeathFade) : null);
+        var flame = new (string, object)[] { ("fireRate", 0.5f), ("minShootDist", 4f), ("maxShootDist", 5f), ("shootOffset", Child(go, "Nozzle", tag == "Player" ? 0.6f : -0.6f)),
+            ("flameThrowerPS", Child(go, "Flame PS", 0f).gameObject.AddComponent<ParticleSystem>()), ("flameThrowerDamageEffectAndSound", Prefab(Hidden(tag + " Flame"))) };
+        Wire(tag == "Player" ? go.AddComponent<FlamethrowerShooting>() : (Component)go.AddComponent<FlamethrowerShootingEnemy>(), flame);
+        return go;
+    }
+
+    /// <summary>
+    /// A rifleman who also throws a grenade every 2 to 3 seconds; the grenade flies a second and
+    /// explodes.
+    /// </summary>
+    public static GameObject Grenadier(string tag)
+    {
+        var go = Soldier(tag + " Grenadier", tag, null);
+        var grenade = Hidden("Grenade", typeof(Rigidbody2D), typeof(Grenade));
+        (grenade.GetComponent<Rigidbody2D>().velocity, grenade.GetComponent<Rigidbody2D>().gravityScale) = (new Vector2(tag == "Player" ? 4f : -4f, 0f), 0f);
+        Wire(grenade.GetComponent<Grenade>(), ("grenadeExplosion", Blast("Grenade Blast")));
+        Wire(go.AddComponent<GrenadeThrow>(), ("grenade", Prefab(grenade)), ("grenadeSpawnPoint", Child(go, "Hand", tag == "Player" ? 0.5f : -0.5f)),
+            ("grenadeThrowMinSec", 2f), ("grenadeThrowMaxSec", 3f));
+        return go;
+    }
+
+    /// <summary>
+    /// A player soldier with a bayonet: it strikes, and screams, at an enemy within 4 units ahead.
+    /// </summary>
+    public static GameObject Bayonet()
+    {
+        var go = Walker("Bayonet", "Player", 1, null);
+        var arm = Child(go, "Bayonet Arm", 0f).gameObject;
+        arm.AddComponent<AudioSource>().clip = AudioClip.Create("Scream", 0.5f);
+        arm.AddComponent<Animator>();
+        Wire(arm.AddComponent<MeleeAttack>(), ("layerMaskTargetName", "Enemy"), ("damage", 30), ("moveSpeed", 2f));
+        return go;
+    }
+
+    /// <summary>
+    /// A soldier who walks toward the other side and plants mines that go off under its opponents.
+    /// </summary>
+    public static GameObject MineLayer(string tag)
+    {
+        var go = Unit(tag + " Mine Layer", tag, 3, null);
+        var mine = Hidden("Mine", typeof(BoxCollider2D), typeof(Landmine));
+        mine.GetComponent<BoxCollider2D>().isTrigger = true;
+        Wire(mine.GetComponent<Landmine>(), ("targetMask", tag == "Player" ? "Enemy" : "Player"), ("LandmineExplosion", Blast("Mine Blast")));
+        Wire(go.AddComponent<LandmineSoldier>(), ("direction", tag == "Player" ? Vector2.right : Vector2.left), ("isPlayer", tag == "Player"),
+            ("mine", Prefab(mine)), ("mineSpawnPoint", Child(go, "Hand", 0.5f)));
+        return go;
+    }
+
+    /// <summary>
+    /// An explosion that hurts by 30 what is within a unit of it.
+    /// </summary>
+    public static GameObject Blast(string name)
+    {
+        var blast = Hidden(name, typeof(Explosion));
+        blast.AddComponent<CircleCollider2D>().isTrigger = true;
+        blast.GetComponent<CircleCollider2D>().radius = 1f;
+        blast.GetComponent<Explosion>().damage = 30;
+        return Prefab(blast);
+    }
+
+    /// <summary>
+    /// An enemy sentry whose gun fires to the left at the player within 20 degrees, taking the
+    /// player's health, with its health bar and the footsteps it stops while firing.
+    /// </summary>
+    public static GameObject Sentry()
+    {
+        if (GameObject.Find("FootstepsSound") == null)
+        {
+            Audio("FootstepsSound");
+        }
+        var sentry = Hidden("Sentry");
+        sentry.tag = "Enemies";
+        Wire(sentry.AddComponent<Health>(), ("_maxHealth", 100f));
+        sentry.AddComponent<SentryMovement>();
+        var gun = Child(sentry, "Gun", 0f).gameObject;
+        gun.AddComponent<Animator>();
+        var muzzle = Child(gun, "Muzzle", -0.6f);
+        muzzle.up = Vector3.right;
+        Wire(gun.AddComponent<SentryShooting>(), ("fireRate", 2f), ("damage", 5), ("shootOffset", muzzle));
+        Wire(Child(sentry, "Bar", 0f).gameObject.AddComponent<SentryHealthbar>(), ("numbToDivideHealthBy", 2), ("healthBarImg", new GameObject("Bar Image").AddComponent<Image>()));
+        sentry.SetActive(true);
+        return sentry;
+    }
+
+    /// <summary>
+    /// The main camera, dragged between its limits, the zones that move it when a soldier enters
+    /// them, and the event system that tells when the pointer is over the interface.
+    /// </summary>
+    public static CameraController Camera(float x)
+    {
+        Make<EventSystem>("EventSystem");
+        var controller = Add<CameraController>("Main Camera", c =>
+        {
+            c.gameObject.AddComponent<Camera>();
+            c.tag = "MainCamera";
+            c.transform.position = new Vector3(x, 0f, -10f);
+        });
+        foreach (var (zone, at, to) in new[] { (typeof(MoveCameraLeft), -6f, 0.8f), (typeof(MoveCameraRight), 4f, 5f) })
+        {
+            var go = Hidden(zone.Name, zone);
+            go.transform.position = new Vector3(at, 0f, 0f);
+            go.AddComponent<BoxCollider2D>().isTrigger = true;
+            Wire(go.GetComponent(zone), ("Camera", new GameObject(zone.Name + " Target") { transform = { position = new Vector3(to, 0f, 0f) } }));
+            go.SetActive(true);
+        }
+        return controller;
+    }
+
+    /// <summary>
+    /// The host's part for the animation events that no clip fires here: a throw clip spawns its
+    /// grenade and a bayonet strike lands its blow.
+    /// </summary>
+    public static void PlayClips()
+    {
+        foreach (var thrower in UnityEngine.Object.FindObjectsOfType<GrenadeThrow>().Where(t => t.GetComponent<Animator>().GetBool("ThrowGrenade")))
+        {
+            thrower.GetComponent<Animator>().ResetTrigger("ThrowGrenade");
+            thrower.SendMessage("SpawnGrenade");
+        }
+        foreach (var melee in UnityEngine.Object.FindObjectsOfType<MeleeAttack>().Where(m => m.GetComponent<Animator>().GetBool("IsAttacking")))
+        {
+            melee.GiveDamage();
+        }
+    }
+
+    public static Transform Child(GameObject parent, string name, float x)
+    {
+        var t = new GameObject(name).transform;
+        t.SetParent(parent.transform);
+        t.localPosition = new Vector3(x, 0f, 0f);
+        return t;
     }
 
     /// <summary>
@@ -179,7 +335,10 @@ public static class LevelScene
         Wire(health, ("_maxHealth", 100f));
         if (tag == "Enemy")
         {
+            // Melee blows land through Entity and read the target's health through EnemyAI.
             go.AddComponent<EnemyAILogic>();
+            go.AddComponent<Entity>();
+            go.AddComponent<EnemyAI>();
         }
         go.AddComponent<BoxCollider2D>();
         go.AddComponent<Rigidbody2D>().gravityScale = 0f;

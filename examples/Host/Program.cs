@@ -48,18 +48,31 @@ menu.LevelButtonClicked(3);
 EngineLoop.RunFor(0.1f);
 Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music object kept: {GameObject.FindGameObjectWithTag("BackgroundMusic") != null}");
 
-// The campaign level: funds come in, the player buys riflemen when they can and the enemy waves
-// arrive; the level plays on until it is won or lost.
+// The campaign level: funds come in, the player buys each unit type in turn, cheapest first, when they can and the
+// enemy waves arrive; the level plays on until it is won or lost.
 var money = UnityEngine.Object.FindObjectOfType<MoneyManager>();
-var rifleman = GameObject.Find("Rifleman Button").GetComponent<UnitID>();
-for (int second = 0; second < 120 && !GameManager.IsWon && !GameManager.IsLost; second += 4)
+var buttons = UnityEngine.Object.FindObjectsOfType<UnitID>().Where(b => b.includeUnit).OrderBy(b => b.unitPrice).ToArray();
+var bought = new System.Collections.Generic.List<string>();
+for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost; second++)
 {
-    EngineLoop.RunFor(4f);
-    rifleman.AssignID();
-    if (second < 12)
+    EngineLoop.RunFor(1f);
+    LevelScene.PlayClips();
+    var button = buttons[bought.Count % buttons.Length];
+    if (money.funds >= button.unitPrice)
+    {
+        button.AssignID();
+        bought.Add(button.name.Replace(" Button", ""));
+    }
+    if (second % 4 == 0 && second <= 12)
     {
         Console.WriteLine($"{money.fundsText.text}, enemies spawned: {UnityEngine.Object.FindObjectsOfType<Health>().Count(h => h.CompareTag("Enemy") && h.name.EndsWith("(Clone)"))}");
     }
 }
+Console.WriteLine("bought: " + string.Join(", ", bought));
 Console.WriteLine($"enemies killed: {BattleStatistics.UnitsKilled.Sum()}, soldiers lost: {BattleStatistics.UnitsLost.Sum()}, outcome: {(GameManager.IsWon ? "won" : GameManager.IsLost ? "lost" : "none")} after {Time.time:0} s");
+if (GameManager.IsWon)
+{
+    UnityEngine.Object.FindObjectOfType<GameManager>().NextLevelButtonClicked();
+    EngineLoop.RunFor(1f);
+}
 Application.Quit();

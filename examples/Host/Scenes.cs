@@ -12,9 +12,13 @@ public static class Scenes
 {
     public static void Register()
     {
+        // The campaign's levels stand at the build indices their wins store, the consent scene after them.
         SceneManager.RegisterScene(0, "MainMenu", () => MainMenu());
-        SceneManager.RegisterScene(1, "Level", () => LevelScene.Build());
-        SceneManager.RegisterScene(2, "GDPR", () => Gdpr());
+        for (int level = 1; level <= Levels.MAX_LEVELS; level++)
+        {
+            SceneManager.RegisterScene(level, "Level " + level, () => LevelScene.Build());
+        }
+        SceneManager.RegisterScene(Levels.MAX_LEVELS + 1, "GDPR", () => Gdpr());
     }
 
     /// <summary>
