@@ -66,7 +66,7 @@ public class SoldierTests
         Assert.InRange(X(soldier) - stopped, 0.49f, 0.71f);
 
         // The trench: walk in to its middle and stay, holding fire until there; then walk out.
-        var trench = Zone("Trench", "Untagged", X(soldier) + 1.5f).AddComponent<Trench>();
+        var trench = TrenchScene.PlayerTrench(X(soldier) + 1.5f);
         World.Run(6f);
         var movement = soldier.GetComponent<Movement>();
         Assert.Equal(X(trench), X(soldier));

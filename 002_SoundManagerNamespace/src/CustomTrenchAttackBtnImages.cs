@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -7,10 +8,16 @@ public class CustomTrenchAttackBtnImages : MonoBehaviour
 {
 	private void Awake()
 	{
+		this.customLevelManager = UnityEngine.Object.FindObjectOfType<CustomLevelManager>();
 	}
 
+	/// <summary>
+	/// Shows the sprites of the country the player takes in this level.
+	/// </summary>
 	private void Start()
 	{
+		CustomLevelManager.TrenchAttackBtnImages country = Array.Find(this.customLevelManager.trenchAttackBtnImages, images => images.countryID == CustomLevelManager.levelPlayerCountry);
+		TrenchAttackBtnImages.Show(this.attackBtns, country.attackBtnImages);
 	}
 
 	private CustomLevelManager customLevelManager;

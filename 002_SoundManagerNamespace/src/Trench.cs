@@ -17,52 +17,253 @@ using Random = UnityEngine.Random;
 public class Trench : MonoBehaviour
 {
     // RVA: 0x760494 Offset: 0x760494 VA: 0x760494
-    private void Awake() { }
+    private void Awake()
+    {
+        this.audioSource = base.GetComponent<AudioSource>();
+        this.gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
+        this.soldiersInTrench = new List<GameObject>();
+        this.soldiersInBattlefield = new List<GameObject>();
+        this.attackMenuSoldierTypeAmountTxt = new List<TextMeshProUGUI>();
+        this.attackMenuSoldiersInTrench = new List<GameObject>[this.attackMenuSoldierButtons.Length];
+        this.fireRate = Trench.artilleryFireRate;
+    }
 
     // RVA: 0x7605E0 Offset: 0x7605E0 VA: 0x7605E0
-    private void Start() { }
+    private void Start()
+    {
+        // Each soldier-type button of the closed attack menu gets a text with the number of its
+        // type in the trench.
+        for (int i = 0; i < this.attackMenuSoldierButtons.Length; i++)
+        {
+            this.attackMenuSoldiersInTrench[i] = new List<GameObject>();
+            TextMeshProUGUI amount = new GameObject("Amount").AddComponent<TextMeshProUGUI>();
+            amount.transform.SetParent(this.attackMenuSoldierButtons[i].transform);
+            amount.font = this.textMeshProFont;
+            this.attackMenuSoldierTypeAmountTxt.Add(amount);
+            this.attackMenuSoldierButtons[i].SetActive(false);
+        }
+        this.nearestTrench = this.isFirstTrench;
+        this.nextArtilleryStrike = Time.time + this.fireRate;
+    }
 
     // RVA: 0x7609F8 Offset: 0x7609F8 VA: 0x7609F8
-    private void Update() { }
+    private void Update()
+    {
+        for (int i = 0; i < this.attackMenuSoldierTypeAmountTxt.Count; i++)
+        {
+            this.attackMenuSoldierTypeAmountTxt[i].text = this.attackMenuSoldiersInTrench[i].Count.ToString();
+        }
+        this.manyPlayersInTrenchAttackTrench = Trench.Hold(this, this.soldiersInTrench.Count, this.trenchIsLocked, this.gameManager, ref this.nextArtilleryStrike, this.fireRate);
+    }
 
     // RVA: 0x761048 Offset: 0x761048 VA: 0x761048
-    private IEnumerator WaitBeforeNextAttack() { return null; }
+    private IEnumerator WaitBeforeNextAttack()
+    {
+        this.couroutineCheck = true;
+        yield return new WaitForSeconds(Trench.attackDelay);
+        this.couroutineCheck = false;
+    }
 
     // RVA: 0x761118 Offset: 0x761118 VA: 0x761118
-    private IEnumerator Attack() { return null; }
+    private IEnumerator Attack()
+    {
+        return this.SendOut(this.soldiersInTrench);
+    }
 
     // RVA: 0x7610B0 Offset: 0x7610B0 VA: 0x7610B0
-    private IEnumerator EnemyArtillerystrike() { return null; }
+    private IEnumerator EnemyArtillerystrike()
+    {
+        return Trench.Strike(this.artilleryStrikeLaunch, base.transform.position, this.fireRate);
+    }
 
     // RVA: 0x761180 Offset: 0x761180 VA: 0x761180
-    private void OnTriggerEnter2D(Collider2D collision) { }
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        // Movement stops the player's soldiers here; the trench counts them, in all and by type,
+        // and becomes the nearest trench.
+        if (!collision.CompareTag("Player") || collision.GetComponent<Movement>() == null || this.soldiersInTrench.Contains(collision.gameObject))
+        {
+            return;
+        }
+        this.soldiersInTrench.Add(collision.gameObject);
+        this.attackMenuSoldiersInTrench[collision.GetComponent<Health>().attackMenuSoldierValue].Add(collision.gameObject);
+        foreach (Trench trench in UnityEngine.Object.FindObjectsOfType<Trench>())
+        {
+            trench.nearestTrench = trench == this;
+        }
+    }
 
     // RVA: 0x7617B8 Offset: 0x7617B8 VA: 0x7617B8
-    private void OnTriggerExit2D(Collider2D collision) { }
+    private void OnTriggerExit2D(Collider2D collision)
+    {
+        GameObject soldier = collision.gameObject;
+        if (!this.soldiersInTrench.Remove(soldier))
+        {
+            return;
+        }
+        foreach (List<GameObject> soldiersOfType in this.attackMenuSoldiersInTrench)
+        {
+            soldiersOfType.Remove(soldier);
+        }
+        // One that leaves toward the enemy is on the battlefield, from where it can be called back.
+        Movement movement = soldier.GetComponent<Movement>();
+        if (movement != null && !movement.soldierRetreatFromTrench)
+        {
+            this.soldiersInBattlefield.Add(soldier);
+        }
+    }
 
     // RVA: 0x761B78 Offset: 0x761B78 VA: 0x761B78
-    public void RetreatFromTrenchButtonClicked() { }
+    public void RetreatFromTrenchButtonClicked()
+    {
+        // They walk back to the retreat zone behind the trench.
+        foreach (GameObject soldier in this.soldiersInTrench)
+        {
+            soldier.GetComponent<Movement>().soldierRetreatFromTrench = true;
+        }
+        base.StartCoroutine(this.retreatButtonDelay());
+    }
 
     // RVA: 0x761CF4 Offset: 0x761CF4 VA: 0x761CF4
-    public void RetreatFromBattlefieldClicked() { }
+    public void RetreatFromBattlefieldClicked()
+    {
+        // The living ones leave any trench they hold further on and walk back until this trench's
+        // TrenchRetreatBattlefield takes them in again.
+        this.soldiersInBattlefield.RemoveAll(soldier => soldier == null || soldier.GetComponent<Health>().IsDead);
+        foreach (GameObject soldier in this.soldiersInBattlefield)
+        {
+            Movement movement = soldier.GetComponent<Movement>();
+            movement.insideTrench = false;
+            movement.soldierRetreatFromTrench = true;
+        }
+        base.StartCoroutine(this.retreatButtonDelay());
+    }
 
     // RVA: 0x761E84 Offset: 0x761E84 VA: 0x761E84
-    public void AttackButtonClicked() { }
+    public void AttackButtonClicked()
+    {
+        base.StartCoroutine(this.Attack());
+    }
 
     // RVA: 0x761EB0 Offset: 0x761EB0 VA: 0x761EB0
-    private IEnumerator retreatButtonDelay() { return null; }
+    private IEnumerator retreatButtonDelay()
+    {
+        // The retreat buttons rest for the attack delay once used.
+        this.retreatButton.SetActive(false);
+        yield return new WaitForSeconds(Trench.attackDelay);
+        this.retreatButton.SetActive(true);
+    }
 
     // RVA: 0x761F18 Offset: 0x761F18 VA: 0x761F18
-    public void AttackButtonUnitClicked() { }
+    public void AttackButtonUnitClicked()
+    {
+        this.attackButtonMenuOpen = !this.attackButtonMenuOpen;
+        foreach (GameObject button in this.attackMenuSoldierButtons)
+        {
+            button.SetActive(this.attackButtonMenuOpen);
+        }
+        this.attackMenuButton.GetComponent<Image>().sprite = this.attackButtonMenuOpen ? this.attackMenuButtonOpenSprite : this.attackMenuButtonCloseSprite;
+    }
 
     // RVA: 0x762040 Offset: 0x762040 VA: 0x762040
-    public void AttackMenuSoldierButtonClicked(int soldierValue) { }
+    public void AttackMenuSoldierButtonClicked(int soldierValue)
+    {
+        base.StartCoroutine(this.SpecificSoldierAttack(soldierValue));
+    }
 
     // RVA: 0x762104 Offset: 0x762104 VA: 0x762104
-    public void LockUnlockClicked() { }
+    public void LockUnlockClicked()
+    {
+        this.trenchIsLocked = Trench.ToggleLock(this.trenchIsLocked, this.lockUnlockButton, this.lockedButtonSprite, this.unlockedButtonSprite);
+    }
 
     // RVA: 0x76208C Offset: 0x76208C VA: 0x76208C
-    private IEnumerator SpecificSoldierAttack(int soldierValue) { return null; }
+    private IEnumerator SpecificSoldierAttack(int soldierValue)
+    {
+        return this.SendOut(this.attackMenuSoldiersInTrench[soldierValue]);
+    }
+
+    /// <summary>
+    /// Sends the soldiers out toward the enemy with the trench's call, unless the last attack's
+    /// delay still runs.
+    /// </summary>
+    private IEnumerator SendOut(List<GameObject> soldiers)
+    {
+        if (this.couroutineCheck)
+        {
+            yield break;
+        }
+        base.StartCoroutine(this.WaitBeforeNextAttack());
+        this.audioSource.Play();
+        Trench.LeaveTrench(soldiers);
+    }
+
+    /// <summary>
+    /// Seconds between two attacks from one trench.
+    /// </summary>
+    public const float attackDelay = 3f;
+
+    /// <summary>
+    /// Seconds between two enemy artillery strikes on one trench.
+    /// </summary>
+    public const float artilleryFireRate = 10f;
+
+    /// <summary>
+    /// An unlocked trench holding this many soldiers sends them on.
+    /// </summary>
+    public const int manyPlayersInTrench = 5;
+
+    /// <summary>
+    /// Sets the soldiers walking out of their trench, firing again once out.
+    /// </summary>
+    public static void LeaveTrench(List<GameObject> soldiers)
+    {
+        foreach (GameObject soldier in soldiers)
+        {
+            Movement movement = soldier.GetComponent<Movement>();
+            movement.insideTrench = false;
+            movement.closeToTrenchPlayer = false;
+        }
+    }
+
+    /// <summary>
+    /// Flips a trench's lock and shows it on its button.
+    /// </summary>
+    public static bool ToggleLock(bool locked, GameObject button, Sprite lockedSprite, Sprite unlockedSprite)
+    {
+        button.GetComponent<Image>().sprite = locked ? unlockedSprite : lockedSprite;
+        return !locked;
+    }
+
+    /// <summary>
+    /// A player trench's work each frame: an unlocked one that fills up sends its soldiers on (a
+    /// locked one keeps them), and with the enemy's artillery on a held one is shelled once per
+    /// fireRate. Tells whether it is full.
+    /// </summary>
+    public static bool Hold(MonoBehaviour trench, int soldiers, bool locked, GameManager gameManager, ref float nextArtilleryStrike, float fireRate)
+    {
+        bool full = soldiers >= Trench.manyPlayersInTrench;
+        if (full && !locked)
+        {
+            trench.StartCoroutine("Attack");
+        }
+        if (soldiers > 0 && Time.time > nextArtilleryStrike && gameManager.enemyArtilleryActivated)
+        {
+            nextArtilleryStrike = Time.time + fireRate;
+            trench.StartCoroutine("EnemyArtillerystrike");
+        }
+        return full;
+    }
+
+    /// <summary>
+    /// The strike comes down on the trench and is cleared when the next may come.
+    /// </summary>
+    public static IEnumerator Strike(GameObject artilleryStrikeLaunch, Vector3 position, float fireRate)
+    {
+        GameObject strike = UnityEngine.Object.Instantiate<GameObject>(artilleryStrikeLaunch, position, Quaternion.identity);
+        yield return new WaitForSeconds(fireRate);
+        UnityEngine.Object.Destroy(strike);
+    }
 
     /// <summary>
     /// Prevents the attack-delay coroutine from being started again while one is pending.

@@ -14,7 +14,21 @@ using Random = UnityEngine.Random;
 public class TrenchAttackBtnImages : MonoBehaviour
 {
     // RVA: 0x762C88 Offset: 0x762C88 VA: 0x762C88
-    private void Start() { }
+    private void Start()
+    {
+        TrenchAttackBtnImages.Show(this.attackBtns, this.trenchAttackBtnSprites);
+    }
+
+    /// <summary>
+    /// Shows each sprite on the button of its index.
+    /// </summary>
+    public static void Show(GameObject[] attackBtns, Sprite[] sprites)
+    {
+        for (int i = 0; i < Mathf.Min(attackBtns.Length, sprites.Length); i++)
+        {
+            attackBtns[i].GetComponent<Image>().sprite = sprites[i];
+        }
+    }
 
     [Token(Token = "0x400063A")] [FieldOffset(Offset = "0x18")] private CustomLevelManager customLevelManager;
     /// <summary>

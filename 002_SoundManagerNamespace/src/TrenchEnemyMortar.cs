@@ -14,8 +14,27 @@ using Random = UnityEngine.Random;
 public class TrenchEnemyMortar : MonoBehaviour
 {
     // RVA: 0x763778 Offset: 0x763778 VA: 0x763778
-    private void Start() { }
+    private void Start()
+    {
+        this.mortarShooting = base.GetComponent<MortarShooting>();
+        this.myAnimator = base.GetComponent<Animator>();
+    }
 
     // RVA: 0x76377C Offset: 0x76377C VA: 0x76377C
-    private void Update() { }
+    private void Update()
+    {
+        // From its trench the mortar needs no target: it fires at its rate, and its firing clip
+        // plays the shot (MortarBulletPS) and sends the shell (WaitBeforeFiringMortar).
+        if (Time.time > this.nextFire)
+        {
+            this.nextFire = Time.time + 1f / this.mortarShooting.fireRate;
+            this.myAnimator.SetTrigger("Shoot");
+        }
+    }
+
+    private MortarShooting mortarShooting;
+
+    private Animator myAnimator;
+
+    private float nextFire;
 }

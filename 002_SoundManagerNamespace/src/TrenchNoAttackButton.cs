@@ -17,34 +17,83 @@ using Random = UnityEngine.Random;
 public class TrenchNoAttackButton : MonoBehaviour
 {
     // RVA: 0x763788 Offset: 0x763788 VA: 0x763788
-    private void Awake() { }
+    private void Awake()
+    {
+        this.audioSource = base.GetComponent<AudioSource>();
+        this.gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
+        this.soldiersInTrench = new List<GameObject>();
+        this.fireRate = Trench.artilleryFireRate;
+    }
 
     // RVA: 0x763844 Offset: 0x763844 VA: 0x763844
-    private void Start() { }
+    private void Start()
+    {
+        this.nextArtilleryStrike = Time.time + this.fireRate;
+    }
 
     // RVA: 0x76387C Offset: 0x76387C VA: 0x76387C
-    private void Update() { }
+    private void Update()
+    {
+        this.manyPlayersInTrenchAttackTrench = Trench.Hold(this, this.soldiersInTrench.Count, this.trenchIsLocked, this.gameManager, ref this.nextArtilleryStrike, this.fireRate);
+    }
 
     // RVA: 0x76399C Offset: 0x76399C VA: 0x76399C
-    private IEnumerator WaitBeforeNextAttack() { return null; }
+    private IEnumerator WaitBeforeNextAttack()
+    {
+        this.couroutineCheck = true;
+        yield return new WaitForSeconds(Trench.attackDelay);
+        this.couroutineCheck = false;
+    }
 
     // RVA: 0x763A04 Offset: 0x763A04 VA: 0x763A04
-    private IEnumerator EnemyArtillerystrike() { return null; }
+    private IEnumerator EnemyArtillerystrike()
+    {
+        return Trench.Strike(this.artilleryStrikeLaunch, base.transform.position, this.fireRate);
+    }
 
     // RVA: 0x763A6C Offset: 0x763A6C VA: 0x763A6C
-    private IEnumerator Attack() { return null; }
+    private IEnumerator Attack()
+    {
+        if (this.couroutineCheck)
+        {
+            yield break;
+        }
+        base.StartCoroutine(this.WaitBeforeNextAttack());
+        this.audioSource.Play();
+        Trench.LeaveTrench(this.soldiersInTrench);
+    }
 
     // RVA: 0x763AFC Offset: 0x763AFC VA: 0x763AFC
-    private void OnTriggerEnter2D(Collider2D collision) { }
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        // Movement stops only in a Trench, so this trench stops the player's soldiers itself.
+        Movement movement = collision.GetComponent<Movement>();
+        if (!collision.CompareTag("Player") || movement == null || this.soldiersInTrench.Contains(collision.gameObject))
+        {
+            return;
+        }
+        movement.insideTrench = true;
+        movement.Trench = base.gameObject;
+        this.soldiersInTrench.Add(collision.gameObject);
+    }
 
     // RVA: 0x763D34 Offset: 0x763D34 VA: 0x763D34
-    private void OnTriggerExit2D(Collider2D collision) { }
+    private void OnTriggerExit2D(Collider2D collision)
+    {
+        this.soldiersInTrench.Remove(collision.gameObject);
+    }
 
     // RVA: 0x763E20 Offset: 0x763E20 VA: 0x763E20
-    public void AttackButtonClicked() { }
+    public void AttackButtonClicked()
+    {
+        base.StartCoroutine(this.Attack());
+    }
 
     // RVA: 0x763E4C Offset: 0x763E4C VA: 0x763E4C
-    public void LockUnlockClicked() { }
+    public void LockUnlockClicked()
+    {
+        this.trenchIsLocked = Trench.ToggleLock(this.trenchIsLocked, this.lockUnlockButton, this.lockedButtonSprite, this.unlockedButtonSprite);
+    }
 
     /// <summary>
     /// Keeps soldiers in place while set. It is toggled by LockUnlockClicked, which also swaps the

@@ -14,10 +14,28 @@ using Random = UnityEngine.Random;
 public class TrenchRetreat : MonoBehaviour
 {
     // RVA: 0x764560 Offset: 0x764560 VA: 0x764560
-    private void Awake() { }
+    private void Awake()
+    {
+        this.gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
+    }
 
     // RVA: 0x7645D0 Offset: 0x7645D0 VA: 0x7645D0
-    private void OnTriggerEnter2D(Collider2D collision) { }
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        TrenchRetreat.LeaveField(collision);
+    }
+
+    /// <summary>
+    /// A player soldier retreating from its trench leaves the field here.
+    /// </summary>
+    public static void LeaveField(Collider2D collision)
+    {
+        Movement movement = collision.GetComponent<Movement>();
+        if (collision.CompareTag("Player") && movement != null && movement.soldierRetreatFromTrench)
+        {
+            UnityEngine.Object.Destroy(collision.gameObject);
+        }
+    }
 
     /// <summary>
     /// Looked up in Awake so the trigger handler already has it when first called.

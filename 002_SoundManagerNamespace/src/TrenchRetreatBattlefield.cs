@@ -14,10 +14,24 @@ using Random = UnityEngine.Random;
 public class TrenchRetreatBattlefield : MonoBehaviour
 {
     // RVA: 0x764744 Offset: 0x764744 VA: 0x764744
-    private void Awake() { }
+    private void Awake()
+    {
+        this.gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
+        this.playerTrench = base.GetComponentInParent<Trench>();
+    }
 
     // RVA: 0x7647D8 Offset: 0x7647D8 VA: 0x7647D8
-    private void OnTriggerEnter2D(Collider2D collision) { }
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        // A soldier called back from the battlefield holds its trench again.
+        Movement movement = collision.GetComponent<Movement>();
+        if (movement != null && movement.soldierRetreatFromTrench && this.playerTrench.soldiersInBattlefield.Remove(collision.gameObject))
+        {
+            movement.soldierRetreatFromTrench = false;
+            movement.insideTrench = true;
+            movement.Trench = this.playerTrench.gameObject;
+        }
+    }
 
     [Token(Token = "0x400065E")] [FieldOffset(Offset = "0x18")] private GameManager gameManager;
     /// <summary>

@@ -14,10 +14,16 @@ using Random = UnityEngine.Random;
 public class TrenchRetreatCreative : MonoBehaviour
 {
     // RVA: 0x764A68 Offset: 0x764A68 VA: 0x764A68
-    private void Awake() { }
+    private void Awake()
+    {
+        this.gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
+    }
 
     // RVA: 0x764AD8 Offset: 0x764AD8 VA: 0x764AD8
-    private void OnTriggerEnter2D(Collider2D collision) { }
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        TrenchRetreat.LeaveField(collision);
+    }
 
     /// <summary>
     /// Found in Awake, before any trigger can fire.

@@ -117,6 +117,7 @@ public static class LevelScene
             SetTexts(t);
             t.statisticsPanel = Hidden("Statistics Panel");
         });
+        TrenchScene.Build();
         return level;
     }
 
@@ -301,6 +302,7 @@ public static class LevelScene
     /// </summary>
     public static void PlayClips()
     {
+        TrenchScene.PlayClips();
         foreach (var thrower in UnityEngine.Object.FindObjectsOfType<GrenadeThrow>().Where(t => t.GetComponent<Animator>().GetBool("ThrowGrenade")))
         {
             thrower.GetComponent<Animator>().ResetTrigger("ThrowGrenade");

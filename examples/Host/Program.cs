@@ -53,6 +53,10 @@ Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music 
 var money = UnityEngine.Object.FindObjectOfType<MoneyManager>();
 var buttons = UnityEngine.Object.FindObjectsOfType<UnitID>().Where(b => b.includeUnit).OrderBy(b => b.unitPrice).ToArray();
 var bought = new System.Collections.Generic.List<string>();
+// The trench: the player reads what holds it, sends them over the top, and later calls back those out on the field.
+var trench = UnityEngine.Object.FindObjectOfType<Trench>();
+void Press(GameObject button) => button.GetComponent<Button>().OnPointerClick(null);
+string Holding() => string.Join(", ", trench.attackMenuSoldierButtons.Select(b => b.name.Replace(" Attack Button", " ") + b.GetComponentInChildren<TextMeshProUGUI>(true).text));
 for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost; second++)
 {
     EngineLoop.RunFor(1f);
@@ -62,6 +66,12 @@ for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost;
     {
         button.AssignID();
         bought.Add(button.name.Replace(" Button", ""));
+    }
+    if (second % 30 is 0 or 4 or 12)
+    {
+        var (action, pressed) = (second % 30) switch { 0 => ("attack", trench.attackButton), 4 => ("retreat from the battlefield", trench.retreatFromBattlefieldButton), _ => ("", null) };
+        Console.WriteLine($"{second} s: trench holds {Holding()}, out {trench.soldiersInBattlefield.Count(s => s != null)} {action}");
+        if (pressed != null) Press(pressed);
     }
     if (second % 4 == 0 && second <= 12)
     {

@@ -88,7 +88,7 @@ public static class Scenes
         return source;
     }
 
-    static Button Button(GameObject go)
+    public static Button Button(GameObject go)
     {
         go.AddComponent<Image>();
         return go.AddComponent<Button>();
