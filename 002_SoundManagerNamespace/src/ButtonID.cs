@@ -22,18 +22,50 @@ public class ButtonID : MonoBehaviour
     public GameObject defaultSelectedButton;
     public Sprite[] defaultSelectedSprite;
 
+    /// <summary>
+    /// A unit button shows whether its unit is included, as stored (included until left out); a
+    /// radio group shows its stored choice, or its default one.
+    /// </summary>
     private void OnEnable()
     {
-
+        customLevelManager = FindObjectOfType<CustomLevelManager>();
+        if (radioButtons.Length == 0)
+        {
+            includeUnit = PlayerPrefs.GetInt(unitNameSaved, 1);
+            GetComponent<Image>().sprite = includeUnit == 1 ? ButtonSpriteSelected[0] : ButtonSpriteUnselected[0];
+        }
+        else
+        {
+            ShowRadioChoice(PlayerPrefs.GetInt(unitNameSaved, System.Array.IndexOf(radioButtons, defaultSelectedButton)));
+        }
     }
 
+    /// <summary>
+    /// Includes the unit in the level, or leaves it out, stored under the unit's name.
+    /// </summary>
     public void ButtonClicked()
     {
-
+        includeUnit = 1 - includeUnit;
+        PlayerPrefs.SetInt(unitNameSaved, includeUnit);
+        GetComponent<Image>().sprite = includeUnit == 1 ? ButtonSpriteSelected[0] : ButtonSpriteUnselected[0];
     }
 
+    /// <summary>
+    /// One choice per group: the clicked button is stored and shows selected, the others not, and
+    /// the level takes the new setting.
+    /// </summary>
     public void RadioButtonClicked(int index)
     {
+        PlayerPrefs.SetInt(unitNameSaved, index);
+        ShowRadioChoice(index);
+        customLevelManager.ConfigureSettingsLevel();
+    }
 
+    private void ShowRadioChoice(int index)
+    {
+        for (int i = 0; i < radioButtons.Length; i++)
+        {
+            radioButtons[i].GetComponent<Image>().sprite = i == index ? ButtonSpriteSelected[i] : ButtonSpriteUnselected[i];
+        }
     }
 }

@@ -39,7 +39,9 @@ public class FlamethrowerShooting : MonoBehaviour
 	[SerializeField]
 	public float shootDist;
 
-	private Animator myAnimator;
+	public Animator myAnimator;
+
+	private PlayerDataHandler aobcobj = new PlayerDataHandler();
 
 	[Header("Flame effect and prefab, shooting sound")]
 	[SerializeField]

@@ -15,5 +15,11 @@ public class LoadLevelsMenuManager : MonoBehaviour
 	/// </summary>
 	public void ShowLoadLevelPopup(string key)
 	{
+		// Only a slot that holds a saved level opens the popup.
+		if (PlayerPrefs.HasKey(key))
+		{
+			LoadLevelsMenuManager.key = key;
+			this.loadLevelPopup.SetActive(true);
+		}
 	}
 }

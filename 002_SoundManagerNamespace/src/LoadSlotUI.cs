@@ -14,9 +14,15 @@ public class LoadSlotUI : MonoBehaviour
 
 	private void Awake()
 	{
+		this.loadSlotName = base.GetComponentInChildren<TextMeshProUGUI>();
 	}
 
+	/// <summary>
+	/// The slot shows the name its level was saved under.
+	/// </summary>
 	private void OnEnable()
 	{
+		this.savedLevelName = PlayerPrefs.GetString(this.key + "name");
+		this.loadSlotName.text = this.savedLevelName;
 	}
 }

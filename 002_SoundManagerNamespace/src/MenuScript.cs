@@ -473,6 +473,17 @@ public class MenuScript : MonoBehaviour
         // This flag makes the next scene and MoneyManager read the custom level's settings.
         PlayerPrefs.SetInt("UserCreatedLevels", 1);
 
+        // The money typed into the creative setup goes with the level; an empty field keeps what
+        // is stored.
+        if (int.TryParse(startMoney.text, out int money))
+        {
+            PlayerPrefs.SetInt("BattlefieldStartMoney", money);
+        }
+        if (int.TryParse(moneyPerWave.text, out int perWave))
+        {
+            PlayerPrefs.SetInt("BattlefieldMoneyPerWave", perWave);
+        }
+
         SceneManager.LoadScene(1);
     }
 

@@ -14,6 +14,8 @@ public class ObjectToPlace : MonoBehaviour
 		this.spriteRenderer = base.GetComponent<SpriteRenderer>();
 		this.customLevelManager = UnityEngine.Object.FindObjectOfType<CustomLevelManager>();
 		this.gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
+		// The object to spawn is this placeable itself, as its prefab names it.
+		this.objectToSpawnClone = this.objectToSpawn;
 	}
 
 	private void OnEnable()
@@ -111,9 +113,9 @@ public class ObjectToPlace : MonoBehaviour
 				}
 			}
 		}
-		// Placement counts as illegal whenever this renderer is disabled, which is always the case
-		// once dragging has started.
-		if (!this.spriteRenderer.enabled)
+		// Placement is illegal while this renderer is hidden or tinted red, too close to a placed
+		// object.
+		if (!this.spriteRenderer.enabled || this.spriteRenderer.color == Color.red)
 		{
 			this.illegalPlacement = true;
 		}

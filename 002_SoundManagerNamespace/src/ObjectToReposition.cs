@@ -34,8 +34,15 @@ public class ObjectToReposition : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Ends a move: the object stays where it was dragged, its position is saved and it no longer
+	/// follows the pointer.
+	/// </summary>
 	private void RepositionConfirmed()
 	{
+		this.customLevelManager.draggingObjectBt = false;
+		this.customLevelManager.SaveObjectPosition(base.transform.position.x, base.transform.position.y, base.transform.name);
+		base.enabled = false;
 	}
 
 	public GameObject objectToSpawn;

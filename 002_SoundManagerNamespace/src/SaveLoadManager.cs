@@ -39,12 +39,34 @@ public class SaveLoadManager : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// Saves the level being played again under the key it was last saved or loaded with.
+    /// </summary>
     public void SaveGame()
     {
+        if (loadLevelKey != null)
+        {
+            SaveLevel(loadLevelKey, PlayerPrefs.GetString(loadLevelKey + "name"));
+        }
     }
 
+    /// <summary>
+    /// Saves the level in the clicked slot under the given name, with the level's settings for the
+    /// load popup; a missing slot or name is an error and saves nothing.
+    /// </summary>
     public void SaveGame(string levelName, Action<string> onError, Action<string> onSuccess)
     {
+        if (currentClickedSaveLoadSlot == null || string.IsNullOrWhiteSpace(levelName))
+        {
+            onError("Choose a slot and a name for the level");
+            return;
+        }
+        string key = currentClickedSaveLoadSlot.key;
+        PlayerPrefs.SetString(key + "name", levelName);
+        PlayerPrefs.SetString(key + "info", string.Join(",", CustomLevelManager.SettingKeys.Select(setting => PlayerPrefs.GetInt(setting))));
+        SaveLevel(key, levelName);
+        loadLevelKey = key;
+        onSuccess(levelName);
     }
 
     /// <summary>
@@ -150,9 +172,9 @@ public class SaveLoadManager : MonoBehaviour
             loadLevelKey = key;
             
             
-            // Destroys each entry of placeableObjects that carries a StructurePos before the saved
-            // level is spawned.
-            foreach (GameObject gObj in placeableObjects)
+            // Destroys each placed object that carries a StructurePos before the saved level is
+            // spawned.
+            foreach (GameObject gObj in objectsPlaced)
             {
                 var structurePos = gObj.GetComponent<StructurePos>();
                 if (structurePos != null)
@@ -183,10 +205,14 @@ public class SaveLoadManager : MonoBehaviour
             var slots = JSONArray.Parse(saveData);
             var loadedObjs = new List<GameObject>();
 
-            // The loop reads one save slot for each entry in placeableObjects. The saved array
-            // needs at least that many elements.
+            // The loop reads one save slot for each entry in placeableObjects; a shorter saved
+            // array leaves the rest out.
             for (int i = 0; i < placeableObjects.Length; i++)
                 {
+                    if (slots[i] == null)
+                    {
+                        continue;
+                    }
                     var id = slots[i]["id"].AsInt;
                     var pos = new Vector2(slots[i]["x"].AsInt, slots[i]["y"].AsInt);
 
@@ -233,7 +259,7 @@ public class SaveLoadManager : MonoBehaviour
             return;
         }
 
-        foreach (GameObject gObj in placeableObjects)
+        foreach (GameObject gObj in objectsPlaced)
         {
             var structurePos = gObj.GetComponent<StructurePos>();
             if (structurePos != null)

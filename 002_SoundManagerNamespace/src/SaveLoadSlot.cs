@@ -94,6 +94,14 @@ public class SaveLoadSlot : MonoBehaviour {
         PlayerManager.saveToCloud.Invoke(true);
     }
 
+    /// <summary>
+    /// A click on the slot chooses it for the level's next save.
+    /// </summary>
+    public void SlotClicked()
+    {
+        SaveLoadManager.currentClickedSaveLoadSlot = this;
+    }
+
     public void LoadGame()
     {
         

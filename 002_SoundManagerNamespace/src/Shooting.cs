@@ -12,7 +12,8 @@ public class Shooting : MonoBehaviour
     public float maxShootDist; // The max distance if you really should worry
     [HideInInspector] public float shootDist; // The distance of the target from this object
 
-    private Animator myAnimator;
+    public Animator myAnimator;
+    private PlayerDataHandler aobcobj = new PlayerDataHandler();
 
     public ParticleSystem bulletPS;
     private AudioManager audioManager;

@@ -6,5 +6,6 @@ public class UpgradableResource : MonoBehaviour
 
     public void UpgradeResource(int level)
     {
+        resourceLevel = level;
     }
 }

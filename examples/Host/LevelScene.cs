@@ -48,6 +48,12 @@ public static class LevelScene
             l.loadingBar = new GameObject("Loading Bar").AddComponent<Image>();
             l.progressTxt = new GameObject("Loading Progress").AddComponent<Text>();
         });
+        // A user level (the menu's creative setup) holds the editor, and its enemies wait for Play.
+        bool userLevel = PlayerPrefs.GetInt("UserCreatedLevels") == 1;
+        if (userLevel)
+        {
+            EditorScene.Build();
+        }
         level.Money = MoneyManager();
         Add<SoldierSpawner>("SoldierSpawner", s =>
         {
@@ -78,14 +84,15 @@ public static class LevelScene
             h.spawnRate = new[] { 6f, 3f };
             h.soldiersToSpawnPerWaveMin = new[] { 2, 1 };
             h.soldiersToSpawnPerWaveMax = new[] { 3, 1 };
+            h.enabled = !userLevel;
         });
-        level.StartEnemies = new[]
+        level.StartEnemies = userLevel ? new Health[0] : new[]
         {
             Place(Soldier("Rifleman", "Enemy", typeof(DeathFade)), 8f),
             Place(Unit("Tank", "Enemy", 4, typeof(DeathFireFade)), 9f),
             Place(Unit("Gas Bomb", "Enemy", 3, typeof(GasDeathFade)), 10f),
         };
-        level.Soldier = Place(Soldier("Soldier", "Player", null), -8f);
+        level.Soldier = userLevel ? null : Place(Soldier("Soldier", "Player", null), -8f);
 
         level.Line = Add<EnemyCollisionWin>("Defended Line", l =>
         {

@@ -92,6 +92,8 @@ public static class Scenes
 
     public static TextMeshProUGUI Text(string name) => new GameObject(name).AddComponent<TextMeshProUGUI>();
 
+    static TMP_InputField Input(string name) => new GameObject(name).AddComponent<TMP_InputField>();
+
     /// <summary>
     /// Turns a set-up object into a prefab: an asset outside the scene that Instantiate copies.
     /// </summary>
@@ -131,6 +133,8 @@ public static class Scenes
             ("soundButtonImg", new GameObject("SoundButton").AddComponent<Image>()),
             ("musicButtonImg", new GameObject("MusicButton").AddComponent<Image>()),
             ("soundAndMusicButtonSprites", new[] { Sprite("Off"), Sprite("On") }),
+            ("startMoney", Input("Start Money")),
+            ("moneyPerWave", Input("Money Per Wave")),
         });
         var menu = Make<MenuScript>("MenuScript", fields.ToArray());
 

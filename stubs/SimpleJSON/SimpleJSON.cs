@@ -1,6 +1,7 @@
 // Stand-in for the SimpleJSON library: read-only JSONNode/JSONArray over Newtonsoft.Json tokens; a missing key or index gives a node equal to null.
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -22,13 +23,14 @@ namespace SimpleJSON
             get { return token == null || token.Type == JTokenType.Null; }
         }
 
-        /// <summary>Parses JSON text; blank text gives a node equal to null. Malformed text throws.</summary>
+        /// <summary>Parses JSON text; blank text gives a node equal to null. A key with no value ("a":,) is left out, as SimpleJSON does; other malformed text throws.</summary>
         public static JSONNode Parse(string aJSON)
         {
             if (string.IsNullOrWhiteSpace(aJSON))
             {
                 return new JSONNode(null);
             }
+            aJSON = Regex.Replace(aJSON, "(,\\s*)?\"(?:[^\"\\\\]|\\\\.)*\"\\s*:\\s*(?=[,}])", "");
             using (var reader = new JsonTextReader(new StringReader(aJSON)) { DateParseHandling = DateParseHandling.None })
             {
                 return Wrap(JToken.Load(reader));
