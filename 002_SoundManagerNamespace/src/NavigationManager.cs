@@ -6,7 +6,12 @@ public static class NavigationManager
     {
     }
 
+    /// <summary>
+    /// Closes the account screens: my account and the sign-in window.
+    /// </summary>
     public static void CloseAccount()
     {
+        UserAccountManager.instance.myAccountWindow.SetActive(false);
+        UserAccountManager.instance.signInOrCreateAccountWindow.SetActive(false);
     }
 }

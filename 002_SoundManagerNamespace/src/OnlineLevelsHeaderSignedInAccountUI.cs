@@ -13,6 +13,11 @@ public class OnlineLevelsHeaderSignedInAccountUI : MonoBehaviour
 	
     private void Start()
 	{
+		if (User.CurrentUser != null)
+		{
+			signedInAccountUserNameTxt.text = User.CurrentUser.Name;
+			signedInAccountBtnImg.sprite = UserAccountManager.instance.accountBtnImg.sprite;
+		}
 	}
 	
 	public void SignedInAccountBtnClicked()

@@ -301,9 +301,4 @@ public class PauseMenuOnlineCreativeUI : MonoBehaviour
 	{
 		print("Level removed from favorites: " + success);
 	}
-
-	private System.Collections.IEnumerator PostAndGetRequest(string url, string jsonBody, Action<string> onError, Action<string> onSuccess)
-	{
-		yield break;
-	}
 }

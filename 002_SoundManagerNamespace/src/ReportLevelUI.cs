@@ -51,9 +51,4 @@ public class ReportLevelUI : MonoBehaviour
 	{
 		panelReportedLevel.SetActive(true);
 	}
-
-	private System.Collections.IEnumerator PostAndGetRequest(string url, string jsonBody, System.Action<string> onError, System.Action<string> onSuccess)
-	{
-		yield break;
-	}
 }

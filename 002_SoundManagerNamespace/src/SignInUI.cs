@@ -20,6 +20,8 @@ public class SignInUI : MonoBehaviour
 
     void Start()
     {
+        userAccountManager = FindObjectOfType<UserAccountManager>();
+        _localDataCloudDataManager = FindObjectOfType<LocalDataCloudDataManager>();
     }
 
     void OnEnable()
@@ -28,13 +30,38 @@ public class SignInUI : MonoBehaviour
     
  
 
+    /// <summary>
+    /// Empty fields and a malformed email are refused here; the server checks the rest.
+    /// </summary>
     public void SignInBtnClicked()
     {
+        if (emailInputField.text.Length == 0 || passwordInputField.text.Length == 0)
+        {
+            OnSignInError("Please fill in your email and password");
+        }
+        else if (!PlayClickValidSound.ValidEmail(emailInputField.text))
+        {
+            OnSignInError("Invalid Email");
+        }
+        else
+        {
+            StartCoroutine(this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "Sign_In.php",
+                Utilities.Body("email", emailInputField.text, "password", passwordInputField.text), OnSignInError, OnSignInSuccess));
+        }
     }
 
-
+    /// <summary>
+    /// Asks the server for a token that signs this user in on the next start, and stores it.
+    /// </summary>
     public void CreateAutoSignInAuthenticationToken()
     {
+        StartCoroutine(this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "Create_Auto_Sign_In_Token.php",
+            Utilities.Body("username", Utilities.username, "idtoken", Utilities.userIdToken), OnSignInError,
+            token =>
+            {
+                PlayerPrefs.SetString(UserAccountManager.AutoSignInTokenKey, token);
+                OnRequestSuccess(token);
+            }));
     }
     
     
@@ -49,6 +76,13 @@ public class SignInUI : MonoBehaviour
 
     private void OnSignInSuccess(string success)
     {
+        if (!userAccountManager.SignInUser(success, newestApplicationVersion))
+        {
+            applicationVersionError.SetActive(true);
+            return;
+        }
+        CreateAutoSignInAuthenticationToken();
+        myAccountWindow.SetActive(true);
         // After a successful sign-in, a cloud upload is flagged and the account's level data is
         // requested. Both managers must be assigned first.
         _localDataCloudDataManager.hasNewDataUploadJob = true;

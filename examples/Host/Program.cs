@@ -12,6 +12,9 @@ using UnityEngine.UI;
 Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "war-game-host");
 PlayerPrefs.DeleteAll();
 Scenes.Register();
+// The level server's address is the start's first argument (see README), the account's email and
+// password the next two.
+Utilities.TorsaNiaDatabaseLink = args.Length > 0 ? args[0] : null;
 SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine($"scene loaded: {scene.buildIndex} {scene.name}");
 
 string Shown(string name) => GameObject.Find(name) != null ? "shown" : "hidden";
@@ -37,6 +40,23 @@ Console.WriteLine($"units in the backdrop fight: {GameObject.FindObjectsOfType<T
 Console.WriteLine($"menu music playing: {AudioManager.instance.music[0].isPlaying}");
 Console.WriteLine("progress: " + string.Join(", ", new[] { "british", "german", "french" }.Select(n => n + " " + GameObject.Find(n + "Progress").GetComponent<TextMeshProUGUI>().text)));
 Console.WriteLine("playable levels: " + string.Join(" ", Enumerable.Range(1, 5).Where(i => GameObject.Find("Level" + i).GetComponent<Button>().interactable)));
+
+// Signed in through the account button and the sign-in window, my account shows the account.
+if (args.Length == 3)
+{
+    var account = UnityEngine.Object.FindObjectOfType<UserAccountManager>();
+    account.UserBtnClicked();
+    Console.WriteLine(AccountScene.Await(() => account.signInOrCreateAccountWindow.activeSelf) ? "sign-in window shown" : "no internet window " + Shown("NoInternetWindow"));
+    var signIn = account.signInOrCreateAccountWindow.GetComponent<SignInUI>();
+    (signIn.emailInputField.text, signIn.passwordInputField.text) = (args[1], args[2]);
+    signIn.SignInBtnClicked();
+    var myAccount = account.myAccountWindow.GetComponent<MyAccountUI>();
+    Console.WriteLine(AccountScene.Await(() => account.myAccountWindow.activeSelf)
+        ? $"my account: {myAccount.usernameTxt.text}, {myAccount.emailTxt.text}, created {myAccount.userCreateDateTxt.text}, picture {myAccount.userProfilePictureImg.sprite.name}"
+        : "sign-in error: " + signIn.errorMsgTxt.text);
+    myAccount.SyncDataBtnClicked();
+    Console.WriteLine($"cloud sync: synced label {(AccountScene.Await(() => myAccount.syncedStatusTxt.gameObject.activeSelf) ? "shown" : "hidden")}");
+}
 
 menu.SoundButtonClicked();
 menu.MusicButtonClicked();

@@ -153,6 +153,7 @@ public static class Scenes
         Add<LanguageText>("Title", t => Wire(t, ("englishLanguage", "War"), ("russianLanguage", "Voyna")).gameObject.AddComponent<TextMeshProUGUI>());
         Make<LanguageButton>("LanguageButton", ("CryllicText", Text("LanguageCyrillic")), ("LatinText", Text("LanguageLatin")));
         Add<LanguageFlagButton>("LanguageFlag", f => Wire(f, ("Flags", new[] { Sprite("EnglishFlag"), Sprite("RussianFlag") })).gameObject.AddComponent<Image>());
+        AccountScene.Build();
         return menu;
     }
 
