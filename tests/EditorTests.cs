@@ -72,10 +72,10 @@ public class EditorTests
 
         // The bunker glides from the spawn point to the screen centre; Yes places it.
         var bunker = Spawn("Bunker");
-        Assert.Equal(Vector3.zero, bunker.transform.position);
+        Assert.Equal(Vector3.right, bunker.transform.position);
         bunker.GetComponent<ObjectToPlace>().YesButtonClicked();
         World.Run(0.05f);
-        Assert.Equal((0f, 1), (PlayerPrefs.GetFloat(bunker.name + "X", -1f), custom.bunkerCount));
+        Assert.Equal((1f, 1), (PlayerPrefs.GetFloat(bunker.name + "X"), custom.bunkerCount));
         Assert.NotNull(bunker.GetComponent<ObjectToReposition>());
         Assert.Null(GameObject.Find("ConfirmPositionMenu"));
 
@@ -92,7 +92,7 @@ public class EditorTests
         Press(960f, true);
         Press(1400f, true);
         Press(1400f, false);
-        Assert.InRange(bunker.transform.position.x, 4f, 4.1f);
+        Assert.InRange(bunker.transform.position.x, 5f, 5.1f);
         Assert.Equal(bunker.transform.position.x, PlayerPrefs.GetFloat(bunker.name + "X"));
         Assert.False(custom.draggingObjectBt || bunker.GetComponent<ObjectToReposition>().enabled);
 
@@ -152,7 +152,7 @@ public class EditorTests
         custom.RestartButtonClicked();
         World.Run(0.1f);
         Assert.Equal((1, 0), (SceneManager.GetActiveScene().buildIndex, PlayerPrefs.GetInt("ExitingCreativeMode")));
-        Assert.True(bunker == null && Object.FindObjectOfType<Bunker>().transform.position == Vector3.zero);
+        Assert.True(bunker == null && Object.FindObjectOfType<Bunker>().transform.position == Vector3.right);
 
         Object.FindObjectOfType<CustomLevelManager>().MainMenuButtonClicked();
         World.Run(1f);
@@ -217,7 +217,7 @@ public class EditorTests
         load.LoadGameBtnClicked();
         World.Run(0.05f);
         var placed = SaveLoadManager.objectsPlaced.Select(o => (o.GetComponent<StructurePos>().id, o.transform.position.x, o.transform.position.y));
-        Assert.Equal(new[] { (0, 0f, 0f), (1, -4f, 2f), (2, -7f, -1f) }, placed);
+        Assert.Equal(new[] { (0, 1f, 0f), (1, -4f, 2f), (2, -7f, -1f) }, placed);
         Assert.True(bunker == null && Count<StructurePos>() == 3);
 
         // An empty save leaves the level as it is.

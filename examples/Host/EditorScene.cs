@@ -12,15 +12,6 @@ public static class EditorScene
 {
     public static CustomLevelManager Build()
     {
-        if (Camera.main == null)
-        {
-            Tagged("Main Camera", "MainCamera").AddComponent<Camera>();
-        }
-        var gameManager = GameObject.Find("GameManager");
-        if (gameManager.GetComponent<GameDataManager>() == null)
-        {
-            gameManager.AddComponent<GameDataManager>();
-        }
         var design = new GameObject("Design Canvas", typeof(Canvas));
         var game = new GameObject("Game Canvas", typeof(Canvas));
 
