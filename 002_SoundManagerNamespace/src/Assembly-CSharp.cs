@@ -303,82 +303,164 @@ public class UserFeedbackRating : MonoBehaviour
 public class WeaponManager : MonoBehaviour
 {
 	/// <summary>
-	/// Public view over the private ammo count; the getter returns 0 as written and the setter
-	/// stores nothing.
+	/// Public view over the private count of rounds left in the magazine.
 	/// </summary>
 	public int AmmoLeft
 	{
 		get
 		{
-			int result = default(int);
-			return result;
+			return ammoLeft;
 		}
 		set
 		{
+			ammoLeft = value;
 		}
 	}
 
 	/// <summary>
-	/// Same shape as AmmoLeft: returns 0 as written and ignores assigned values.
+	/// Points earned by killing enemies in survival, spent on weapons.
 	/// </summary>
 	public int SurvivalPoints
 	{
 		get
 		{
-			int result = default(int);
-			return result;
+			return survivalPoints;
 		}
 		set
 		{
+			survivalPoints = value;
 		}
 	}
 
 	private void Awake()
 	{
-	}
-
-	private void EquipWeapon()
-	{
-	}
-
-	private void Update()
-	{
+		mainCamera = Camera.main;
+		hitCheckerMask = LayerMask.GetMask("Enemy");
+		vehicleHitEffectColor = new Color(1f, 0.8f, 0.3f);
+		reloadingTxtTranslation = PlayerPrefs.GetInt("Language") == 1 ? "Перезарядка..." : "Reloading...";
+		weaponInUse = true;
+		EquipWeapon();
 	}
 
 	/// <summary>
-	/// Returns null as written, so nothing yields while a reload is meant to run.
+	/// Takes up the selected weapon: its magazine, sprite and sounds; its reload lasts as long as
+	/// its reload sound.
+	/// </summary>
+	private void EquipWeapon()
+	{
+		StopAllCoroutines();
+		isReloading = false;
+		reloadIndicatorTxt.text = currentWeaponBtnReloadTxt.text = "";
+		ammo = survivalWeaponSelected.ammoCapacity;
+		ammoLeft = survivalWeaponSelected.ammoLeft;
+		currentWeaponImg.sprite = survivalWeaponSelected.weaponSprite;
+		firingAudioSource.clip = survivalWeaponSelected.fireSound;
+		reloadingAudioSource.clip = survivalWeaponSelected.reloadSound;
+		reloadLength = survivalWeaponSelected.reloadSound.length;
+	}
+
+	/// <summary>
+	/// While the player holds a touch (a one-shot weapon: at each new touch) outside the interface,
+	/// the weapon fires there at its fire rate (shots per second); an empty magazine, or the reload
+	/// button, reloads it instead.
+	/// </summary>
+	private void Update()
+	{
+		survivalPointsTxt.text = survivalPoints.ToString();
+		currentAmmoTxt.text = ammoLeft + " / " + ammo;
+		if (isReloading || !weaponInUse || GameManager.IsLost || GameManager.gameIsPaused)
+		{
+			return;
+		}
+		bool touched = Input.touchCount > 0;
+		bool firing = survivalWeaponSelected.isOneShotWeapon
+			? (touched ? Input.GetTouch(0).phase == TouchPhase.Began : Input.GetMouseButtonDown(0))
+			: (touched ? Input.GetTouch(0).phase != TouchPhase.Ended : Input.GetMouseButton(0));
+		if ((reloadBtnClicked && ammoLeft < ammo) || ammoLeft <= 0)
+		{
+			StartCoroutine(Reload(ammo));
+		}
+		else if (firing && Time.time >= nextFire && !IsPointerOverUIObject())
+		{
+			nextFire = Time.time + 1f / survivalWeaponSelected.fireRate;
+			ammoLeft--;
+			firingAudioSource.Play();
+			Vector2 point = mainCamera.ScreenToWorldPoint(touched ? (Vector3)Input.GetTouch(0).position : Input.mousePosition);
+			hitEffect.transform.position = point;
+			RaycastHit2D hit = Physics2D.Raycast(point, Vector2.zero, 0f, hitCheckerMask);
+			Health health = hit.collider != null ? hit.collider.GetComponent<Health>() : null;
+			if (health != null && !health.IsDead)
+			{
+				health.TakeDamage(survivalWeaponSelected.damage);
+				// Vehicles (unit types 4 and up) throw sparks, soldiers blood.
+				PlayHitEffect(health.attackMenuSoldierValue >= 4 ? vehicleHitEffectColor : Color.red);
+			}
+		}
+		reloadBtnClicked = false;
+	}
+
+	/// <summary>
+	/// Loads type rounds after the reload time, showing "reloading" and the seconds left meanwhile.
 	/// </summary>
 	private System.Collections.IEnumerator Reload(int type)
 	{
-		return null;
+		isReloading = true;
+		reloadingAudioSource.Play();
+		reloadIndicatorTxt.text = reloadingTxtTranslation;
+		for (timeLeft = reloadLength; timeLeft > 0f; timeLeft -= Time.deltaTime)
+		{
+			currentWeaponBtnReloadTxt.text = timeLeft.ToString("0.0");
+			yield return null;
+		}
+		ammoLeft = type;
+		reloadIndicatorTxt.text = currentWeaponBtnReloadTxt.text = "";
+		isReloading = false;
 	}
 
 	private void PlayHitEffect(Color color)
 	{
+		ParticleSystem.MainModule main = hitEffect.main;
+		main.startColor = color;
+		hitEffect.Play();
 	}
 
 	public void SniperModeHideShow()
 	{
+		sniperScopeImg.gameObject.SetActive(!sniperScopeImg.gameObject.activeSelf);
 	}
 
 	public void ReloadBtnClicked()
 	{
-	}
-
-	public void WeaponMenuHideShow(GameObject gameObjectToShowHide)
-	{
-	}
-
-	public void ChangeWeapon(SurvivalWeaponInfo weapon)
-	{
+		reloadBtnClicked = true;
 	}
 
 	/// <summary>
-	/// Returns false as written, so callers never treat a touch as over UI.
+	/// Opens or closes a menu; the weapon holds fire while it is open.
 	/// </summary>
+	public void WeaponMenuHideShow(GameObject gameObjectToShowHide)
+	{
+		gameObjectToShowHide.SetActive(!gameObjectToShowHide.activeSelf);
+		weaponInUse = !gameObjectToShowHide.activeSelf;
+	}
+
+	/// <summary>
+	/// The weapon put away keeps the rounds left in its magazine.
+	/// </summary>
+	public void ChangeWeapon(SurvivalWeaponInfo weapon)
+	{
+		survivalWeaponSelected.ammoLeft = ammoLeft;
+		survivalWeaponSelected = weapon;
+		EquipWeapon();
+	}
+
 	private bool IsPointerOverUIObject()
 	{
-		return default(bool);
+		// Asks the event system whether any interface element lies under the touch or mouse.
+		PointerEventData eventData = new PointerEventData(EventSystem.current);
+		eventData.position = Input.touchCount > 0 ? Input.GetTouch(0).position : (Vector2)Input.mousePosition;
+		System.Collections.Generic.List<RaycastResult> results = new System.Collections.Generic.List<RaycastResult>();
+		EventSystem.current.RaycastAll(eventData, results);
+		return results.Count > 0;
 	}
 
 	private Camera mainCamera;

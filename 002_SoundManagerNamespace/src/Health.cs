@@ -32,6 +32,9 @@ public partial class Health : MonoBehaviour
 
 	public GameObject soldierOnFire;
 
+	/// <summary>
+	/// Survival points the player earns for killing this enemy before it crosses the line.
+	/// </summary>
 	public int survivalCrossEnemyLinesBonus;
 
 	private AudioManager audioManager;
@@ -59,6 +62,7 @@ public partial class Health : MonoBehaviour
 		this.myAnimator = base.GetComponent<Animator>();
 		this.spriteRenderer = base.GetComponent<SpriteRenderer>();
 		this.movement = base.GetComponent<Movement>();
+		this.survivalEnemyGameHandler = UnityEngine.Object.FindObjectOfType<SurvivalEnemyGameHandler>();
 		// The Inspector's health and shield set the one value both halves work on.
 		this._maxHealth = Mathf.Max(this._maxHealth, this.health);
 		this._maxShield = Mathf.Max(this._maxShield, this.shield);
@@ -151,6 +155,12 @@ public partial class Health : MonoBehaviour
 		this.IsDead = true;
 		this.CurrentHealth = 0f;
 		this.myAnimator.SetBool("isDead", true);
+		// In survival a killed enemy leaves the wave's enemies-left count once.
+		if (this.survivalEnemyGameHandler != null && base.CompareTag("Enemy") && !this.hasRemovedEnemyFromEnemiesLeftList)
+		{
+			this.hasRemovedEnemyFromEnemiesLeftList = true;
+			this.survivalEnemyGameHandler.EnemyKilled(this);
+		}
 	}
 
 	/// <summary>

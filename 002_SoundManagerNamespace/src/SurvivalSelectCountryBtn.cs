@@ -1,5 +1,6 @@
 using UnityEngine;
 using TMPro;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Button for choosing a side, with the high score kept for that choice.
@@ -16,10 +17,20 @@ public class SurvivalSelectCountryBtn : MonoBehaviour
 
 	private void Start()
 	{
+		highscoreTxt.text = PlayerPrefs.GetInt(highscoreSaveName).ToString();
 	}
 
+	/// <summary>
+	/// Stores the country, the side (CampaignSelection 6 for the Central Powers, 5 for the Allies)
+	/// and the save name the run's high score goes to, then starts survival in the level scene.
+	/// </summary>
 	public void SelectCountryBtnClicked()
 	{
+		PlayerPrefs.SetInt("BattlefieldCharacter", countryID);
+		PlayerPrefs.SetInt("CampaignSelection", isCentralPower ? 6 : 5);
+		PlayerPrefs.SetString("SurvivalHighscoreSaveName", highscoreSaveName);
+		PlayerPrefs.SetInt("UserCreatedLevels", 0);
+		SceneManager.LoadScene(1);
 	}
 
 }

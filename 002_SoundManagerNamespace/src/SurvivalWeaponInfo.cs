@@ -57,10 +57,19 @@ public class SurvivalWeaponInfo : MonoBehaviour
 
 	private void Awake()
 	{
+		weaponManager = FindObjectOfType<WeaponManager>();
+		audioSource = GetComponent<AudioSource>();
+		survivalWeapon = this;
+		buyEquipBtnTxt = buyEquipBtn.GetComponentInChildren<TextMeshProUGUI>();
+		selectedLanguage = PlayerPrefs.GetInt("Language");
+		equipTxt = selectedLanguage == 1 ? "Взять" : "Equip";
+		// The weapon the player starts with is owned.
+		isOwned = PlayerPrefs.GetInt(weaponSaveName) == 1 || weaponManager.survivalWeaponSelected == this;
 	}
 
 	private void Start()
 	{
+		weaponImgUI.sprite = weaponSprite;
 	}
 
 	/// <summary>
@@ -69,14 +78,45 @@ public class SurvivalWeaponInfo : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
+		UpdateWeaponUI();
 	}
 
+	/// <summary>
+	/// An owned weapon is equipped; another is bought first when the survival points cover its
+	/// price, and stays owned under its save name. Without enough points nothing changes.
+	/// </summary>
 	public void BuyEquipWeapon()
 	{
+		audioSource.clip = weaponManager.equipSound;
+		if (!isOwned)
+		{
+			if (weaponManager.SurvivalPoints < price)
+			{
+				return;
+			}
+			weaponManager.SurvivalPoints -= price;
+			isOwned = true;
+			PlayerPrefs.SetInt(weaponSaveName, 1);
+			audioSource.clip = weaponManager.buySound;
+		}
+		audioSource.Play();
+		weaponManager.ChangeWeapon(survivalWeapon);
+		foreach (SurvivalWeaponInfo weapon in weaponManager.survivalWeapons)
+		{
+			weapon.UpdateWeaponUI();
+		}
 	}
 
+	/// <summary>
+	/// The button shows the price until the weapon is owned, then "equip"; the equipped weapon's
+	/// button can't be pressed.
+	/// </summary>
 	private void UpdateWeaponUI()
 	{
+		isEquipped = weaponManager.survivalWeaponSelected == this;
+		buyEquipBtnTxt.text = isOwned ? equipTxt : price.ToString();
+		currencyImg.SetActive(!isOwned);
+		buyEquipBtn.interactable = !isEquipped;
 	}
 
 }

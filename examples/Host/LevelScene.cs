@@ -67,6 +67,11 @@ public static class LevelScene
         ParticleFX.Pools.Add(new ParticleFX.Pool());
         ParticleFX.Pools[0].Items.Add(level.DeathEffect);
 
+        if (PlayerPrefs.GetInt("CampaignSelection") is 5 or 6)
+        {
+            SurvivalScene.Build();
+            return level;
+        }
         level.Enemies = Add<EnemyGameHandler>("EnemyGameHandler", h =>
         {
             h.transform.position = new Vector3(12f, 0f, 0f);

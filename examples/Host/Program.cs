@@ -62,4 +62,33 @@ for (int second = 0; second < 120 && !GameManager.IsWon && !GameManager.IsLost; 
     }
 }
 Console.WriteLine($"enemies killed: {BattleStatistics.UnitsKilled.Sum()}, soldiers lost: {BattleStatistics.UnitsLost.Sum()}, outcome: {(GameManager.IsWon ? "won" : GameManager.IsLost ? "lost" : "none")} after {Time.time:0} s");
+// Survival: the menu's side choice starts it; the player shoots the enemy nearest the line and buys
+// the machine gun once the kills pay for it, until an enemy crosses; the retry is taken once.
+SceneManager.LoadScene(0);
+EngineLoop.RunFor(0.1f);
+Console.WriteLine($"survival high score shown: {GameObject.Find("France Highscore").GetComponent<TextMeshProUGUI>().text}");
+GameObject.Find("Survival France").GetComponent<SurvivalSelectCountryBtn>().SelectCountryBtnClicked();
+var weapons = UnityEngine.Object.FindObjectOfType<WeaponManager>();
+var line = UnityEngine.Object.FindObjectOfType<EnemyCollisionWinSurvival>();
+var waveManager = UnityEngine.Object.FindObjectOfType<WaveManager>();
+for (float start = Time.time; !GameObject.Find("Lost Survival Menu") && Time.time - start < 600f; EngineLoop.RunFor(0.25f))
+{
+    var target = UnityEngine.Object.FindObjectsOfType<Health>().Where(h => h.CompareTag("Enemy") && !h.IsDead).OrderBy(h => h.transform.position.x).FirstOrDefault();
+    Input.mousePosition = SurvivalScene.ScreenPoint(target != null ? target.transform.position : Vector3.zero);
+    Input.SetMouseButton(0, target != null && !Input.GetMouseButton(0));
+    if (weapons.SurvivalPoints >= 30 && weapons.survivalWeaponSelected == weapons.survivalWeapons[0])
+    {
+        var weaponMenu = weapons.survivalWeapons[0].transform.parent.gameObject;
+        weapons.WeaponMenuHideShow(weaponMenu);
+        weapons.survivalWeapons[1].BuyEquipWeapon();
+        weapons.WeaponMenuHideShow(weaponMenu);
+        Console.WriteLine($"wave {waveManager.currentWave}: machine gun bought, survival points left {weapons.SurvivalPoints}");
+    }
+    if (GameObject.Find("Retry Wave Panel"))
+    {
+        Console.WriteLine($"an enemy crossed at wave {waveManager.currentWave}: {GameObject.Find("You Survived").GetComponent<TextMeshProUGUI>().text}, retry offered; the ad is watched");
+        line.RewardedAdFinished();
+    }
+}
+Console.WriteLine($"survival over: {GameObject.Find("You Survived").GetComponent<TextMeshProUGUI>().text}, high score {PlayerPrefs.GetInt("SurvivalHighscoreFrance")}, {UnityEngine.Object.FindObjectOfType<MoneyManager>().fundsText.text}");
 Application.Quit();

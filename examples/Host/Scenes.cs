@@ -151,6 +151,7 @@ public static class Scenes
             ("levelButtons", Enumerable.Range(1, Levels.MAX_LEVELS).Select(i => Button(new GameObject("Level" + i))).ToArray()));
 
         Add<LanguageText>("Title", t => Wire(t, ("englishLanguage", "War"), ("russianLanguage", "Voyna")).gameObject.AddComponent<TextMeshProUGUI>());
+        SurvivalScene.CountryButtons();
         Make<LanguageButton>("LanguageButton", ("CryllicText", Text("LanguageCyrillic")), ("LatinText", Text("LanguageLatin")));
         Add<LanguageFlagButton>("LanguageFlag", f => Wire(f, ("Flags", new[] { Sprite("EnglishFlag"), Sprite("RussianFlag") })).gameObject.AddComponent<Image>());
         return menu;

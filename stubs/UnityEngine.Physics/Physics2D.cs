@@ -33,11 +33,8 @@ namespace UnityEngine
         {
             RaycastHit2D best = default;
             float len = (float)Math.Sqrt(direction.x * direction.x + direction.y * direction.y);
-            if (len < 1e-9f)
-            {
-                return best;
-            }
-            float dx = direction.x / len, dy = direction.y / len;
+            // A zero direction asks only for a collider holding the origin.
+            float dx = len < 1e-9f ? 0f : direction.x / len, dy = len < 1e-9f ? 0f : direction.y / len;
             float bestT = float.PositiveInfinity;
             foreach (Collider2D c in PhysicsWorld2D.LiveColliders())
             {
@@ -57,7 +54,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    t = s.Entry(origin.x, origin.y, dx, dy);
+                    t = len < 1e-9f ? -1f : s.Entry(origin.x, origin.y, dx, dy);
                 }
                 if (t >= 0f && t <= distance && t < bestT)
                 {

@@ -27,6 +27,7 @@ namespace UnityEngine
     {
         [NonSerialized] bool playing;
         [NonSerialized] bool paused;
+        [NonSerialized] Color startColor = Color.white;
 
         public bool isPlaying => playing && !paused;
         public int particleCount { get; private set; }
@@ -37,5 +38,21 @@ namespace UnityEngine
         public void Stop(bool withChildren = true) => Each(withChildren, p => (p.playing, p.paused) = (false, false));
         public void Pause(bool withChildren = true) => Each(withChildren, p => p.paused = p.playing);
         public void Clear(bool withChildren = true) => Each(withChildren, p => p.particleCount = 0);
+
+        public MainModule main => new MainModule { system = this };
+
+        public struct MainModule
+        {
+            internal ParticleSystem system;
+
+            public MinMaxGradient startColor { get => system.startColor; set => system.startColor = value.color; }
+        }
+
+        public struct MinMaxGradient
+        {
+            public Color color;
+
+            public static implicit operator MinMaxGradient(Color color) => new MinMaxGradient { color = color };
+        }
     }
 }
