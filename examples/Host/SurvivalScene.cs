@@ -2,7 +2,6 @@
 // choice, as the scenes hold them, through the game's classes only.
 using TMPro;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using static Scenes;
 
@@ -18,13 +17,11 @@ public static class SurvivalScene
     }
 
     /// <summary>
-    /// The camera and event system the weapon aims through, the wave manager, the weapons and their
-    /// shop, a placeable defence, the survival handler and the loss line.
+    /// The wave manager, the weapons and their shop, a placeable defence, the survival handler and
+    /// the loss line; the level's camera and event system serve the weapon's aim.
     /// </summary>
     public static void Build()
     {
-        new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
-        Make<EventSystem>("EventSystem");
         Make<WaveManager>("WaveManager", ("currentWave", 1)).tag = "WaveManager";
 
         // The weapon menu stays hidden until the player opens it; its entries wake with it.
