@@ -11,7 +11,7 @@ public class SurvivalTests
     {
         World.Reset();
         PlayerPrefs.SetInt("CampaignSelection", 5);
-        PlayerPrefs.SetString("SurvivalHighscoreSaveName", "SurvivalHighscoreFrance");
+        PlayerPrefs.SetString("SurvivalHighscoreSaveName", "SurvivalHighscoreAllies");
         Scenes.Register();
         SceneManager.LoadScene(1);
         World.Run(0.05f);
@@ -43,14 +43,14 @@ public class SurvivalTests
         World.Reset();
         Scenes.Register();
         PlayerPrefs.SetInt("DoingBuild", 1);
-        PlayerPrefs.SetInt("SurvivalHighscoreFrance", 7);
+        PlayerPrefs.SetInt("SurvivalHighscoreAllies", 7);
         SceneManager.LoadScene(0);
         World.Run(0.05f);
-        Assert.Equal(("7", "0"), (Text("France Highscore"), Text("Germany Highscore")));
+        Assert.Equal(("7", "0"), (Text("Allies Highscore"), Text("Central Powers Highscore")));
 
-        GameObject.Find("Survival Germany").GetComponent<SurvivalSelectCountryBtn>().SelectCountryBtnClicked();
+        GameObject.Find("Survival Central Powers").GetComponent<SurvivalSelectCountryBtn>().SelectCountryBtnClicked();
         World.Run(0.05f);
-        Assert.Equal((6, 1, "SurvivalHighscoreGermany", 1), (PlayerPrefs.GetInt("CampaignSelection"), PlayerPrefs.GetInt("BattlefieldCharacter"), PlayerPrefs.GetString("SurvivalHighscoreSaveName"), SceneManager.GetActiveScene().buildIndex));
+        Assert.Equal((6, 1, "SurvivalHighscoreCentralPowers", 1), (PlayerPrefs.GetInt("CampaignSelection"), PlayerPrefs.GetInt("BattlefieldCharacter"), PlayerPrefs.GetString("SurvivalHighscoreSaveName"), SceneManager.GetActiveScene().buildIndex));
         Assert.NotNull(Object.FindObjectOfType<SurvivalEnemyGameHandler>());
         Assert.Null(Object.FindObjectOfType<EnemyGameHandler>());
     }
@@ -112,6 +112,7 @@ public class SurvivalTests
         Input.SetMouseButton(0, true);
         World.Run(0.05f);
         Assert.Equal("4 / 5", Text("Ammo"));
+        Input.SetMouseButton(0, false);
 
         // The machine gun fires 8 shots a second while held, then reloads at zero for its reload time.
         weapons.ChangeWeapon(weapons.survivalWeapons[1]);
@@ -126,16 +127,17 @@ public class SurvivalTests
         World.Run(0.2f);
         Assert.Equal(("20 / 20", ""), (Text("Ammo"), Text("Reload Indicator")));
 
-        // Firing with no ammo reloads instead; the reload button reloads too.
+        // The rifle kept its rounds; the reload button reloads it, and firing with no ammo reloads instead.
         weapons.ChangeWeapon(weapons.survivalWeapons[0]);
+        weapons.ReloadBtnClicked();
         EngineLoop.Frame();
-        Assert.Equal("4 / 5", Text("Ammo"));
+        Assert.Equal(("4 / 5", "Reloading..."), (Text("Ammo"), Text("Reload Indicator")));
+        World.Run(2.05f);
+        Assert.Equal("5 / 5", Text("Ammo"));
         weapons.AmmoLeft = 0;
         Press(enemy.transform.position);
         World.Run(0.1f);
         Assert.Equal((50f, "Reloading..."), (enemy.CurrentHealth, Text("Reload Indicator")));
-        World.Run(2f);
-        Assert.Equal("5 / 5", Text("Ammo"));
 
         var scope = weapons.sniperScopeImg.gameObject;
         weapons.SniperModeHideShow();
@@ -196,7 +198,7 @@ public class SurvivalTests
         var line = Object.FindObjectOfType<EnemyCollisionWinSurvival>();
         Assert.True(EngineLoop.RunUntil(() => line.retryWaveUsed, 60f));
         Assert.Equal("Waves survived: 1", Text("You Survived"));
-        Assert.Equal(1, PlayerPrefs.GetInt("SurvivalHighscoreFrance"));
+        Assert.Equal(1, PlayerPrefs.GetInt("SurvivalHighscoreAllies"));
         Assert.True(Shown("Retry Wave Panel") && Shown("New Highscore") && !Shown("Lost Survival Menu") && !Shown("Weapon Menu Button"));
 
         line.RewardedAdFinished();

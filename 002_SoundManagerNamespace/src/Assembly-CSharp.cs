@@ -481,18 +481,14 @@ public class WeaponManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Loads type rounds after the reload time, showing "reloading" and the seconds left meanwhile.
+	/// Loads type rounds after the reload time, showing "reloading" meanwhile.
 	/// </summary>
 	private System.Collections.IEnumerator Reload(int type)
 	{
 		isReloading = true;
 		reloadingAudioSource.Play();
-		reloadIndicatorTxt.text = reloadingTxtTranslation;
-		for (timeLeft = reloadLength; timeLeft > 0f; timeLeft -= Time.deltaTime)
-		{
-			currentWeaponBtnReloadTxt.text = timeLeft.ToString("0.0");
-			yield return null;
-		}
+		reloadIndicatorTxt.text = currentWeaponBtnReloadTxt.text = reloadingTxtTranslation;
+		yield return new WaitForSeconds(reloadLength);
 		ammoLeft = type;
 		reloadIndicatorTxt.text = currentWeaponBtnReloadTxt.text = "";
 		isReloading = false;

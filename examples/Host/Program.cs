@@ -95,33 +95,32 @@ if (GameManager.IsWon)
     UnityEngine.Object.FindObjectOfType<GameManager>().NextLevelButtonClicked();
     EngineLoop.RunFor(1f);
 }
-// Survival: the menu's side choice starts it; the player shoots the enemy nearest the line and buys
-// the machine gun once the kills pay for it, until an enemy crosses; the retry is taken once.
+
+// Survival: the Allies' button starts it; the player shoots the enemy nearest the line, buys the
+// machine gun once the kills pay for it, and takes the one retry when an enemy crosses.
 SceneManager.LoadScene(0);
 EngineLoop.RunFor(0.1f);
-Console.WriteLine($"survival high score shown: {GameObject.Find("France Highscore").GetComponent<TextMeshProUGUI>().text}");
-GameObject.Find("Survival France").GetComponent<SurvivalSelectCountryBtn>().SelectCountryBtnClicked();
+GameObject.Find("Survival Allies").GetComponent<SurvivalSelectCountryBtn>().SelectCountryBtnClicked();
 var weapons = UnityEngine.Object.FindObjectOfType<WeaponManager>();
-var line = UnityEngine.Object.FindObjectOfType<EnemyCollisionWinSurvival>();
-var waveManager = UnityEngine.Object.FindObjectOfType<WaveManager>();
-for (float start = Time.time; !GameObject.Find("Lost Survival Menu") && Time.time - start < 600f; EngineLoop.RunFor(0.25f))
+var weaponMenu = weapons.survivalWeapons[0].transform.parent.gameObject;
+string Said(string name) => GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
+for (float end = Time.time + 600f; !GameObject.Find("Lost Survival Menu") && Time.time < end; EngineLoop.RunFor(0.25f))
 {
     var target = UnityEngine.Object.FindObjectsOfType<Health>().Where(h => h.CompareTag("Enemy") && !h.IsDead).OrderBy(h => h.transform.position.x).FirstOrDefault();
     Input.mousePosition = SurvivalScene.ScreenPoint(target != null ? target.transform.position : Vector3.zero);
     Input.SetMouseButton(0, target != null && !Input.GetMouseButton(0));
     if (weapons.SurvivalPoints >= 30 && weapons.survivalWeaponSelected == weapons.survivalWeapons[0])
     {
-        var weaponMenu = weapons.survivalWeapons[0].transform.parent.gameObject;
         weapons.WeaponMenuHideShow(weaponMenu);
         weapons.survivalWeapons[1].BuyEquipWeapon();
         weapons.WeaponMenuHideShow(weaponMenu);
-        Console.WriteLine($"wave {waveManager.currentWave}: machine gun bought, survival points left {weapons.SurvivalPoints}");
+        Console.WriteLine($"wave {Said("Wave")}: machine gun bought");
     }
     if (GameObject.Find("Retry Wave Panel"))
     {
-        Console.WriteLine($"an enemy crossed at wave {waveManager.currentWave}: {GameObject.Find("You Survived").GetComponent<TextMeshProUGUI>().text}, retry offered; the ad is watched");
-        line.RewardedAdFinished();
+        Console.WriteLine($"wave {Said("Wave")}: an enemy crossed, {Said("You Survived")}; the retry is taken");
+        UnityEngine.Object.FindObjectOfType<EnemyCollisionWinSurvival>().RewardedAdFinished();
     }
 }
-Console.WriteLine($"survival over: {GameObject.Find("You Survived").GetComponent<TextMeshProUGUI>().text}, high score {PlayerPrefs.GetInt("SurvivalHighscoreFrance")}, {UnityEngine.Object.FindObjectOfType<MoneyManager>().fundsText.text}");
+Console.WriteLine($"survival over: {Said("You Survived")}, high score {PlayerPrefs.GetInt("SurvivalHighscoreAllies")}");
 Application.Quit();

@@ -12,8 +12,8 @@ public static class SurvivalScene
     /// </summary>
     public static void CountryButtons()
     {
-        Make<SurvivalSelectCountryBtn>("Survival Germany", ("isCentralPower", true), ("countryID", 1), ("highscoreSaveName", "SurvivalHighscoreGermany"), ("highscoreTxt", Text("Germany Highscore")));
-        Make<SurvivalSelectCountryBtn>("Survival France", ("isCentralPower", false), ("countryID", 2), ("highscoreSaveName", "SurvivalHighscoreFrance"), ("highscoreTxt", Text("France Highscore")));
+        Make<SurvivalSelectCountryBtn>("Survival Central Powers", ("isCentralPower", true), ("countryID", 1), ("highscoreSaveName", "SurvivalHighscoreCentralPowers"), ("highscoreTxt", Text("Central Powers Highscore")));
+        Make<SurvivalSelectCountryBtn>("Survival Allies", ("isCentralPower", false), ("countryID", 2), ("highscoreSaveName", "SurvivalHighscoreAllies"), ("highscoreTxt", Text("Allies Highscore")));
     }
 
     /// <summary>
