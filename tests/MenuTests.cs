@@ -50,9 +50,10 @@ public class MenuTests
     [Fact]
     public void CampaignAndSceneButtonsLoadTheirScenes()
     {
-        var menu = OpenMenu();
+        var menu = OpenMenu(("CampaignSelection", 5));
         menu.LevelButtonClicked(4);
-        Assert.Equal((4, 0, 1, 1), (PlayerPrefs.GetInt("BattlefieldCharacter"), PlayerPrefs.GetInt("UserCreatedLevels"), PlayerPrefs.GetInt("AutoSave"), SceneManager.GetActiveScene().buildIndex));
+        Assert.Equal((4, 0, 0, 1, 1), (PlayerPrefs.GetInt("BattlefieldCharacter"), PlayerPrefs.GetInt("UserCreatedLevels"), PlayerPrefs.GetInt("CampaignSelection"),
+            PlayerPrefs.GetInt("AutoSave"), SceneManager.GetActiveScene().buildIndex));
 
         menu = OpenMenu();
         var tap = AudioManager.instance.tapSfx[0];

@@ -353,6 +353,9 @@ public class MenuScript : MonoBehaviour
 
         PlayerPrefs.SetInt("UserCreatedLevels", 0);
 
+        // A campaign level, not survival (CampaignSelection 5 or 6).
+        PlayerPrefs.SetInt("CampaignSelection", 0);
+
         PlayerPrefs.SetInt("AutoSave", 1);
 
         SceneManager.LoadScene(1);
