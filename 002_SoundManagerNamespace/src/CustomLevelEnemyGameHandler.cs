@@ -9,6 +9,11 @@ public class CustomLevelEnemyGameHandler : MonoBehaviour
     public void StartEnemies()
     {
         EnemyGameHandler enemies = FindObjectOfType<EnemyGameHandler>();
+        // A survival level sends its own waves.
+        if (enemies == null)
+        {
+            return;
+        }
         for (int i = 0; i < enemies.unitsName.Length; i++)
         {
             enemies.includeSoldier[i] = PlayerPrefs.GetInt(enemies.unitsName[i], 1) == 1;

@@ -114,4 +114,32 @@ GameObject.Find("BattlefieldDifficulty Button").GetComponent<ButtonID>().RadioBu
 editor.PlayButtonClicked();
 EngineLoop.RunFor(10f);
 Console.WriteLine($"placed: {string.Join(", ", SaveLoadManager.objectsPlaced.Select(o => $"{o.name} at {o.transform.position}"))}; played: {editor.levelStarted}, {MoneyManager.Instance.fundsText.text}, enemies spawned: {UnityEngine.Object.FindObjectsOfType<Health>().Count(h => h.CompareTag("Enemy"))}");
+
+// Survival: the Allies' button starts it; the player shoots the enemy nearest the line, buys the
+// machine gun once the kills pay for it, and takes the one retry when an enemy crosses.
+SceneManager.LoadScene(0);
+EngineLoop.RunFor(0.1f);
+GameObject.Find("Survival Allies").GetComponent<SurvivalSelectCountryBtn>().SelectCountryBtnClicked();
+var weapons = UnityEngine.Object.FindObjectOfType<WeaponManager>();
+var weaponMenu = weapons.survivalWeapons[0].transform.parent.gameObject;
+string Said(string name) => GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
+for (float end = Time.time + 600f; !GameObject.Find("Lost Survival Menu") && Time.time < end; EngineLoop.RunFor(0.25f))
+{
+    var target = UnityEngine.Object.FindObjectsOfType<Health>().Where(h => h.CompareTag("Enemy") && !h.IsDead).OrderBy(h => h.transform.position.x).FirstOrDefault();
+    Input.mousePosition = SurvivalScene.ScreenPoint(target != null ? target.transform.position : Vector3.zero);
+    Input.SetMouseButton(0, target != null && !Input.GetMouseButton(0));
+    if (weapons.SurvivalPoints >= 30 && weapons.survivalWeaponSelected == weapons.survivalWeapons[0])
+    {
+        weapons.WeaponMenuHideShow(weaponMenu);
+        weapons.survivalWeapons[1].BuyEquipWeapon();
+        weapons.WeaponMenuHideShow(weaponMenu);
+        Console.WriteLine($"wave {Said("Wave")}: machine gun bought");
+    }
+    if (GameObject.Find("Retry Wave Panel"))
+    {
+        Console.WriteLine($"wave {Said("Wave")}: an enemy crossed, {Said("You Survived")}; the retry is taken");
+        UnityEngine.Object.FindObjectOfType<EnemyCollisionWinSurvival>().RewardedAdFinished();
+    }
+}
+Console.WriteLine($"survival over: {Said("You Survived")}, high score {PlayerPrefs.GetInt("SurvivalHighscoreAllies")}");
 Application.Quit();

@@ -33,7 +33,7 @@ namespace UnityEngine
         {
             RaycastHit2D best = default;
             float len = (float)Math.Sqrt(direction.x * direction.x + direction.y * direction.y);
-            // A zero direction asks only for the colliders at the origin.
+            // A zero direction asks only for a collider holding the origin.
             float dx = len < 1e-9f ? 0f : direction.x / len, dy = len < 1e-9f ? 0f : direction.y / len;
             float bestT = float.PositiveInfinity;
             foreach (Collider2D c in PhysicsWorld2D.LiveColliders())
