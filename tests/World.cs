@@ -10,6 +10,7 @@ static class World
         SceneManager.ClearScenes();
         PlayerPrefs.DeleteAll();
         UnityEngine.Debug.Messages.Clear();
+        Yodo1.MAS.Yodo1U3dRewardAd.Reset();
     }
 
     public static void Run(float seconds) => EngineLoop.RunFor(seconds);

@@ -72,14 +72,14 @@ public class AdManagerNew : MonoBehaviour
     }
 
     /// <summary>
-    /// Does nothing when no ad is loaded, and fires neither OnShowAdFailed nor OnRewardedAdWatched,
-    /// so callers get no reply.
+    /// Fires OnShowAdFailed when no ad is loaded.
     /// </summary>
     public void ShowRewardedAds(string placement)
     {
         if (!Yodo1U3dRewardAd.GetInstance().IsLoaded())
         {
             Debug.Log("You need load the Reward ad before show.");
+            OnShowAdFailed?.Invoke();
             return;
         }
         // Stored before showing so the earned event can report which placement paid out.
@@ -110,6 +110,7 @@ public class AdManagerNew : MonoBehaviour
     void OnRewardAdOpenFailedEvent(Yodo1U3dRewardAd ad, Yodo1U3dAdError adError)
     {
         Debug.Log("Reward Ad open failed, code: " + adError.GetCode() + ", error: " + adError.GetMessage());
+        OnShowAdFailed?.Invoke();
     }
 
     void OnRewardAdClosedEvent(Yodo1U3dRewardAd ad)

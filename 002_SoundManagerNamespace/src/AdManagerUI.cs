@@ -8,6 +8,8 @@ public class AdManagerUI : MonoBehaviour
     GameManager _gameManager;
     public int rewardedVideoReward = 50; // How much money player gets rewarded for watching ad.
     int _countdownTime; // How long until player has watched the ad
+    int _countdownTicks; // What the countdown starts from, by difficulty
+    [SerializeField]
     GameObject countdownBar; 
     Image _countdownBarImage; // Bar at top of screen that shows countdown
     TextMeshProUGUI _adMoneyText; // "+50 credits" UI text on top of screen
@@ -26,6 +28,12 @@ public class AdManagerUI : MonoBehaviour
         // is disabled.
         AdManagerNew.OnRewardedAdWatched += AdManagerNew_OnRewardedAdWatched;
         AdManagerNew.OnShowAdFailed += AdManagerNew_OnShowAdFailed;
+    }
+
+    private void OnDestroy()
+    {
+        AdManagerNew.OnRewardedAdWatched -= AdManagerNew_OnRewardedAdWatched;
+        AdManagerNew.OnShowAdFailed -= AdManagerNew_OnShowAdFailed;
     }
 
     private void FindReferences()
@@ -65,15 +73,15 @@ public class AdManagerUI : MonoBehaviour
             case 2:
                 // Difficulty setting 2 waits 16 ticks of 0.1 seconds before the countdown reaches
                 // zero.
-                _countdownTime = 16; 
+                _countdownTicks = 16;
                 break;
             case 3:
                 // Difficulty setting 3 gets the shortest wait: 11 ticks, about 1.1 seconds.
-                _countdownTime = 11;
+                _countdownTicks = 11;
                 break;
             default:
                 // Any other difficulty value falls back to 21 ticks, about 2.1 seconds.
-                _countdownTime = 21;
+                _countdownTicks = 21;
                 break;
         }
     }
@@ -110,6 +118,7 @@ public class AdManagerUI : MonoBehaviour
 
             _audioSourceAdRewardSound.Play();
         }
+        onAdCompleteActions?.Invoke();
     }
     private void AdManagerNew_OnShowAdFailed()
     {
@@ -128,6 +137,7 @@ public class AdManagerUI : MonoBehaviour
         // request.
         if (_countdownTime == 0)
         {
+            _countdownTime = _countdownTicks;
             AdManagerNew.Instance.ShowRewardedAds(AdManagerNew.Instance.PlacementLevel);
             StartCoroutine(WaitForAdCountdown());
         }

@@ -4,6 +4,7 @@ public class AppOpenSampleAds : MonoBehaviour
 {
     public void CloseAppOpenAds()
     {
+        gameObject.SetActive(false);
     }
 
     //Developer method to trigger the app open ads

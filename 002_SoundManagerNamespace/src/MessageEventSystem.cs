@@ -10,7 +10,12 @@ public class MessageEventSystem : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// Raises a message to the game, then hands it back to the caller's callback.
+    /// </summary>
     public void Notify(EventMessageType messageType, Action<object> callback)
     {
+        Debug.Log("Message: " + messageType);
+        callback?.Invoke(messageType);
     }
 }

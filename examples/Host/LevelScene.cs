@@ -25,7 +25,7 @@ public static class LevelScene
     public static Level Build()
     {
         var level = new Level();
-        level.GameManager = Add<GameManager>("GameManager", g =>
+        level.GameManager = Add<GameManager>("Game Manager", g =>
         {
             g.pauseMenu = Hidden("Pause Menu");
             g.pauseMenu.AddComponent<PauseMenu>().animator = g.pauseMenu.AddComponent<Animator>();
@@ -105,6 +105,7 @@ public static class LevelScene
             SetTexts(t);
             t.statisticsPanel = Hidden("Statistics Panel");
         });
+        AdScene.Build(level.GameManager);
         return level;
     }
 

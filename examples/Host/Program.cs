@@ -52,6 +52,8 @@ Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music 
 // arrive; the level plays on until it is won or lost.
 var money = UnityEngine.Object.FindObjectOfType<MoneyManager>();
 var rifleman = GameObject.Find("Rifleman Button").GetComponent<UnitID>();
+GameObject.Find("Ad Button").GetComponent<Button>().OnPointerClick(null);
+Console.WriteLine($"after the rewarded ad: {money.fundsText.text}");
 for (int second = 0; second < 120 && !GameManager.IsWon && !GameManager.IsLost; second += 4)
 {
     EngineLoop.RunFor(4f);
