@@ -100,20 +100,15 @@ public class AdTests
     [Fact]
     public void TheTimedRewardPaysOnceAnAdIsEarnedThenWaitsAcrossScenesAndAbsences()
     {
-        World.Reset();
-        SceneManager.RegisterScene(1, "Survival", () =>
-        {
-            Scenes.Make<AdManagerNew>("AdManagerNew");
-            Scenes.Make<WeaponManager>("WeaponManager");
-            AdScene.TimedReward();
-        });
-        SceneManager.LoadScene(1);
-        World.Run(0.1f);
+        Load(() => PlayerPrefs.SetInt("CampaignSelection", 5));
         var timed = Object.FindObjectOfType<TimeTrackedAd>();
         Assert.True(timed.rewardBtn.interactable && timed.adItems.activeSelf);
 
+        var weapons = Object.FindObjectOfType<WeaponManager>();
+        int points = weapons.SurvivalPoints;
         Press("Timed Reward Button");
         World.Run(0.1f);
+        Assert.Equal(points + 50, weapons.SurvivalPoints);
         Assert.False(timed.rewardBtn.interactable || timed.adItems.activeSelf);
         Assert.Equal("01:00:00", timed.countdownTxt.text);
         Assert.True(PlayerPrefs.HasKey(timed.playerPrefsDateTime));

@@ -207,36 +207,117 @@ public class UserAccountManager : MonoBehaviour
 
 	public static string serverLevelData;
 
+	/// <summary>
+	/// The server's time in milliseconds when the account's data last came down; 0 until then.
+	/// </summary>
 	public static long lastTimestamp;
 
 	public static int gateCodeNumber;
 
 	public static string levelDataPath;
 
+	public const string AutoSignInTokenKey = "AutoSignInToken";
+
+	/// <summary>
+	/// The first manager of a scene is the instance; one added beside another (ResetPasswordUI adds
+	/// its own) only serves its requests.
+	/// </summary>
 	private void Awake()
 	{
-		instance = this;
+		if (instance == null)
+		{
+			instance = this;
+		}
+		_localDataCloudDataManager = FindObjectOfType<LocalDataCloudDataManager>();
 	}
 
 	private void Start()
 	{
+		if (this != instance)
+		{
+			return;
+		}
+		ShowAccountPicture();
+		autoSignInWindow.SetActive(User.CurrentUser == null && PlayerPrefs.HasKey(AutoSignInTokenKey));
 	}
 
+	/// <summary>
+	/// Asks the server first: my account when signed in, the sign-in window when not, the no-internet
+	/// window when the server does not answer.
+	/// </summary>
 	public void UserBtnClicked()
 	{
+		StartCoroutine(this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "Server_Status.php", Utilities.Body(),
+			error => noInternetErrorWindow.SetActive(true),
+			success => (User.CurrentUser != null ? myAccountWindow : signInOrCreateAccountWindow).SetActive(true)));
+	}
+
+	/// <summary>
+	/// Makes the user of a sign-in reply the current, logged-in user, unless the server names a newer
+	/// application version than this one; returns whether it did.
+	/// </summary>
+	public bool SignInUser(string signInReply, string applicationVersion)
+	{
+		SimpleJSON.JSONNode reply = SimpleJSON.JSONNode.Parse(signInReply);
+		if (reply["applicationVersion"].Value != applicationVersion)
+		{
+			return false;
+		}
+		User user = new User
+		{
+			IsLoggedIn = true,
+			Name = reply["username"].Value,
+			Email = reply["email"].Value,
+			CreationDate = reply["creationDate"].Value,
+			ProfImg = profilePictureSprites[reply["profilePicture"].AsInt].texture
+		};
+		User.LoadedUsers.Add(user);
+		User.CurrentUser = user;
+		Utilities.userSignedIn = true;
+		Utilities.username = user.Name;
+		Utilities.userIdToken = reply["idtoken"].Value;
+		ShowAccountPicture();
+		return true;
 	}
 
 	public void LogOutUser()
 	{
+		User.LoadedUsers.Remove(User.CurrentUser);
+		User.CurrentUser = null;
+		Utilities.userSignedIn = false;
+		Utilities.username = Utilities.userIdToken = null;
+		lastTimestamp = 0;
+		PlayerPrefs.DeleteKey(AutoSignInTokenKey);
+		ShowAccountPicture();
+	}
+
+	/// <summary>
+	/// The account button shows the signed-in user's picture, or the default one.
+	/// </summary>
+	private void ShowAccountPicture()
+	{
+		Sprite userPicture = Array.Find(profilePictureSprites, sprite => User.CurrentUser != null && sprite.texture == User.CurrentUser.ProfImg);
+		accountBtnImg.sprite = userPicture != null ? userPicture : defaultAccountImgSprite;
 	}
 
 	public System.Collections.IEnumerator ResetPassword(string email, Action<string> onError, Action<string> onSuccess)
 	{
-		yield break;
+		return this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "Reset_Password.php", Utilities.Body("email", email), onError, onSuccess);
 	}
 
+	/// <summary>
+	/// Fetches the account's data: the server's time, and the cloud data that replaces the local.
+	/// </summary>
 	public void GetLevelData()
 	{
+		StartCoroutine(this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "Get_Level_Data.php",
+			Utilities.Body("username", Utilities.username, "idtoken", Utilities.userIdToken),
+			error => print("Error fetching the account's data: " + error),
+			success =>
+			{
+				_localDataCloudDataManager.OverrideLocalDataWithCloudData(success);
+				lastTimestamp = long.Parse(SimpleJSON.JSONNode.Parse(success)["timestamp"].Value);
+			}));
 	}
 
 	public Image accountBtnImg;
@@ -303,82 +384,160 @@ public class UserFeedbackRating : MonoBehaviour
 public class WeaponManager : MonoBehaviour
 {
 	/// <summary>
-	/// Public view over the private ammo count; the getter returns 0 as written and the setter
-	/// stores nothing.
+	/// Public view over the private count of rounds left in the magazine.
 	/// </summary>
 	public int AmmoLeft
 	{
 		get
 		{
-			int result = default(int);
-			return result;
+			return ammoLeft;
 		}
 		set
 		{
+			ammoLeft = value;
 		}
 	}
 
 	/// <summary>
-	/// Same shape as AmmoLeft: returns 0 as written and ignores assigned values.
+	/// Points earned by killing enemies in survival, spent on weapons.
 	/// </summary>
 	public int SurvivalPoints
 	{
 		get
 		{
-			int result = default(int);
-			return result;
+			return survivalPoints;
 		}
 		set
 		{
+			survivalPoints = value;
 		}
 	}
 
 	private void Awake()
 	{
-	}
-
-	private void EquipWeapon()
-	{
-	}
-
-	private void Update()
-	{
+		mainCamera = Camera.main;
+		hitCheckerMask = LayerMask.GetMask("Enemy");
+		vehicleHitEffectColor = new Color(1f, 0.8f, 0.3f);
+		reloadingTxtTranslation = PlayerPrefs.GetInt("Language") == 1 ? "Перезарядка..." : "Reloading...";
+		weaponInUse = true;
+		EquipWeapon();
 	}
 
 	/// <summary>
-	/// Returns null as written, so nothing yields while a reload is meant to run.
+	/// Takes up the selected weapon: its magazine, sprite and sounds; its reload lasts as long as
+	/// its reload sound.
+	/// </summary>
+	private void EquipWeapon()
+	{
+		StopAllCoroutines();
+		isReloading = false;
+		reloadIndicatorTxt.text = currentWeaponBtnReloadTxt.text = "";
+		ammo = survivalWeaponSelected.ammoCapacity;
+		ammoLeft = survivalWeaponSelected.ammoLeft;
+		currentWeaponImg.sprite = survivalWeaponSelected.weaponSprite;
+		firingAudioSource.clip = survivalWeaponSelected.fireSound;
+		reloadingAudioSource.clip = survivalWeaponSelected.reloadSound;
+		reloadLength = survivalWeaponSelected.reloadSound.length;
+	}
+
+	/// <summary>
+	/// While the player holds a touch (a one-shot weapon: at each new touch) outside the interface,
+	/// the weapon fires there at its fire rate (shots per second); an empty magazine, or the reload
+	/// button, reloads it instead.
+	/// </summary>
+	private void Update()
+	{
+		survivalPointsTxt.text = survivalPoints.ToString();
+		currentAmmoTxt.text = ammoLeft + " / " + ammo;
+		if (isReloading || !weaponInUse || GameManager.IsLost || GameManager.gameIsPaused)
+		{
+			return;
+		}
+		bool touched = Input.touchCount > 0;
+		bool firing = survivalWeaponSelected.isOneShotWeapon
+			? (touched ? Input.GetTouch(0).phase == TouchPhase.Began : Input.GetMouseButtonDown(0))
+			: (touched ? Input.GetTouch(0).phase != TouchPhase.Ended : Input.GetMouseButton(0));
+		if ((reloadBtnClicked && ammoLeft < ammo) || ammoLeft <= 0)
+		{
+			StartCoroutine(Reload(ammo));
+		}
+		else if (firing && Time.time >= nextFire && !IsPointerOverUIObject())
+		{
+			nextFire = Time.time + 1f / survivalWeaponSelected.fireRate;
+			ammoLeft--;
+			firingAudioSource.Play();
+			Vector2 point = mainCamera.ScreenToWorldPoint(touched ? (Vector3)Input.GetTouch(0).position : Input.mousePosition);
+			hitEffect.transform.position = point;
+			RaycastHit2D hit = Physics2D.Raycast(point, Vector2.zero, 0f, hitCheckerMask);
+			Health health = hit.collider != null ? hit.collider.GetComponent<Health>() : null;
+			if (health != null && !health.IsDead)
+			{
+				health.TakeDamage(survivalWeaponSelected.damage);
+				// Vehicles (unit types 4 and up) throw sparks, soldiers blood.
+				PlayHitEffect(health.attackMenuSoldierValue >= 4 ? vehicleHitEffectColor : Color.red);
+			}
+		}
+		reloadBtnClicked = false;
+	}
+
+	/// <summary>
+	/// Loads type rounds after the reload time, showing "reloading" meanwhile.
 	/// </summary>
 	private System.Collections.IEnumerator Reload(int type)
 	{
-		return null;
+		isReloading = true;
+		reloadingAudioSource.Play();
+		reloadIndicatorTxt.text = currentWeaponBtnReloadTxt.text = reloadingTxtTranslation;
+		yield return new WaitForSeconds(reloadLength);
+		ammoLeft = type;
+		reloadIndicatorTxt.text = currentWeaponBtnReloadTxt.text = "";
+		isReloading = false;
 	}
 
 	private void PlayHitEffect(Color color)
 	{
+		ParticleSystem.MainModule main = hitEffect.main;
+		main.startColor = color;
+		hitEffect.Play();
 	}
 
 	public void SniperModeHideShow()
 	{
+		sniperScopeImg.gameObject.SetActive(!sniperScopeImg.gameObject.activeSelf);
 	}
 
 	public void ReloadBtnClicked()
 	{
-	}
-
-	public void WeaponMenuHideShow(GameObject gameObjectToShowHide)
-	{
-	}
-
-	public void ChangeWeapon(SurvivalWeaponInfo weapon)
-	{
+		reloadBtnClicked = true;
 	}
 
 	/// <summary>
-	/// Returns false as written, so callers never treat a touch as over UI.
+	/// Opens or closes a menu; the weapon holds fire while it is open.
 	/// </summary>
+	public void WeaponMenuHideShow(GameObject gameObjectToShowHide)
+	{
+		gameObjectToShowHide.SetActive(!gameObjectToShowHide.activeSelf);
+		weaponInUse = !gameObjectToShowHide.activeSelf;
+	}
+
+	/// <summary>
+	/// The weapon put away keeps the rounds left in its magazine.
+	/// </summary>
+	public void ChangeWeapon(SurvivalWeaponInfo weapon)
+	{
+		survivalWeaponSelected.ammoLeft = ammoLeft;
+		survivalWeaponSelected = weapon;
+		EquipWeapon();
+	}
+
 	private bool IsPointerOverUIObject()
 	{
-		return default(bool);
+		// Asks the event system whether any interface element lies under the touch or mouse.
+		PointerEventData eventData = new PointerEventData(EventSystem.current);
+		eventData.position = Input.touchCount > 0 ? Input.GetTouch(0).position : (Vector2)Input.mousePosition;
+		System.Collections.Generic.List<RaycastResult> results = new System.Collections.Generic.List<RaycastResult>();
+		EventSystem.current.RaycastAll(eventData, results);
+		return results.Count > 0;
 	}
 
 	private Camera mainCamera;

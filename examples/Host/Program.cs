@@ -12,6 +12,9 @@ using UnityEngine.UI;
 Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "war-game-host");
 PlayerPrefs.DeleteAll();
 Scenes.Register();
+// The level server's address is the start's first argument (see README), the account's email and
+// password the next two.
+Utilities.TorsaNiaDatabaseLink = args.Length > 0 ? args[0] : null;
 SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine($"scene loaded: {scene.buildIndex} {scene.name}");
 
 string Shown(string name) => GameObject.Find(name) != null ? "shown" : "hidden";
@@ -38,6 +41,23 @@ Console.WriteLine($"menu music playing: {AudioManager.instance.music[0].isPlayin
 Console.WriteLine("progress: " + string.Join(", ", new[] { "british", "german", "french" }.Select(n => n + " " + GameObject.Find(n + "Progress").GetComponent<TextMeshProUGUI>().text)));
 Console.WriteLine("playable levels: " + string.Join(" ", Enumerable.Range(1, 5).Where(i => GameObject.Find("Level" + i).GetComponent<Button>().interactable)));
 
+// Signed in through the account button and the sign-in window, my account shows the account.
+if (args.Length == 3)
+{
+    var account = UnityEngine.Object.FindObjectOfType<UserAccountManager>();
+    account.UserBtnClicked();
+    Console.WriteLine(AccountScene.Await(() => account.signInOrCreateAccountWindow.activeSelf) ? "sign-in window shown" : "no internet window " + Shown("NoInternetWindow"));
+    var signIn = account.signInOrCreateAccountWindow.GetComponent<SignInUI>();
+    (signIn.emailInputField.text, signIn.passwordInputField.text) = (args[1], args[2]);
+    signIn.SignInBtnClicked();
+    var myAccount = account.myAccountWindow.GetComponent<MyAccountUI>();
+    Console.WriteLine(AccountScene.Await(() => account.myAccountWindow.activeSelf)
+        ? $"my account: {myAccount.usernameTxt.text}, {myAccount.emailTxt.text}, created {myAccount.userCreateDateTxt.text}, picture {myAccount.userProfilePictureImg.sprite.name}"
+        : "sign-in error: " + signIn.errorMsgTxt.text);
+    myAccount.SyncDataBtnClicked();
+    Console.WriteLine($"cloud sync: synced label {(AccountScene.Await(() => myAccount.syncedStatusTxt.gameObject.activeSelf) ? "shown" : "hidden")}");
+}
+
 menu.SoundButtonClicked();
 menu.MusicButtonClicked();
 Console.WriteLine($"sound {PlayerPrefs.GetInt("Sound")} ({menu.soundButtonImg.sprite.name}), music {PlayerPrefs.GetInt("Music")} ({menu.musicButtonImg.sprite.name})");
@@ -48,20 +68,66 @@ menu.LevelButtonClicked(3);
 EngineLoop.RunFor(0.1f);
 Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music object kept: {GameObject.FindGameObjectWithTag("BackgroundMusic") != null}");
 
-// The campaign level: funds come in, the player buys riflemen when they can and the enemy waves
-// arrive; the level plays on until it is won or lost.
+// The campaign level: funds come in, the player buys each unit type in turn, cheapest first, when they can and the
+// enemy waves arrive; the level plays on until it is won or lost.
 var money = UnityEngine.Object.FindObjectOfType<MoneyManager>();
-var rifleman = GameObject.Find("Rifleman Button").GetComponent<UnitID>();
 GameObject.Find("Ad Button").GetComponent<Button>().OnPointerClick(null);
 Console.WriteLine($"after the rewarded ad: {money.fundsText.text}");
-for (int second = 0; second < 120 && !GameManager.IsWon && !GameManager.IsLost; second += 4)
+var buttons = UnityEngine.Object.FindObjectsOfType<UnitID>().Where(b => b.includeUnit).OrderBy(b => b.unitPrice).ToArray();
+var bought = new System.Collections.Generic.List<string>();
+for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost; second++)
 {
-    EngineLoop.RunFor(4f);
-    rifleman.AssignID();
-    if (second < 12)
+    EngineLoop.RunFor(1f);
+    LevelScene.PlayClips();
+    var button = buttons[bought.Count % buttons.Length];
+    if (money.funds >= button.unitPrice)
+    {
+        button.AssignID();
+        bought.Add(button.name.Replace(" Button", ""));
+    }
+    if (second % 4 == 0 && second <= 12)
     {
         Console.WriteLine($"{money.fundsText.text}, enemies spawned: {UnityEngine.Object.FindObjectsOfType<Health>().Count(h => h.CompareTag("Enemy") && h.name.EndsWith("(Clone)"))}");
     }
 }
+Console.WriteLine("bought: " + string.Join(", ", bought));
 Console.WriteLine($"enemies killed: {BattleStatistics.UnitsKilled.Sum()}, soldiers lost: {BattleStatistics.UnitsLost.Sum()}, outcome: {(GameManager.IsWon ? "won" : GameManager.IsLost ? "lost" : "none")} after {Time.time:0} s");
+if (GameManager.IsWon)
+{
+    UnityEngine.Object.FindObjectOfType<GameManager>().NextLevelButtonClicked();
+    EngineLoop.RunFor(1f);
+}
+
+// Survival: the Allies' button starts it; the player shoots the enemy nearest the line, buys the
+// machine gun once the kills pay for it, and takes the one retry when an enemy crosses.
+SceneManager.LoadScene(0);
+EngineLoop.RunFor(0.1f);
+GameObject.Find("Survival Allies").GetComponent<SurvivalSelectCountryBtn>().SelectCountryBtnClicked();
+var weapons = UnityEngine.Object.FindObjectOfType<WeaponManager>();
+EngineLoop.RunFor(0.1f);
+var timed = UnityEngine.Object.FindObjectOfType<TimeTrackedAd>();
+timed.rewardBtn.OnPointerClick(null);
+EngineLoop.RunFor(0.1f);
+Console.WriteLine($"timed reward: {weapons.SurvivalPoints} survival points, next in {timed.countdownTxt.text}");
+var weaponMenu = weapons.survivalWeapons[0].transform.parent.gameObject;
+string Said(string name) => GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
+for (float end = Time.time + 600f; !GameObject.Find("Lost Survival Menu") && Time.time < end; EngineLoop.RunFor(0.25f))
+{
+    var target = UnityEngine.Object.FindObjectsOfType<Health>().Where(h => h.CompareTag("Enemy") && !h.IsDead).OrderBy(h => h.transform.position.x).FirstOrDefault();
+    Input.mousePosition = SurvivalScene.ScreenPoint(target != null ? target.transform.position : Vector3.zero);
+    Input.SetMouseButton(0, target != null && !Input.GetMouseButton(0));
+    if (weapons.SurvivalPoints >= 30 && weapons.survivalWeaponSelected == weapons.survivalWeapons[0])
+    {
+        weapons.WeaponMenuHideShow(weaponMenu);
+        weapons.survivalWeapons[1].BuyEquipWeapon();
+        weapons.WeaponMenuHideShow(weaponMenu);
+        Console.WriteLine($"wave {Said("Wave")}: machine gun bought");
+    }
+    if (GameObject.Find("Retry Wave Panel"))
+    {
+        Console.WriteLine($"wave {Said("Wave")}: an enemy crossed, {Said("You Survived")}; the retry is taken");
+        UnityEngine.Object.FindObjectOfType<EnemyCollisionWinSurvival>().RewardedAdFinished();
+    }
+}
+Console.WriteLine($"survival over: {Said("You Survived")}, high score {PlayerPrefs.GetInt("SurvivalHighscoreAllies")}");
 Application.Quit();
