@@ -33,7 +33,7 @@ public static class LevelScene
     {
         int scene = SceneManager.GetActiveScene().buildIndex;
         var level = new Level();
-        level.GameManager = Add<GameManager>("GameManager", g =>
+        level.GameManager = Add<GameManager>("Game Manager", g =>
         {
             g.pauseMenu = Hidden("Pause Menu");
             g.pauseMenu.AddComponent<PauseMenu>().animator = g.pauseMenu.AddComponent<Animator>();
@@ -87,6 +87,7 @@ public static class LevelScene
         if (PlayerPrefs.GetInt("CampaignSelection") is 5 or 6)
         {
             SurvivalScene.Build();
+            AdScene.Build(level.GameManager);
             return level;
         }
         level.Enemies = Add<EnemyGameHandler>("EnemyGameHandler", h =>
@@ -135,6 +136,7 @@ public static class LevelScene
             SetTexts(t);
             t.statisticsPanel = Hidden("Statistics Panel");
         });
+        AdScene.Build(level.GameManager);
         return level;
     }
 

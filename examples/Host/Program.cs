@@ -71,6 +71,8 @@ Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music 
 // The campaign level: funds come in, the player buys each unit type in turn, cheapest first, when they can and the
 // enemy waves arrive; the level plays on until it is won or lost.
 var money = UnityEngine.Object.FindObjectOfType<MoneyManager>();
+GameObject.Find("Ad Button").GetComponent<Button>().OnPointerClick(null);
+Console.WriteLine($"after the rewarded ad: {money.fundsText.text}");
 var buttons = UnityEngine.Object.FindObjectsOfType<UnitID>().Where(b => b.includeUnit).OrderBy(b => b.unitPrice).ToArray();
 var bought = new System.Collections.Generic.List<string>();
 for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost; second++)
@@ -121,6 +123,11 @@ SceneManager.LoadScene(0);
 EngineLoop.RunFor(0.1f);
 GameObject.Find("Survival Allies").GetComponent<SurvivalSelectCountryBtn>().SelectCountryBtnClicked();
 var weapons = UnityEngine.Object.FindObjectOfType<WeaponManager>();
+EngineLoop.RunFor(0.1f);
+var timed = UnityEngine.Object.FindObjectOfType<TimeTrackedAd>();
+timed.rewardBtn.OnPointerClick(null);
+EngineLoop.RunFor(0.1f);
+Console.WriteLine($"timed reward: {weapons.SurvivalPoints} survival points, next in {timed.countdownTxt.text}");
 var weaponMenu = weapons.survivalWeapons[0].transform.parent.gameObject;
 string Said(string name) => GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
 for (float end = Time.time + 600f; !GameObject.Find("Lost Survival Menu") && Time.time < end; EngineLoop.RunFor(0.25f))
