@@ -131,6 +131,7 @@ public class EditorTests
         var enemies = Object.FindObjectsOfType<Health>().Where(h => h.CompareTag("Enemy")).Select(h => h.name).ToList();
         Assert.Equal(new[] { "Rifleman(Clone)" }, enemies.Distinct());
         Assert.InRange(enemies.Count, 4, 6);
+        NoErrors();
     }
 
     [Fact]
@@ -183,6 +184,7 @@ public class EditorTests
         SceneManager.LoadScene(1);
         World.Run(0.05f);
         Assert.True(Count<CustomLevelManager>() == 1 && Count<CustomLevelTutorialManager>() == 0);
+        NoErrors();
     }
 
     [Fact]
@@ -233,5 +235,6 @@ public class EditorTests
         Assert.Equal(50f, Object.FindObjectOfType<Bunker>().GetComponent<Health>().CurrentHealth);
         Assert.Equal(3, Object.FindObjectOfType<UpgradableResource>().resourceLevel);
         Assert.Equal(2, Count<StructurePos>());
+        NoErrors();
     }
 }

@@ -47,7 +47,8 @@ public static class LevelScene
             g.soundButtonMuted = Sprite("");
         });
         level.GameManager.gameObject.AddComponent<WinLose>();
-        Wire(level.GameManager.gameObject.AddComponent<GameDataManager>(), ("health", 100), ("currentLevelNumber", scene), ("healthUIs", new[] { Hidden("Light Health UI") }));
+        // The level data sits on the object that SaveLoadSlot finds as "GameManager"; AdManagerUI finds "Game Manager".
+        Wire(new GameObject("GameManager").AddComponent<GameDataManager>(), ("health", 100), ("currentLevelNumber", scene), ("healthUIs", new[] { Hidden("Light Health UI") }));
         Infantry();
         level.Online = Make<OnlineCreativeMode>("OnlineCreativeMode");
         Make<GameSceneLoader>("GameSceneLoader");
