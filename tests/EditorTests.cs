@@ -14,16 +14,7 @@ public class EditorTests
     /// </summary>
     static void Open(params (string key, int value)[] stored)
     {
-        World.Reset();
-        Scenes.Register();
-        PlayerPrefs.SetInt("DoingBuild", 1);
-        foreach (var (key, value) in stored)
-        {
-            PlayerPrefs.SetInt(key, value);
-        }
-        SceneManager.LoadScene(0);
-        World.Run(0.05f);
-        var menu = Object.FindObjectOfType<MenuScript>();
+        var menu = MenuTests.OpenMenu(stored);
         menu.CreativeSelectMapType(2);
         menu.startMoney.text = "40";
         menu.ClickMoneyTextFieldSelect();

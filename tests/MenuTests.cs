@@ -8,7 +8,7 @@ using Xunit;
 
 public class MenuTests
 {
-    static MenuScript OpenMenu(params (string key, int value)[] stored)
+    internal static MenuScript OpenMenu(params (string key, int value)[] stored)
     {
         World.Reset();
         Scenes.Register();
