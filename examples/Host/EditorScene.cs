@@ -76,7 +76,6 @@ public static class EditorScene
         Options(design, "BattlefieldMapLength", 3, true);
         Options(design, "BattlefieldWeather", 3, true);
 
-
         // The save popup: the name field and the slot; saving fades out behind a loading screen.
         saveLoad.SaveGamePopup = Hidden("Save Game Popup");
         Wire(saveLoad.SaveGamePopup.AddComponent<SaveGamePopupUI>(), ("levelNameInputField", Child("Level Name", saveLoad.SaveGamePopup).AddComponent<TMP_InputField>()),
@@ -118,11 +117,11 @@ public static class EditorScene
     /// <summary>
     /// A unit's include button (no choices), or a radio group of buttons, stored under its name.
     /// </summary>
-    static ButtonID Options(GameObject canvas, string name, int choices, bool withDefault)
+    static void Options(GameObject canvas, string name, int choices, bool withDefault)
     {
         var buttons = Enumerable.Range(0, choices).Select(i => Child($"{name} {i}", canvas)).ToArray();
         Array.ForEach(buttons, b => b.AddComponent<Image>());
-        return Add<ButtonID>(name + " Button", b =>
+        Add<ButtonID>(name + " Button", b =>
         {
             b.gameObject.AddComponent<Image>();
             (b.unitNameSaved, b.radioButtons, b.defaultSelectedButton) = (name, buttons, withDefault ? buttons[0] : null);
