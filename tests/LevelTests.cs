@@ -51,7 +51,8 @@ public class LevelTests
     {
         World.Reset();
         PlayerPrefs.SetInt("UserCreatedLevels", 1);
-        var custom = Scenes.Make<CustomLevelManager>("Custom Level", ("startMoney", 40));
+        PlayerPrefs.SetInt("BattlefieldStartMoney", 40);
+        var custom = Scenes.Make<CustomLevelManager>("Custom Level", ("mapTypes", new CustomLevelManager.MapType[0]), ("weatherTypes", new GameObject[0]));
         custom.tag = "CustomLevel";
         var money = LevelScene.MoneyManager();
 

@@ -33,7 +33,7 @@ public static class LevelScene
     {
         int scene = SceneManager.GetActiveScene().buildIndex;
         var level = new Level();
-        level.GameManager = Add<GameManager>("GameManager", g =>
+        level.GameManager = Add<GameManager>("Game Manager", g =>
         {
             g.pauseMenu = Hidden("Pause Menu");
             g.pauseMenu.AddComponent<PauseMenu>().animator = g.pauseMenu.AddComponent<Animator>();
@@ -47,9 +47,9 @@ public static class LevelScene
             g.soundButtonMuted = Sprite("");
         });
         level.GameManager.gameObject.AddComponent<WinLose>();
-        Wire(level.GameManager.gameObject.AddComponent<GameDataManager>(), ("health", 100), ("currentLevelNumber", scene), ("healthUIs", new[] { Hidden("Light Health UI") }));
+        // The level data sits on the object that SaveLoadSlot finds as "GameManager"; AdManagerUI finds "Game Manager".
+        Wire(new GameObject("GameManager").AddComponent<GameDataManager>(), ("health", 100), ("currentLevelNumber", scene), ("healthUIs", new[] { Hidden("Light Health UI") }));
         Infantry();
-        Camera(1f);
         level.Online = Make<OnlineCreativeMode>("OnlineCreativeMode");
         Make<GameSceneLoader>("GameSceneLoader");
         Add<LoadingScreen>("Loading Screen", l =>
@@ -58,6 +58,14 @@ public static class LevelScene
             l.loadingBar = new GameObject("Loading Bar").AddComponent<Image>();
             l.progressTxt = new GameObject("Loading Progress").AddComponent<Text>();
         });
+        // A user level (the menu's creative setup) holds the editor, and its enemies wait for Play.
+        bool userLevel = PlayerPrefs.GetInt("UserCreatedLevels") == 1;
+        if (userLevel)
+        {
+            EditorScene.Build();
+        }
+        // The camera looks up the editor, so it comes after it.
+        Camera(1f);
         level.Money = MoneyManager();
         Add<SoldierSpawner>("SoldierSpawner", s =>
         {
@@ -77,6 +85,12 @@ public static class LevelScene
         ParticleFX.Pools.Add(new ParticleFX.Pool());
         ParticleFX.Pools[0].Items.Add(level.DeathEffect);
 
+        if (PlayerPrefs.GetInt("CampaignSelection") is 5 or 6)
+        {
+            SurvivalScene.Build();
+            AdScene.Build(level.GameManager);
+            return level;
+        }
         level.Enemies = Add<EnemyGameHandler>("EnemyGameHandler", h =>
         {
             h.transform.position = new Vector3(12f, 0f, 0f);
@@ -88,16 +102,22 @@ public static class LevelScene
             h.spawnRate = new[] { 6f, 3f, 15f };
             h.soldiersToSpawnPerWaveMin = new[] { 2, 1, 1 };
             h.soldiersToSpawnPerWaveMax = new[] { 3, 1, 1 };
+            h.enabled = !userLevel;
         });
-        level.StartEnemies = new[]
+        // A campaign level starts with its enemies, boss, soldier and sentry in place; a user level
+        // holds what the player places.
+        if (!userLevel)
         {
-            Place(Soldier("Rifleman", "Enemy", typeof(DeathFade)), 8f),
-            Place(Unit("Tank", "Enemy", 4, typeof(DeathFireFade)), 9f),
-            Place(Unit("Gas Bomb", "Enemy", 3, typeof(GasDeathFade)), 10f),
-        };
-        level.StartEnemies[1].IsBoss = true;
-        level.Soldier = Place(Soldier("Soldier", "Player", null), -8f);
-        Sentry().transform.position = new Vector3(11f, 0f, 0f);
+            level.StartEnemies = new[]
+            {
+                Place(Soldier("Rifleman", "Enemy", typeof(DeathFade)), 8f),
+                Place(Unit("Tank", "Enemy", 4, typeof(DeathFireFade)), 9f),
+                Place(Unit("Gas Bomb", "Enemy", 3, typeof(GasDeathFade)), 10f),
+            };
+            level.StartEnemies[1].IsBoss = true;
+            level.Soldier = Place(Soldier("Soldier", "Player", null), -8f);
+            Sentry().transform.position = new Vector3(11f, 0f, 0f);
+        }
 
         level.Line = Add<EnemyCollisionWin>("Defended Line", l =>
         {
@@ -117,6 +137,7 @@ public static class LevelScene
             SetTexts(t);
             t.statisticsPanel = Hidden("Statistics Panel");
         });
+        AdScene.Build(level.GameManager);
         TrenchScene.Build();
         return level;
     }

@@ -12,6 +12,9 @@ using UnityEngine.UI;
 Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "war-game-host");
 PlayerPrefs.DeleteAll();
 Scenes.Register();
+// The level server's address is the start's first argument (see README), the account's email and
+// password the next two.
+Utilities.TorsaNiaDatabaseLink = args.Length > 0 ? args[0] : null;
 SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine($"scene loaded: {scene.buildIndex} {scene.name}");
 
 string Shown(string name) => GameObject.Find(name) != null ? "shown" : "hidden";
@@ -38,6 +41,23 @@ Console.WriteLine($"menu music playing: {AudioManager.instance.music[0].isPlayin
 Console.WriteLine("progress: " + string.Join(", ", new[] { "british", "german", "french" }.Select(n => n + " " + GameObject.Find(n + "Progress").GetComponent<TextMeshProUGUI>().text)));
 Console.WriteLine("playable levels: " + string.Join(" ", Enumerable.Range(1, 5).Where(i => GameObject.Find("Level" + i).GetComponent<Button>().interactable)));
 
+// Signed in through the account button and the sign-in window, my account shows the account.
+if (args.Length == 3)
+{
+    var account = UnityEngine.Object.FindObjectOfType<UserAccountManager>();
+    account.UserBtnClicked();
+    Console.WriteLine(AccountScene.Await(() => account.signInOrCreateAccountWindow.activeSelf) ? "sign-in window shown" : "no internet window " + Shown("NoInternetWindow"));
+    var signIn = account.signInOrCreateAccountWindow.GetComponent<SignInUI>();
+    (signIn.emailInputField.text, signIn.passwordInputField.text) = (args[1], args[2]);
+    signIn.SignInBtnClicked();
+    var myAccount = account.myAccountWindow.GetComponent<MyAccountUI>();
+    Console.WriteLine(AccountScene.Await(() => account.myAccountWindow.activeSelf)
+        ? $"my account: {myAccount.usernameTxt.text}, {myAccount.emailTxt.text}, created {myAccount.userCreateDateTxt.text}, picture {myAccount.userProfilePictureImg.sprite.name}"
+        : "sign-in error: " + signIn.errorMsgTxt.text);
+    myAccount.SyncDataBtnClicked();
+    Console.WriteLine($"cloud sync: synced label {(AccountScene.Await(() => myAccount.syncedStatusTxt.gameObject.activeSelf) ? "shown" : "hidden")}");
+}
+
 menu.SoundButtonClicked();
 menu.MusicButtonClicked();
 Console.WriteLine($"sound {PlayerPrefs.GetInt("Sound")} ({menu.soundButtonImg.sprite.name}), music {PlayerPrefs.GetInt("Music")} ({menu.musicButtonImg.sprite.name})");
@@ -51,6 +71,8 @@ Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music 
 // The campaign level: funds come in, the player buys each unit type in turn, cheapest first, when they can and the
 // enemy waves arrive; the level plays on until it is won or lost.
 var money = UnityEngine.Object.FindObjectOfType<MoneyManager>();
+GameObject.Find("Ad Button").GetComponent<Button>().OnPointerClick(null);
+Console.WriteLine($"after the rewarded ad: {money.fundsText.text}");
 var buttons = UnityEngine.Object.FindObjectsOfType<UnitID>().Where(b => b.includeUnit).OrderBy(b => b.unitPrice).ToArray();
 var bought = new System.Collections.Generic.List<string>();
 // The trench: the player reads what holds it, sends them over the top, and later calls back those out on the field.
@@ -85,4 +107,56 @@ if (GameManager.IsWon)
     UnityEngine.Object.FindObjectOfType<GameManager>().NextLevelButtonClicked();
     EngineLoop.RunFor(1f);
 }
+
+// The creative setup: the editor opens on the chosen map with the start money typed in; a bunker is
+// placed at the screen centre, a difficulty chosen and the level played.
+SceneManager.LoadScene(0);
+EngineLoop.RunFor(0.1f);
+menu = UnityEngine.Object.FindObjectOfType<MenuScript>();
+menu.CreativeSelectMapType(3);
+menu.startMoney.text = "60";
+menu.CreativeOpenScene();
+EngineLoop.RunFor(0.1f);
+var editor = UnityEngine.Object.FindObjectOfType<CustomLevelManager>();
+Console.WriteLine($"editor: design {Shown("Design Canvas")}, map {string.Join(" ", editor.mapTypes.SelectMany(m => m.mapLengths).Where(m => m.activeSelf).Select(m => m.name))}, {MoneyManager.Instance.fundsText.text}");
+GameObject.Find("Bunker Button").GetComponent<CustomMenuButton>().MenuButtonClicked();
+EngineLoop.RunFor(0.5f);
+editor.currentSelectedGameobject.GetComponent<ObjectToPlace>().YesButtonClicked();
+GameObject.Find("BattlefieldDifficulty Button").GetComponent<ButtonID>().RadioButtonClicked(0);
+editor.PlayButtonClicked();
+EngineLoop.RunFor(10f);
+Console.WriteLine($"placed: {string.Join(", ", SaveLoadManager.objectsPlaced.Select(o => $"{o.name} at {o.transform.position}"))}; played: {editor.levelStarted}, {MoneyManager.Instance.fundsText.text}, enemies spawned: {UnityEngine.Object.FindObjectsOfType<Health>().Count(h => h.CompareTag("Enemy"))}");
+
+// Survival: the Allies' button starts it; the player shoots the enemy nearest the line, buys the
+// machine gun once the kills pay for it, and takes the one retry when an enemy crosses.
+SceneManager.LoadScene(0);
+EngineLoop.RunFor(0.1f);
+GameObject.Find("Survival Allies").GetComponent<SurvivalSelectCountryBtn>().SelectCountryBtnClicked();
+var weapons = UnityEngine.Object.FindObjectOfType<WeaponManager>();
+EngineLoop.RunFor(0.1f);
+var timed = UnityEngine.Object.FindObjectOfType<TimeTrackedAd>();
+timed.rewardBtn.OnPointerClick(null);
+EngineLoop.RunFor(0.1f);
+Console.WriteLine($"timed reward: {weapons.SurvivalPoints} survival points, next in {timed.countdownTxt.text}");
+var weaponMenu = weapons.survivalWeapons[0].transform.parent.gameObject;
+string Said(string name) => GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
+for (float end = Time.time + 600f; !GameObject.Find("Lost Survival Menu") && Time.time < end; EngineLoop.RunFor(0.25f))
+{
+    var target = UnityEngine.Object.FindObjectsOfType<Health>().Where(h => h.CompareTag("Enemy") && !h.IsDead).OrderBy(h => h.transform.position.x).FirstOrDefault();
+    Input.mousePosition = SurvivalScene.ScreenPoint(target != null ? target.transform.position : Vector3.zero);
+    Input.SetMouseButton(0, target != null && !Input.GetMouseButton(0));
+    if (weapons.SurvivalPoints >= 30 && weapons.survivalWeaponSelected == weapons.survivalWeapons[0])
+    {
+        weapons.WeaponMenuHideShow(weaponMenu);
+        weapons.survivalWeapons[1].BuyEquipWeapon();
+        weapons.WeaponMenuHideShow(weaponMenu);
+        Console.WriteLine($"wave {Said("Wave")}: machine gun bought");
+    }
+    if (GameObject.Find("Retry Wave Panel"))
+    {
+        Console.WriteLine($"wave {Said("Wave")}: an enemy crossed, {Said("You Survived")}; the retry is taken");
+        UnityEngine.Object.FindObjectOfType<EnemyCollisionWinSurvival>().RewardedAdFinished();
+    }
+}
+Console.WriteLine($"survival over: {Said("You Survived")}, high score {PlayerPrefs.GetInt("SurvivalHighscoreAllies")}");
 Application.Quit();
