@@ -28,7 +28,7 @@ public class Artillery : MonoBehaviour
                 collision.gameObject.GetComponent<Health>().reduceHealth += damage;
             }
         }
-        else if ((collision.gameObject.tag == "Own") && collision.gameObject.GetComponent<Flying>() == null)
+        else if ((collision.gameObject.tag == "Player") && collision.gameObject.GetComponent<Flying>() == null)
         {
             if (collision.gameObject.GetComponent<Health>() != null)
             {

@@ -26,7 +26,8 @@ public class BunkerDamage : MonoBehaviour
 
     private void Awake()
     {
-
+        healthScript = GetComponent<Health>();
+        mySpriteRenderer = GetComponent<SpriteRenderer>();
     }
 
     private void Start()
@@ -34,9 +35,18 @@ public class BunkerDamage : MonoBehaviour
 
     }
 
+    private void Update()
+    {
+        CheckHealth();
+    }
+
     // This method controls the damage indication of bunkers.
     public void CheckHealth()
     {
+        // The bar fills by the health left; the damaged states follow in order as it empties.
+        healthBarImg.fillAmount = healthScript.CurrentHealth / healthScript.myStructureHealth.statMaxHealth / numbToDivideHealthBy;
+        int damageState = (int)((1f - healthScript.CurrentHealth / healthScript.myStructureHealth.statMaxHealth) * bunkerDamageSprites.Length);
+        mySpriteRenderer.sprite = bunkerDamageSprites[Mathf.Min(damageState, bunkerDamageSprites.Length - 1)];
         // Activates the dead bunker when the bunker is destroyed.
         if (healthBarImg.fillAmount <= 0.03f && hasBeenInstantiated == false)
         {

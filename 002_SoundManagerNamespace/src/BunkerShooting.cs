@@ -31,6 +31,8 @@ public class BunkerShooting : MonoBehaviour
     public GameObject bulletParticleSystem; // Particle system instantiated where the bunker bullet hit.
     public GameObject machinegunFireAnimation;
 
+    Health target; // The opponent in the line of fire.
+
     private void Awake()
     {
 
@@ -38,18 +40,28 @@ public class BunkerShooting : MonoBehaviour
 
     private void Start()
     {
-
+        shootDist = Random.Range(minShootDist, maxShootDist);
     }
 
     private void Update()
     {
-
+        // An enemy bunker fires left at the player's units within shootDist, a player bunker right at the enemy's.
+        bool enemyBunker = CompareTag("EnemyBunker");
+        target = Health.Target(shootOffset.position, enemyBunker ? Vector2.left : Vector2.right, shootDist, LayerMask.GetMask(enemyBunker ? "Player" : "Enemy"));
+        isShooting = target != null;
+        machinegunFireAnimation.SetActive(isShooting);
+        if (isShooting && TankShooting.Ready(ref nextFire, fireRate))
+        {
+            Shoot();
+        }
     }
 
     // Shoots bullets which instantiates bullets and plays bullet sound.
     void Shoot()
     {
-
+        Instantiate(bulletParticleSystem, target.transform.position, Quaternion.identity);
+        GetComponent<AudioSource>().Play();
+        target.TakeDamage(damage);
     }
 
     private void OnDestroy()

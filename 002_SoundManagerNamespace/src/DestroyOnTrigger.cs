@@ -10,6 +10,10 @@ public class DestroyOnTrigger : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        
+        // What enters on the layer goes; a tank only when destroyTanks is set.
+        if (collision.gameObject.layer == layer && (destroyTanks || collision.GetComponent<TankDamage>() == null))
+        {
+            Destroy(collision.gameObject);
+        }
     }
 }

@@ -51,6 +51,7 @@ public partial class EnemyTankShooting : MonoBehaviour
     {
 		// The ammo UI is refreshed every frame with this tank's values.
 		UI.Ammo( _ammoAvailable, _ammoMax );
+		UpdateGuns();
 	}
 
 	/// <summary>

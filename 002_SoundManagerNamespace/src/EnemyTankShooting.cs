@@ -32,25 +32,47 @@ public partial class EnemyTankShooting : MonoBehaviour
 
     public GameObject ArtilleryExplosion01;
 
+    Health target;
+
     void Awake()
     {
-        
+        myAnimator = GetComponent<Animator>();
     }
 
     // Start is called before the first frame update
     void Start()
     {
-        
+        shootDist = Random.Range(minShootDist, maxShootDist);
+    }
+
+    /// <summary>
+    /// The guns' part of Update: a living player unit ahead within shootDist stops the tank
+    /// (EnemyTankMovement) and is fired at.
+    /// </summary>
+    void UpdateGuns()
+    {
+        target = myAnimator.GetBool("isDead") ? null : Health.Target(shootOffset.position, Vector2.left, shootDist, LayerMask.GetMask("Player"));
+        isShooting = target != null;
+        machinegunFireAnimation.SetActive(isShooting);
+        if (isShooting && TankShooting.Ready(ref machinegunNextFire, machinegunFireRate))
+        {
+            Shoot();
+        }
+        if (isShooting && TankShooting.Ready(ref tankGunNextFire, tankGunFireRate))
+        {
+            TankShoot();
+        }
     }
 
     void Shoot()
     {
-        
+        target.TakeDamage(machinegunDamage);
     }
 
     void TankShoot()
     {
-       
+        tankCannonFireAnimation.SetActive(true);
+        StartCoroutine(WaitBeforeSpawningExplosion());
     }
 
     /// <summary>
@@ -58,7 +80,7 @@ public partial class EnemyTankShooting : MonoBehaviour
     /// </summary>
     IEnumerator WaitBeforeSpawningExplosion()
     {
-        yield break;
+        return TankShooting.CannonHit(target, tankGunDamage, tankCannonFireAnimation, ArtilleryExplosion01, tankcannonHitOffset);
     }
 
 }

@@ -11,13 +11,17 @@ public class Explosion : MonoBehaviour
 
     void Awake()
     {
-        
+        audioManager = FindObjectOfType<DigitalRuby.SoundManagerNamespace.AudioManager>();
     }
 
     // Start is called before the first frame update
     void Start()
     {
-        
+        // An artillery explosion plays one of the artillery explosion sounds.
+        if (isArtillery)
+        {
+            audioManager.PlayArtilleryExplosionSound(Random.Range(0, audioManager.ArtilleryExplosionSounds.Length));
+        }
     }
 
     void OnTriggerEnter2D(Collider2D collision)

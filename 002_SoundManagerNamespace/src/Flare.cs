@@ -35,11 +35,25 @@ public partial class Flare : MonoBehaviour
 
 	private void Start()
 	{
+		myRigidbody2D = GetComponent<Rigidbody2D>();
+		artilleryStrikeAmount = Random.Range(artilleryStrikeMinAmount, artilleryStrikeMaxAmount + 1);
+		StartCoroutine(LandFlare());
 	}
 
+	/// <summary>
+	/// The flare flies for a second and lands; timer seconds later it calls its artillery strikes
+	/// within two units of it and is spent.
+	/// </summary>
 	private IEnumerator LandFlare()
 	{
-		return null;
+		yield return new WaitForSeconds(1f);
+		myRigidbody2D.velocity = Vector2.zero;
+		yield return new WaitForSeconds(timer);
+		for (int i = 0; i < artilleryStrikeAmount; i++)
+		{
+			Instantiate(artilleryStrike, transform.position + Vector3.right * Random.Range(-2f, 2f), Quaternion.identity);
+		}
+		Destroy(gameObject);
 	}
 
 	private IEnumerator FlareHitStopCollider()

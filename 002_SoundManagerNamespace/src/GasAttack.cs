@@ -20,7 +20,21 @@ public class GasAttack : MonoBehaviour
 
 	private int counter;
 
+	/// <summary>
+	/// Each unit of the other side that enters draws a chance between 1 and mortalityRate: 1 to 4
+	/// and 10 gas it, 5 to 9 only while a bunker stands on the battlefield.
+	/// </summary>
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
+		Health health = collision.GetComponent<Health>();
+		if (health == null || collision.CompareTag(tag))
+		{
+			return;
+		}
+		counter = Random.Range(1, mortalityRate + 1);
+		if (counter <= 4 || counter == 10 || (counter <= 9 && FindObjectOfType<BunkerShooting>() != null))
+		{
+			health.StartCoroutine(health.GasDeath());
+		}
 	}
 }

@@ -27,6 +27,12 @@ public class MortarMovement : MonoBehaviour
 
     private void Update()
     {
+        // The team walks left, toward the player's side, until an opponent is in its range.
+        if (insideTrench || shootingScript.isShooting || myAnimator.GetBool("isDead"))
+        {
+            return;
+        }
+        transform.position += Vector3.left * moveSpeed * Time.deltaTime;
     }
 
 

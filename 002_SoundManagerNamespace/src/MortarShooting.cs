@@ -16,10 +16,22 @@ public class MortarShooting : MonoBehaviour
 
 	private void Start()
 	{
+		this.shootDist = UnityEngine.Random.Range(this.minShootDist, this.maxShootDist);
 	}
 
+	/// <summary>
+	/// A living opponent within shootDist stops the team; on its fire rate the firing clip plays,
+	/// aimed at where the opponent stands, and calls MortarBulletPS and WaitBeforeFiringMortar.
+	/// </summary>
 	private void Update()
 	{
+		Health target = this.myAnimator.GetBool("isDead") ? null : Health.Target(this.shootOffset.position, Vector2.left, this.shootDist, LayerMask.GetMask("Player"));
+		this.isShooting = target != null;
+		if (this.isShooting && TankShooting.Ready(ref this.nextFire, this.fireRate))
+		{
+			this.aim = target.transform.position;
+			this.myAnimator.SetTrigger("FireMortar");
+		}
 	}
 
 	/// <summary>
@@ -52,7 +64,16 @@ public class MortarShooting : MonoBehaviour
 
 	private IEnumerator timeBeforeMortarHitting()
 	{
-		return null;
+		return MortarShooting.Shell(this.mortarStrike, this.aim);
+	}
+
+	/// <summary>
+	/// The shell lands a second after it is fired, where it was aimed.
+	/// </summary>
+	public static IEnumerator Shell(GameObject mortarStrike, Vector3 aim)
+	{
+		yield return new WaitForSeconds(1f);
+		UnityEngine.Object.Instantiate<GameObject>(mortarStrike, aim, Quaternion.identity);
 	}
 
 	public float fireRate;
@@ -88,4 +109,6 @@ public class MortarShooting : MonoBehaviour
 	public GameObject mortarStrike;
 
 	private int idleBool;
+
+	private Vector3 aim;
 }

@@ -16,10 +16,22 @@ public class MortarShootingPlayer : MonoBehaviour
 
 	private void Start()
 	{
+		this.shootDist = UnityEngine.Random.Range(this.minShootDist, this.maxShootDist);
 	}
 
+	/// <summary>
+	/// A living opponent within shootDist stops the team; on its fire rate the firing clip plays,
+	/// aimed at where the opponent stands, and calls MortarBulletPS and WaitBeforeFiringMortar.
+	/// </summary>
 	private void Update()
 	{
+		Health target = this.myAnimator.GetBool("isDead") ? null : Health.Target(this.shootOffset.position, Vector2.right, this.shootDist, LayerMask.GetMask("Enemy"));
+		this.isShooting = target != null;
+		if (this.isShooting && TankShooting.Ready(ref this.nextFire, this.fireRate))
+		{
+			this.aim = target.transform.position;
+			this.myAnimator.SetTrigger("FireMortar");
+		}
 	}
 
 	/// <summary>
@@ -51,7 +63,7 @@ public class MortarShootingPlayer : MonoBehaviour
 
 	private IEnumerator timeBeforeMortarHitting()
 	{
-		return null;
+		return MortarShooting.Shell(this.mortarStrike, this.aim);
 	}
 
 	public float fireRate;
@@ -87,4 +99,6 @@ public class MortarShootingPlayer : MonoBehaviour
 	public GameObject mortarStrike;
 
 	private int idleBool;
+
+	private Vector3 aim;
 }

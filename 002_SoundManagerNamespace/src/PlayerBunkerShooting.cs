@@ -24,8 +24,12 @@ public class PlayerBunkerShooting : MonoBehaviour
 		fireRate = 5 * Time.deltaTime;
 	}
 
+	/// <summary>
+	/// The gun is manned from the start: each shot's ray looks for a troop passing.
+	/// </summary>
 	void Start()
 	{
+		isShooting = true;
 	}
 
 	/// <summary>

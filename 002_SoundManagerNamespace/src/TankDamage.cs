@@ -27,14 +27,33 @@ public class TankDamage : MonoBehaviour
 
 	private void Awake()
 	{
+		healthScript = GetComponent<Health>();
+		mySpriteRenderer = GetComponent<SpriteRenderer>();
 	}
 
 	private void Start()
 	{
 	}
 
+	private void Update()
+	{
+		CheckHealth();
+	}
+
+	/// <summary>
+	/// The bar fills by the health left; the sprite is that of the lowest damage level (tankDamage,
+	/// from high to low) that the health has fallen to.
+	/// </summary>
 	private void CheckHealth()
 	{
+		healthBarImg.fillAmount = healthScript.CurrentHealth / healthScript.myStructureHealth.statMaxHealth / numbToDivideHealthBy;
+		for (int i = 0; i < tankDamage.Length; i++)
+		{
+			if (healthScript.CurrentHealth <= tankDamage[i])
+			{
+				mySpriteRenderer.sprite = tankDamageSprites[i];
+			}
+		}
 	}
 
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves an enemy tank at a speed drawn from a set range.
+/// Moves the player's tank at a speed drawn from a set range.
 /// </summary>
 public class TankMovement : MonoBehaviour
 {
@@ -24,14 +24,22 @@ public class TankMovement : MonoBehaviour
 
 	private void Start()
 	{
+		moveSpeed = Random.Range(minMoveSpeed, maxMoveSpeed);
 	}
 
 	private void Awake()
 	{
+		tankShootingScript = GetComponent<TankShooting>();
 	}
 
 	private void Update()
 	{
+		// The tank drives toward the enemy until something is in its range, and stops when it is destroyed.
+		if (insideTrench || tankShootingScript.isShooting || GetComponent<Health>().IsDead)
+		{
+			return;
+		}
+		transform.position += Vector3.right * moveSpeed * Time.deltaTime;
 	}
 
 }

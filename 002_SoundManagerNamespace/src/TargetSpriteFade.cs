@@ -14,15 +14,21 @@ public class TargetSpriteFade : MonoBehaviour
 
 	private void Awake()
 	{
+		spriteRenderer = GetComponent<SpriteRenderer>();
+		startTime = Time.time;
+		timeDuration = 1f;
+		StartCoroutine(FadeOutAndDestroy());
 	}
 
 	private void Update()
 	{
+		GasDeathFade.Fade(spriteRenderer, startTime, timeDuration);
 	}
 
 	private IEnumerator FadeOutAndDestroy()
 	{
-		return null;
+		yield return new WaitForSeconds(timeDuration);
+		Destroy(gameObject);
 	}
 
 }

@@ -17,13 +17,46 @@ using Random = UnityEngine.Random;
 public class TransportTruck : MonoBehaviour
 {
     // RVA: 0x75FBD0 Offset: 0x75FBD0 VA: 0x75FBD0
-    private void Start() { }
+    private void Start()
+    {
+        moveSpeed = Random.Range(minMoveSpeed, maxMoveSpeed);
+        stopDist = Random.Range(minStopDist, maxStopDist);
+        layerMaskTarget = LayerMask.GetMask(layerMaskTargetName);
+        spriteRenderer = GetComponent<SpriteRenderer>();
+    }
 
     // RVA: 0x75FD14 Offset: 0x75FD14 VA: 0x75FD14
-    private void Update() { }
+    private void Update()
+    {
+        // The sprite faces right; a truck driving left flips it once.
+        if (!flippedSprite && direction.x < 0f)
+        {
+            spriteRenderer.flipX = true;
+            flippedSprite = true;
+        }
+        // It drives until a target is within stopDist ahead, then stops there and unloads.
+        hit = Physics2D.Raycast(transform.position, direction, stopDist, layerMaskTarget);
+        if (hit.collider == null && !couroutineStarted)
+        {
+            transform.position += (Vector3)direction * moveSpeed * Time.deltaTime;
+        }
+        else if (!soldiersUnloaded && !couroutineStarted)
+        {
+            couroutineStarted = true;
+            StartCoroutine(SpawnSoldier(soldierGO, spawnAmount, waitTime));
+        }
+    }
 
     // RVA: 0x75FF58 Offset: 0x75FF58 VA: 0x75FF58
-    private IEnumerator SpawnSoldier(GameObject soldier, int amount, float waitTime) { return null; }
+    private IEnumerator SpawnSoldier(GameObject soldier, int amount, float waitTime)
+    {
+        for (int i = 0; i < amount; i++)
+        {
+            Instantiate(soldier, transform.position, Quaternion.identity);
+            yield return new WaitForSeconds(waitTime);
+        }
+        soldiersUnloaded = true;
+    }
 
     [Token(Token = "0x40005EB")] [FieldOffset(Offset = "0x18")] private float moveSpeed;
     [Token(Token = "0x40005EC")] [FieldOffset(Offset = "0x1C")] private float stopDist;

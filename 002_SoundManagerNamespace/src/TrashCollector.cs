@@ -14,7 +14,16 @@ using Random = UnityEngine.Random;
 public class TrashCollector : MonoBehaviour
 {
     // RVA: 0x760248 Offset: 0x760248 VA: 0x760248
-    private void Start() { }
+    private void Start()
+    {
+        // The crater shows one of its looks at a random size until destroyTime has passed.
+        if (bombcraters.Length > 0)
+        {
+            bombcraters[Random.Range(0, bombcraters.Length)].SetActive(true);
+        }
+        transform.localScale = Vector3.one * Random.Range(randomRangeMinSize, randomRangeMaxSize);
+        Destroy(gameObject, destroyTime);
+    }
 
     [Token(Token = "0x4000603")] [FieldOffset(Offset = "0x18")] public float destroyTime;
     /// <summary>

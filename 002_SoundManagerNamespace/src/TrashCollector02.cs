@@ -14,7 +14,10 @@ using Random = UnityEngine.Random;
 public class TrashCollector02 : MonoBehaviour
 {
     // RVA: 0x760410 Offset: 0x760410 VA: 0x760410
-    private void Start() { }
+    private void Start()
+    {
+        Destroy(gameObject, timeBeforeDestroy);
+    }
 
     /// <summary>
     /// Delay in seconds. Zero means removal at the first opportunity.

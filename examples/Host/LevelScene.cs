@@ -62,7 +62,7 @@ public static class LevelScene
         Add<SoldierSpawner>("SoldierSpawner", s =>
         {
             s.transform.position = new Vector3(-9f, 0f, 0f);
-            s.units = new[] { Soldier("Soldier", "Player", null), Unit("Tank", "Player", 4, null), Hidden("Gas Attack", typeof(GasAttack)), Flamethrower("Player"),
+            s.units = new[] { Soldier("Soldier", "Player", null), HeavyScene.Tank("Player"), HeavyScene.Gas("Player"), Flamethrower("Player"),
                 Grenadier("Player"), Bayonet(), MineLayer("Player") }.Select(Prefab).ToArray();
             (s.minY, s.maxY) = (-2f, 2f);
         });
@@ -81,22 +81,23 @@ public static class LevelScene
         {
             h.transform.position = new Vector3(12f, 0f, 0f);
             h.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1f, 4f);
-            h.enemySoldiers = new[] { Soldier("Rifleman", "Enemy", typeof(DeathFade)), Unit("Tank", "Enemy", 4, typeof(DeathFireFade)), Flamethrower("Enemy") }.Select(Prefab).ToArray();
+            h.enemySoldiers = new[] { Soldier("Rifleman", "Enemy", typeof(DeathFade)), HeavyScene.Tank("Enemy"), Flamethrower("Enemy") }.Select(Prefab).ToArray();
             h.unitsName = new[] { "Infantry", "Light Tank", "Flame Infantry" };
-            h.includeSoldier = new[] { true, false, true };
-            h.timeBeforeFirstSpawn = new[] { 3, 2, 20 };
-            h.spawnRate = new[] { 6f, 3f, 15f };
+            h.includeSoldier = new[] { true, true, true };
+            h.timeBeforeFirstSpawn = new[] { 3, 25, 20 };
+            h.spawnRate = new[] { 6f, 30f, 15f };
             h.soldiersToSpawnPerWaveMin = new[] { 2, 1, 1 };
             h.soldiersToSpawnPerWaveMax = new[] { 3, 1, 1 };
         });
         level.StartEnemies = new[]
         {
             Place(Soldier("Rifleman", "Enemy", typeof(DeathFade)), 8f),
-            Place(Unit("Tank", "Enemy", 4, typeof(DeathFireFade)), 9f),
-            Place(Unit("Gas Bomb", "Enemy", 3, typeof(GasDeathFade)), 10f),
+            Place(HeavyScene.Tank("Enemy"), 9f),
+            Place(HeavyScene.GasBomb(), 10f),
         };
         level.StartEnemies[1].IsBoss = true;
         level.Soldier = Place(Soldier("Soldier", "Player", null), -8f);
+        level.Buttons = level.Buttons.Concat(HeavyScene.Build(level.Enemies)).ToArray();
         Sentry().transform.position = new Vector3(11f, 0f, 0f);
 
         level.Line = Add<EnemyCollisionWin>("Defended Line", l =>
@@ -236,11 +237,12 @@ public static class LevelScene
     }
 
     /// <summary>
-    /// An explosion that hurts by 30 what is within a unit of it.
+    /// An explosion that hurts by 30 what is within a unit of it, spent after a second.
     /// </summary>
     public static GameObject Blast(string name)
     {
-        var blast = Hidden(name, typeof(Explosion));
+        var blast = Hidden(name, typeof(Explosion), typeof(TrashCollector02));
+        blast.GetComponent<TrashCollector02>().timeBeforeDestroy = 1f;
         blast.AddComponent<CircleCollider2D>().isTrigger = true;
         blast.GetComponent<CircleCollider2D>().radius = 1f;
         blast.GetComponent<Explosion>().damage = 30;
@@ -297,10 +299,17 @@ public static class LevelScene
 
     /// <summary>
     /// The host's part for the animation events that no clip fires here: a throw clip spawns its
-    /// grenade and a bayonet strike lands its blow.
+    /// grenade, a bayonet strike lands its blow and a mortar's firing clip plays its sound and fires
+    /// its shell.
     /// </summary>
     public static void PlayClips()
     {
+        foreach (var mortar in UnityEngine.Object.FindObjectsOfType<Animator>().Where(a => a.GetBool("FireMortar")))
+        {
+            mortar.ResetTrigger("FireMortar");
+            mortar.SendMessage("MortarBulletPS");
+            mortar.SendMessage("WaitBeforeFiringMortar");
+        }
         foreach (var thrower in UnityEngine.Object.FindObjectsOfType<GrenadeThrow>().Where(t => t.GetComponent<Animator>().GetBool("ThrowGrenade")))
         {
             thrower.GetComponent<Animator>().ResetTrigger("ThrowGrenade");

@@ -69,6 +69,7 @@ for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost;
     }
 }
 Console.WriteLine("bought: " + string.Join(", ", bought));
+Console.WriteLine($"ammo display: {UI.AmmoText.text}, bunkers standing: {UnityEngine.Object.FindObjectsOfType<BunkerShooting>().Length}, tanks: {UnityEngine.Object.FindObjectsOfType<TankDamage>().Length}, craters: {UnityEngine.Object.FindObjectsOfType<TrashCollector>().Length}");
 Console.WriteLine($"enemies killed: {BattleStatistics.UnitsKilled.Sum()}, soldiers lost: {BattleStatistics.UnitsLost.Sum()}, outcome: {(GameManager.IsWon ? "won" : GameManager.IsLost ? "lost" : "none")} after {Time.time:0} s");
 if (GameManager.IsWon)
 {

@@ -114,6 +114,7 @@ namespace UnityEngine
             Time.deltaTime = Time.unscaledDeltaTime = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;
+            Physics2D.queriesStartInColliders = true;
             Input.Reset();
             SceneManager.Reset();
         }
