@@ -9,13 +9,12 @@ using static Scenes;
 public static class HeavyScene
 {
     /// <summary>
-    /// The level's heavy side: the battlefield sounds and ammo display, a bunker on each side and the
-    /// player's gun bunker, the mortar and truck buttons, enemy mortars, trucks and flares in the
-    /// waves, the field's far edge and the ghost. Returns the new unit buttons.
+    /// The campaign level's heavy side: a bunker on each side and the player's gun bunker, the mortar
+    /// and truck buttons, enemy mortars, trucks and flares in the waves, the field's far edge and the
+    /// ghost. Returns the new unit buttons.
     /// </summary>
     public static UnitID[] Build(EnemyGameHandler enemies)
     {
-        Battlefield();
         Bunker("Enemy", 6f);
         Bunker("Player", -7f);
         BunkerPlayer();
@@ -66,7 +65,7 @@ public static class HeavyScene
         battlefield.battlefieldAudioData.audioSource = Audio("Battlefield Audio");
         battlefield.MortarFiringAudioClip = AudioClip.Create("Mortar Firing", 1f);
         UnityEngine.Object.FindObjectOfType<DigitalRuby.SoundManagerNamespace.AudioManager>().ArtilleryExplosionSounds = new[] { Audio("Artillery Explosion") };
-        UI.AmmoText = Text("Ammo");
+        UI.AmmoText = Text("Tank Ammo");
     }
 
     /// <summary>

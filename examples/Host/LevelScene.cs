@@ -33,7 +33,7 @@ public static class LevelScene
     {
         int scene = SceneManager.GetActiveScene().buildIndex;
         var level = new Level();
-        level.GameManager = Add<GameManager>("GameManager", g =>
+        level.GameManager = Add<GameManager>("Game Manager", g =>
         {
             g.pauseMenu = Hidden("Pause Menu");
             g.pauseMenu.AddComponent<PauseMenu>().animator = g.pauseMenu.AddComponent<Animator>();
@@ -49,6 +49,7 @@ public static class LevelScene
         level.GameManager.gameObject.AddComponent<WinLose>();
         Wire(level.GameManager.gameObject.AddComponent<GameDataManager>(), ("health", 100), ("currentLevelNumber", scene), ("healthUIs", new[] { Hidden("Light Health UI") }));
         Infantry();
+        HeavyScene.Battlefield();
         Camera(1f);
         level.Online = Make<OnlineCreativeMode>("OnlineCreativeMode");
         Make<GameSceneLoader>("GameSceneLoader");
@@ -77,6 +78,12 @@ public static class LevelScene
         ParticleFX.Pools.Add(new ParticleFX.Pool());
         ParticleFX.Pools[0].Items.Add(level.DeathEffect);
 
+        if (PlayerPrefs.GetInt("CampaignSelection") is 5 or 6)
+        {
+            SurvivalScene.Build();
+            AdScene.Build(level.GameManager);
+            return level;
+        }
         level.Enemies = Add<EnemyGameHandler>("EnemyGameHandler", h =>
         {
             h.transform.position = new Vector3(12f, 0f, 0f);
@@ -118,6 +125,7 @@ public static class LevelScene
             SetTexts(t);
             t.statisticsPanel = Hidden("Statistics Panel");
         });
+        AdScene.Build(level.GameManager);
         return level;
     }
 
