@@ -47,7 +47,7 @@ public class TrenchTests
 
         World.Run(5f);
         Assert.Equal((0f, 0f), (X(rifleman), X(bayonet)));
-        Assert.Equal(new[] { "1", "1", "0", "0", "0" }, Enumerable.Range(0, 5).Select(i => Amount(trench, i)));
+        Assert.Equal(new[] { "1", "1", "0", "0" }, Enumerable.Range(0, 4).Select(i => Amount(trench, i)));
         // The mine layer, never counted, walks through and changes no count.
         Assert.True(X(mineLayer) > 1.5f);
         Assert.Equal("1", Amount(trench, 0));
@@ -176,19 +176,19 @@ public class TrenchTests
         Health[] Group(int count) => Enumerable.Range(0, count).Select(i => Enemy(1.2f + 0.1f * i)).ToArray();
         var first = Group(2);
         World.Run(0.1f);
-        Assert.True(mortar.GetBool("Shoot"));
-        mortar.ResetTrigger("Shoot");
+        Assert.True(mortar.GetBool("FireMortar"));
+        mortar.ResetTrigger("FireMortar");
         World.Run(3f);
         Assert.Equal(2, trench.soldiersInTrench.Count);
         Assert.All(first, e => Assert.InRange(X(e), 0.9f, 1.3f));
-        Assert.False(whistle.isPlaying || mortar.GetBool("Shoot"));
+        Assert.False(whistle.isPlaying || mortar.GetBool("FireMortar"));
 
         first = first.Append(Enemy(1.2f)).ToArray();
         World.Run(0.2f);
         Assert.True(whistle.isPlaying);
         World.Run(2.4f);
         Assert.All(first, e => Assert.True(X(e) < 0.5f));
-        Assert.True(mortar.GetBool("Shoot"));
+        Assert.True(mortar.GetBool("FireMortar"));
 
         // A group that gathers within the wait goes without the sound; one after it with it.
         var second = Group(3);

@@ -23,12 +23,11 @@ public class TrenchEnemyMortar : MonoBehaviour
     // RVA: 0x76377C Offset: 0x76377C VA: 0x76377C
     private void Update()
     {
-        // From its trench the mortar needs no target: it fires at its rate, and its firing clip
-        // plays the shot (MortarBulletPS) and sends the shell (WaitBeforeFiringMortar).
-        if (Time.time > this.nextFire)
+        // From its trench the mortar fires at its rate even with no opponent in range, at where it
+        // last aimed; its firing clip plays the shot and sends the shell.
+        if (!this.mortarShooting.isShooting && TankShooting.Ready(ref this.nextFire, this.mortarShooting.fireRate))
         {
-            this.nextFire = Time.time + 1f / this.mortarShooting.fireRate;
-            this.myAnimator.SetTrigger("Shoot");
+            this.myAnimator.SetTrigger("FireMortar");
         }
     }
 

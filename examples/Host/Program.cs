@@ -78,7 +78,7 @@ var bought = new System.Collections.Generic.List<string>();
 // The trench: the player reads what holds it, sends them over the top, and later calls back those out on the field.
 var trench = UnityEngine.Object.FindObjectOfType<Trench>();
 void Press(GameObject button) => button.GetComponent<Button>().OnPointerClick(null);
-string Holding() => string.Join(", ", trench.attackMenuSoldierButtons.Select(b => b.name.Replace(" Attack Button", " ") + b.GetComponentInChildren<TextMeshProUGUI>(true).text));
+string Holding() => string.Join(", ", trench.attackMenuSoldierButtons.Select(b => b.name.Replace(" Attack Button", " ") + b.GetComponentInChildren<TextMeshProUGUI>(true).text).Where(t => !t.EndsWith(" 0")).DefaultIfEmpty("nobody"));
 for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost; second++)
 {
     EngineLoop.RunFor(1f);
@@ -101,6 +101,7 @@ for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost;
     }
 }
 Console.WriteLine("bought: " + string.Join(", ", bought));
+Console.WriteLine($"ammo display: {UI.AmmoText.text}, bunkers standing: {UnityEngine.Object.FindObjectsOfType<BunkerShooting>().Length}, tanks: {UnityEngine.Object.FindObjectsOfType<TankDamage>().Length}, craters: {UnityEngine.Object.FindObjectsOfType<TrashCollector>().Length}");
 Console.WriteLine($"enemies killed: {BattleStatistics.UnitsKilled.Sum()}, soldiers lost: {BattleStatistics.UnitsLost.Sum()}, outcome: {(GameManager.IsWon ? "won" : GameManager.IsLost ? "lost" : "none")} after {Time.time:0} s");
 if (GameManager.IsWon)
 {

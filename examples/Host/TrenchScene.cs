@@ -17,12 +17,13 @@ public static class TrenchScene
     public static readonly string[] Countries = new[] { "British" }.Concat(Nations).ToArray();
 
     /// <summary>
-    /// The attack menu's soldier types, by Health.attackMenuSoldierValue.
+    /// The attack menu's soldier types, by Health.attackMenuSoldierValue, up to the mortar team's.
     /// </summary>
-    public static readonly string[] SoldierTypes = { "Rifleman", "Bayonet", "Assault", "Flamethrower", "Tank" };
+    public static readonly string[] SoldierTypes = Enumerable.Range(0, 14)
+        .Select(i => i switch { 0 => "Rifleman", 1 => "Bayonet", 3 => "Flamethrower", 4 => "Tank", 13 => "Mortar", _ => "Type " + i }).ToArray();
 
     /// <summary>
-    /// The player's trench at -4 with the retreat zone behind it, the enemy's trench at 6 with its
+    /// The player's trench at -4 with the retreat zone behind it, the enemy's trench at 4 with its
     /// mortar, and the attack buttons showing the player's country: in a user level the one the
     /// level's CustomLevelManager names, else the campaign's (BattlefieldCharacter).
     /// </summary>
@@ -31,7 +32,7 @@ public static class TrenchScene
         bool userLevel = PlayerPrefs.GetInt("UserCreatedLevels") == 1;
         var trench = PlayerTrench(-4f);
         Zone("Retreat Zone", -8f, 0.5f, userLevel ? typeof(TrenchRetreatCreative) : typeof(TrenchRetreat)).SetActive(true);
-        EnemyTrench(6f);
+        EnemyTrench(4f);
         var images = Hidden("Trench Attack Button Images");
         if (userLevel)
         {
@@ -106,30 +107,14 @@ public static class TrenchScene
     public static TrenchEnemy EnemyTrench(float x)
     {
         UnityEngine.Object.FindObjectOfType<DigitalRuby.SoundManagerNamespace.AudioManager>().GameAndUserInterfaceSounds = new[] { Audio("Enemy Attack Whistle") };
-        AudioManager.BattlefieldAudioManager.battlefieldAudioData.audioSource = Audio("Battlefield Audio");
-        AudioManager.BattlefieldAudioManager.MortarFiringAudioClip = AudioClip.Create("Mortar Firing", 1f);
         var mortar = Hidden("Trench Mortar", typeof(Animator));
         mortar.transform.position = new Vector3(x, 0f, 0f);
-        Wire(mortar.AddComponent<MortarShooting>(), ("fireRate", 0.2f), ("mortarStrike", LevelScene.Blast("Mortar Shell")), ("shootOffset", LevelScene.Child(mortar, "Barrel", -0.5f)));
+        Wire(mortar.AddComponent<MortarShooting>(), ("fireRate", 0.2f), ("minShootDist", 6f), ("maxShootDist", 7f), ("mortarStrike", LevelScene.Blast("Mortar Shell")), ("shootOffset", LevelScene.Child(mortar, "Barrel", -0.5f)));
         mortar.AddComponent<TrenchEnemyMortar>();
         mortar.SetActive(true);
         var trench = Zone("Enemy Trench", x, 2f, typeof(TrenchEnemy));
         trench.SetActive(true);
         return trench.GetComponent<TrenchEnemy>();
-    }
-
-    /// <summary>
-    /// The host's part for the trench mortar's firing clip, whose events play the shot and send the
-    /// shell.
-    /// </summary>
-    public static void PlayClips()
-    {
-        foreach (var mortar in UnityEngine.Object.FindObjectsOfType<TrenchEnemyMortar>().Where(m => m.GetComponent<Animator>().GetBool("Shoot")))
-        {
-            mortar.GetComponent<Animator>().ResetTrigger("Shoot");
-            mortar.GetComponent<MortarShooting>().MortarBulletPS();
-            mortar.GetComponent<MortarShooting>().WaitBeforeFiringMortar();
-        }
     }
 
     /// <summary>
