@@ -9,15 +9,13 @@ using static Scenes;
 public static class HeavyScene
 {
     /// <summary>
-    /// The campaign level's heavy side: a bunker on each side and the player's gun bunker, the mortar
-    /// and truck buttons, enemy mortars, trucks and flares in the waves, the field's far edge and the
+    /// The campaign level's heavy side: a bunker on each side, the mortar and truck buttons, enemy mortars, trucks and flares in the waves, the field's far edge and the
     /// ghost. Returns the new unit buttons.
     /// </summary>
     public static UnitID[] Build(EnemyGameHandler enemies)
     {
         Bunker("Enemy", 6f);
         Bunker("Player", -7f);
-        BunkerPlayer();
 
         var spawner = UnityEngine.Object.FindObjectOfType<SoldierSpawner>();
         int first = spawner.units.Length;
@@ -113,7 +111,9 @@ public static class HeavyScene
 
     /// <summary>
     /// The player's gun bunker of the troop battles, with both sides' resources and the count of
-    /// destroyed bunkers: its gun looks right for enemy troops passing within 3 units.
+    /// destroyed bunkers: its gun looks right for enemy troops passing within 3 units. The campaign
+    /// level has no troops, and the bunker turns off Physics2D.queriesStartInColliders for every
+    /// scene after it, so the level does not hold it.
     /// </summary>
     public static PlayerBunkerShooting BunkerPlayer()
     {
