@@ -27,7 +27,7 @@ public class AccountTests : IDisposable
         return AccountScene.Build();
     }
 
-    static SignInUI SignIn(UserAccountManager account, string password = "secret1", string email = "ann@example.com")
+    internal static SignInUI SignIn(UserAccountManager account, string password = "secret1", string email = "ann@example.com")
     {
         account.signInOrCreateAccountWindow.SetActive(true);
         var signIn = account.signInOrCreateAccountWindow.GetComponent<SignInUI>();
@@ -36,7 +36,7 @@ public class AccountTests : IDisposable
         return signIn;
     }
 
-    static bool SignedIn() => AccountScene.Await(() => User.CurrentUser != null && UserAccountManager.lastTimestamp > 0);
+    internal static bool SignedIn() => AccountScene.Await(() => User.CurrentUser != null && UserAccountManager.lastTimestamp > 0);
 
     int Count(string endpoint) => server.Received.Count(e => e == endpoint);
 

@@ -247,6 +247,10 @@ public class GameManager : MonoBehaviour
     {
         // Loads synchronously without resetting timeScale or gameIsPaused, so both keep their
         // values into scene 0.
+        // The browser shows the level as it was left.
+        OnlineLevelsManagerUI.returnedFromLevelFavorited = PauseMenuOnlineCreativeUI.userHasFavoritedLevel;
+        OnlineLevelsManagerUI.returnedFromLevelLikes = PauseMenuOnlineCreativeUI.levelLikes;
+        OnlineLevelsManagerUI.returnedFromLevelReported = PauseMenuOnlineCreativeUI.userHasReportedLevel;
         SceneManager.LoadScene(0);
     }
 

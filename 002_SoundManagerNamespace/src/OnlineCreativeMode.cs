@@ -9,6 +9,7 @@ public class OnlineCreativeMode : MonoBehaviour
     private void Awake()
     {
         instance = this;
+        isPlayingCreativeMode = UserAccountManager.onlineMode;
     }
 
     /// <summary>

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using SimpleJSON;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -68,18 +70,75 @@ public class OnlineLevelListingUI : MonoBehaviour
     string _loadedLevelData, Sprite _levelImageSprite, Sprite _levelCreatorProfilePictureSprite, string _levelDescription,
     bool _hasUserReportedLevel)
 	{
+		levelID = _levelID;
+		levelCreatorUserID = _levelCreatorUserID;
+		levelCreatorUsername = _levelCreatorUsername;
+		levelName = _levelName;
+		levelCreateDate = _levelCreateDate;
+		levelLikes = _levelLikes;
+		levelViews = _levelViews;
+		levelImage = _levelImage;
+		isLevelUserFavorite = _isLevelUserFavorite;
+		loadedLevelData = _loadedLevelData;
+		levelDescription = _levelDescription;
+		hasUserReportedLevel = _hasUserReportedLevel;
+		levelNameTxt.text = levelName;
+		levelCreateDateTxt.text = levelCreateDate.ToString("yyyy-MM-dd");
+		levelLikesTxt.text = levelLikes.ToString();
+		levelViewsTxt.text = levelViews.ToString();
+		levelCreatorUsernameTxt.text = levelCreatorUsername;
+		favoriteIconImg.sprite = isLevelUserFavorite ? favoriteSelected : favoriteDefault;
+		levelImg.sprite = _levelImageSprite;
+		levelCreatorProfilePictureImg.sprite = _levelCreatorProfilePictureSprite;
 	}
 
+	/// <summary>
+	/// Toggles the level in the user's favourites: the icon and the local list at once, the server
+	/// by a request.
+	/// </summary>
 	public void AddRemoveLevelToUserFavoritesBtnClicked()
 	{
+		isLevelUserFavorite = !isLevelUserFavorite;
+		if (isLevelUserFavorite)
+		{
+			PlayerPrefsArray.Add("FavoritedLevelID", "OnlineLevelID_" + levelID);
+		}
+		else
+		{
+			PlayerPrefsArray.Remove("FavoritedLevelID", "OnlineLevelID_" + levelID);
+		}
+		favoriteIconImg.sprite = isLevelUserFavorite ? favoriteSelected : favoriteDefault;
+		StartCoroutine(this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "Edit_Profile.php",
+			"{\"username\":\"" + Utilities.username + "\",\"idtoken\":\"" + Utilities.userIdToken +
+			"\",\"UserLikes\":{\"FavoritedLevelID\":\"" + levelID + "\",\"LikeValue\":\"" + (isLevelUserFavorite ? "1" : "nothing") +
+			"\"},\"API-SECURITY\":\"" + Utilities.databaseAPIKey + "\"}",
+			error => print("Error changing favorites: " + error),
+			success => print("Favorites changed: " + success)));
 	}
 	
+	/// <summary>
+	/// Fetches the creator's profile, then opens their page.
+	/// </summary>
 	public void UserBtnClicked()
 	{
+		StartCoroutine(this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "Get_User_Profile.php", Utilities.Body("userID", levelCreatorUserID.ToString()),
+			error => print("Error fetching the creator's profile: " + error), OnRequestSuccess));
 	}
 	
+	/// <summary>
+	/// Opens the level popup over the browser for this level.
+	/// </summary>
 	public void LevelBtnClicked()
 	{
+		OnlineLevelsManagerUI manager = FindObjectOfType<OnlineLevelsManagerUI>();
+		LevelPopupUI levelPopup = manager.onlineLevelsPopupPanel.GetComponent<LevelPopupUI>();
+		levelPopup.levelID = levelID;
+		levelPopup.levelCreatorUserID = levelCreatorUserID;
+		levelPopup.isUserFavorite = isLevelUserFavorite;
+		levelPopup.isReported = hasUserReportedLevel;
+		levelPopup.LoadedLevelData = loadedLevelData;
+		manager.onlineLevelsPopupBackground.SetActive(true);
+		manager.onlineLevelsPopupPanel.SetActive(true);
 	}
 	
 	/// <summary>
@@ -87,5 +146,11 @@ public class OnlineLevelListingUI : MonoBehaviour
 	/// </summary>
 	private void OnRequestSuccess(string success)
 	{
+		OnlineLevelsManagerUI manager = FindObjectOfType<OnlineLevelsManagerUI>();
+		JSONNode user = JSONNode.Parse(success);
+		manager.onlineLevelsUser.GetComponent<OnlineLevelsUserPageUI>().FakeConstructor(levelCreatorUserID, user["username"].Value,
+			manager.userProfilePictureImgs[user["profilePicture"].AsInt], DateTime.Parse(user["creationDate"].Value, CultureInfo.InvariantCulture),
+			user["levelsCreated"].AsInt, user["totalLikes"].AsInt, user["totalPlays"].AsInt);
+		manager.onlineLevelsUser.SetActive(true);
 	}
 }

@@ -52,19 +52,40 @@ public class OnlineLevelsPanelUI : MonoBehaviour {
     [HideInInspector] public OnlineLevelsManagerUI onlineLevelsManagerUI;
 
     void Awake() {
-        
+        levelsGridRectTransform = levelsGrid.GetComponent<RectTransform>();
     }
 
+    /// <summary>
+    /// Asks for one batch more than is loaded.
+    /// </summary>
     void LoadLevels() {
-        
+        loadingLevelsTxt.gameObject.SetActive(true);
+        StartCoroutine(onlineLevelsManagerUI.FetchLevels(this, userInputSearch, dropDownItemSelected, levelsLoaded + OnlineLevelsManagerUI.LevelsPerBatch, 0, OnRequestError, OnRequestSuccess));
     }
 
     void SpawnLevelUI(string _levelsData) {
-
+        loadingLevelsTxt.gameObject.SetActive(false);
+        errorMsg.SetActive(false);
+        ClearLoadedLevels();
+        levelsCount = onlineLevelsManagerUI.SpawnLevels(_levelsData, levelPrefabUI, levelsGrid, loadedLevels, loadedLevelsTxt, levelsLoadedIndicatorImg, loadLevelsBtn);
+        levelsLoaded = loadedLevels.Count;
+        ShowHideSearchResultPanel();
     }
 
+    /// <summary>
+    /// Back from a level, the levels, search, sort and scroll are as they were left.
+    /// </summary>
     void OnEnable() {
-        
+        if (OnlineLevelsManagerUI.returnedFromLevel) {
+            searchInputField.text = userInputSearch = OnlineLevelsManagerUI.returnedFromLevelSearch;
+            sortDropDownMenu.value = dropDownItemSelected = OnlineLevelsManagerUI.returnedFromLevelDropDownItemSelected;
+            SpawnLevelUI(OnlineLevelsManagerUI.returnedFromLevelLoadedLevelsData);
+            levelsGridRectTransform.anchoredPosition = new Vector2(0f, OnlineLevelsManagerUI.returnedFromLevelLevelsGridScrollRectPos);
+            OnlineLevelsManagerUI.returnedFromLevel = false;
+            return;
+        }
+        ClearLoadedLevels();
+        LoadLevels();
     }
 
     void OnDisable() {
@@ -72,19 +93,25 @@ public class OnlineLevelsPanelUI : MonoBehaviour {
     }
 
     public void LoadLevelsBtnClicked() {
-        
+        LoadLevels();
     }
 
     public void DropDownBtnClicked() {
-        
+        dropDownItemSelected = sortDropDownMenu.value;
+        ClearLoadedLevels();
+        LoadLevels();
     }
 
     public void SearchBtnClicked() {
-        
+        userInputSearch = searchInputField.text;
+        ClearLoadedLevels();
+        LoadLevels();
     }
 
     public void BackBtnClicked() {
-        
+        onlineLevelsManagerUI.onlineLevelsMenuUI.SetActive(false);
+        gameObject.SetActive(false);
+        onlineLevelsManagerUI.selectCreativeGamemodeMenuUI.SetActive(true);
     }
 
     bool ScrollRectScrollingUp(float value) {
@@ -92,23 +119,40 @@ public class OnlineLevelsPanelUI : MonoBehaviour {
         return default;
     }
 
+    /// <summary>
+    /// Shown while a search is on, with the number of levels found.
+    /// </summary>
     public void ShowHideSearchResultPanel() {
-        
+        searchResultPanel.SetActive(!string.IsNullOrEmpty(userInputSearch));
+        searchResultTxt.text = userInputSearch;
+        searchResultPanelLevelsFoundTxt.text = levelsCount + " levels found";
     }
 
     public void ClearSearch() {
-        
+        searchInputField.text = "";
+        SearchBtnClicked();
     }
 
     void ClearLoadedLevels() {
-        
+        loadedLevels.ForEach(Destroy);
+        loadedLevels.Clear();
+        levelsLoaded = 0;
     }
     
     void OnRequestError(string error) {
-        
+        loadingLevelsTxt.gameObject.SetActive(false);
+        errorMsg.SetActive(true);
+        errorMsgTxt.text = error;
     }
     
+    /// <summary>
+    /// The levels loaded last, with their search and sort, are what a level played from here comes
+    /// back to.
+    /// </summary>
     void OnRequestSuccess(string success) {
-        
+        OnlineLevelsManagerUI.returnedFromLevelLoadedLevelsData = success;
+        OnlineLevelsManagerUI.returnedFromLevelSearch = userInputSearch;
+        OnlineLevelsManagerUI.returnedFromLevelDropDownItemSelected = dropDownItemSelected;
+        SpawnLevelUI(success);
     }
 }

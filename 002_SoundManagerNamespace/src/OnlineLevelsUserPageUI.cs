@@ -74,12 +74,21 @@ public class OnlineLevelsUserPageUI : MonoBehaviour {
         
     }
 
+    /// <summary>
+    /// Asks for one batch more of the clicked user's levels than is loaded.
+    /// </summary>
     void LoadLevels() {
-        
+        loadingLevelsTxt.gameObject.SetActive(true);
+        StartCoroutine(onlineLevelsManagerUI.FetchLevels(this, userInputSearch, dropDownItemSelected, levelsLoaded + OnlineLevelsManagerUI.LevelsPerBatch, ClickedUserID, OnRequestError, OnRequestSuccess));
     }
 
     void SpawnLevelUI(string levelData) {
-
+        loadingLevelsTxt.gameObject.SetActive(false);
+        errorMsg.SetActive(false);
+        ClearLoadedLevels();
+        levelsCount = onlineLevelsManagerUI.SpawnLevels(levelData, levelPrefabUI, levelsGrid, loadedLevels, loadedLevelsTxt, levelsLoadedIndicatorImg, loadLevelsBtn);
+        levelsLoaded = loadedLevels.Count;
+        ShowHideSearchResultPanel();
     }
 
     /// <summary>
@@ -87,27 +96,42 @@ public class OnlineLevelsUserPageUI : MonoBehaviour {
     /// of levels made, likes and plays.
     /// </summary>
     public void FakeConstructor(int userID, string userName, Sprite userProfileSprite, DateTime userAccountCreateDate, int userLevelsCreated, int userLevelsTotalLikes, int userLevelsTotalPlays) {
-        
+        ClickedUserID = userID;
+        ClickedUserName = userName;
+        ClickedUserProfilePictureSprite = userProfileSprite;
+        clickedUserProfileImg.sprite = userProfileSprite;
+        clickedUsernameTxt.text = userName;
+        clickedUserJoinedDateTxt.text = userAccountCreateDate.ToString("yyyy-MM-dd");
+        clickedUserLevelsCreatedTxt.text = userLevelsCreated.ToString();
+        clickedUserLevelsTotalLikesTxt.text = userLevelsTotalLikes.ToString();
+        clickedUserLevelsTotalPlaysTxt.text = userLevelsTotalPlays.ToString();
     }
 
+    /// <summary>
+    /// Each opening lists the clicked user's levels from the first batch, unsearched.
+    /// </summary>
     void OnEnable() {
-        
+        ClearSearch();
     }
 
     public void LoadLevelsBtnClicked() {
-        
+        LoadLevels();
     }
 
     public void DropDownBtnClicked() {
-        
+        dropDownItemSelected = sortDropDownMenu.value;
+        ClearLoadedLevels();
+        LoadLevels();
     }
 
     public void SearchBtnClicked() {
-        
+        userInputSearch = searchInputField.text;
+        ClearLoadedLevels();
+        LoadLevels();
     }
 
     public void BackBtnClicked() {
-        
+        gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -119,22 +143,29 @@ public class OnlineLevelsUserPageUI : MonoBehaviour {
     }
 
     public void ShowHideSearchResultPanel() {
-        
+        searchResultPanel.SetActive(!string.IsNullOrEmpty(userInputSearch));
+        searchResultTxt.text = userInputSearch;
+        searchResultPanelLevelsFoundTxt.text = levelsCount + " levels found";
     }
 
     public void ClearSearch() {
-        
+        searchInputField.text = "";
+        SearchBtnClicked();
     }
 
     void ClearLoadedLevels() {
-        
+        loadedLevels.ForEach(Destroy);
+        loadedLevels.Clear();
+        levelsLoaded = 0;
     }
 
     void OnRequestError(string error) {
-        
+        loadingLevelsTxt.gameObject.SetActive(false);
+        errorMsg.SetActive(true);
+        errorMsgTxt.text = error;
     }
 
     void OnRequestSuccess(string success) {
-        
+        SpawnLevelUI(success);
     }
 }

@@ -14,12 +14,28 @@ public class ReportLevelUI : MonoBehaviour
 	public GameObject serverError;
 	public GameObject internetError;
 
+	/// <summary>
+	/// Reports the level of the popup it belongs to, or in a level the one being played; a level
+	/// already reported shows the reported panel.
+	/// </summary>
 	void OnEnable()
 	{
+		levelID = levelPopupUI != null ? levelPopupUI.levelID : PauseMenuOnlineCreativeUI.levelID;
+		isReported = levelPopupUI != null ? levelPopupUI.isReported : PauseMenuOnlineCreativeUI.userHasReportedLevel;
+		panelReportedLevel.SetActive(isReported);
 	}
 	
 	void OnDisable()
 	{
+		if (levelPopupUI != null)
+		{
+			levelPopupUI.isReported = isReported;
+		}
+		else
+		{
+			PauseMenuOnlineCreativeUI.userHasReportedLevel = isReported;
+		}
+		internetError.SetActive(false);
 	}
 
 	/// <summary>

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -37,15 +36,20 @@ public static class AccountScene
 
     /// <summary>
     /// A hidden window holding T: each public field of T that holds a part of a window (an object,
-    /// a text, an input field or an image) gets a child named after the field; objects start hidden.
+    /// a text, an image or a control) gets a child named after the field, each sprite a blank one
+    /// named after the field; objects start hidden.
     /// </summary>
-    static T Window<T>(string name)
+    public static T Window<T>(string name)
         where T : Component
     {
         var ui = Scenes.Hidden(name).AddComponent<T>();
         foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
-            if (field.FieldType == typeof(GameObject) || new[] { typeof(TMP_Text), typeof(TMP_InputField), typeof(Image) }.Any(t => t.IsAssignableFrom(field.FieldType)))
+            if (field.FieldType == typeof(Sprite))
+            {
+                field.SetValue(ui, Scenes.Sprite(field.Name));
+            }
+            else if (field.FieldType == typeof(GameObject) || new[] { typeof(Graphic), typeof(Selectable) }.Any(t => t.IsAssignableFrom(field.FieldType)))
             {
                 var part = new GameObject(field.Name);
                 part.transform.SetParent(ui.transform);

@@ -117,6 +117,7 @@ public static class LevelScene
             SetTexts(t);
             t.statisticsPanel = Hidden("Statistics Panel");
         });
+        OnlineScene.Pause(level);
         return level;
     }
 

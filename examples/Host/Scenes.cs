@@ -158,6 +158,7 @@ public static class Scenes
         Make<LanguageButton>("LanguageButton", ("CryllicText", Text("LanguageCyrillic")), ("LatinText", Text("LanguageLatin")));
         Add<LanguageFlagButton>("LanguageFlag", f => Wire(f, ("Flags", new[] { Sprite("EnglishFlag"), Sprite("RussianFlag") })).gameObject.AddComponent<Image>());
         AccountScene.Build();
+        OnlineScene.Build();
         return menu;
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the game's level and account server: an HttpListener on 127.0.0.1 answering the
-// game's "X.php" requests (a JSON body) from a store kept in memory. Each endpoint has one handler;
+// game's "X.php" requests (a JSON body) from a store kept in memory: accounts and shared levels. Each endpoint has one handler;
 // a handler returns the reply text, or throws Refused for an error reply that carries its message.
 using System;
 using System.Collections.Concurrent;
@@ -34,6 +34,26 @@ namespace LevelServer
         public int ResetEmailsSent;
     }
 
+    /// <summary>
+    /// A shared level: its settings are the 14 numbers the game uploads (countries, money, difficulty,
+    /// the 7 included units and fire supports, map type, length, weather); likes, favourites and
+    /// reports hold each user once.
+    /// </summary>
+    public sealed class OnlineLevel
+    {
+        public int Id;
+        public Account Creator;
+        public string Name;
+        public string Description = "";
+        public string[] Settings;
+        public string Data = "[]";
+        public string CreateDate = DateTime.UtcNow.ToString("yyyy-MM-dd");
+        public int Views;
+        public readonly HashSet<Account> Likes = new HashSet<Account>();
+        public readonly HashSet<Account> Favourites = new HashSet<Account>();
+        public readonly HashSet<Account> Reports = new HashSet<Account>();
+    }
+
     public sealed class Refused : Exception
     {
         public Refused(string message) : base(message)
@@ -50,6 +70,9 @@ namespace LevelServer
         private readonly Dictionary<string, Account> autoSignInTokens = new Dictionary<string, Account>();
 
         public readonly List<Account> Accounts;
+        public readonly List<OnlineLevel> Levels = new List<OnlineLevel>();
+        /// <summary>The newest level's ID: a deleted level's ID is not given again.</summary>
+        private int lastLevelId;
         /// <summary>The endpoints requested, in order.</summary>
         public readonly ConcurrentQueue<string> Received = new ConcurrentQueue<string>();
         /// <summary>The newest application version, sent with each sign-in.</summary>
@@ -69,6 +92,13 @@ namespace LevelServer
                 ["Reset_Password.php"] = ResetPassword,
                 ["Sync_Data.php"] = SyncData,
                 ["Get_Level_Data.php"] = GetLevelData,
+                ["Fetch_Levels.php"] = FetchLevels,
+                ["Get_User_Profile.php"] = GetUserProfile,
+                ["Edit_Profile.php"] = EditProfile,
+                ["User_Report_Level_Fetch.php"] = body => FindLevel(body["levelIDToEdit"]).Reports.Add(SignedInAccount(body)) ? "Level reported" : "Level already reported",
+                ["Add_Level_View.php"] = body => (++FindLevel(body["levelID"]).Views).ToString(),
+                ["Delete_Level.php"] = DeleteLevel,
+                ["Upload_Level.php"] = UploadLevel,
             };
             if (port == 0)
             {
@@ -210,6 +240,95 @@ namespace LevelServer
                 reply[field.Key] = field.Value;
             }
             return reply.ToString();
+        }
+
+        /// <summary>An account's ID is its place in the list, from 1.</summary>
+        private int Id(Account account) => Accounts.IndexOf(account) + 1;
+
+        private OnlineLevel FindLevel(JToken id) => Levels.FirstOrDefault(l => l.Id == (int)id) ?? throw new Refused("No such level");
+
+        /// <summary>
+        /// The count of levels that match the search (in the name) and the creator (ID 0: everyone's),
+        /// and the first levelsToLoad of them in the sort's order (0 newest, 1 most liked, 2 most
+        /// played), each a row: creator ID and name, level ID, name, description, date, the 14
+        /// settings, likes, views, the creator's picture, whether the user has favourited and
+        /// reported it, and the level's data.
+        /// </summary>
+        private string FetchLevels(JObject body)
+        {
+            Account user = SignedInAccount(body);
+            int creator = (int)body["creatorID"];
+            var found = Levels.Where(l => l.Name.Contains((string)body["search"] ?? "", StringComparison.OrdinalIgnoreCase) && (creator == 0 || Id(l.Creator) == creator))
+                .OrderByDescending(l => (string)body["sortBy"] == "1" ? l.Likes.Count : (string)body["sortBy"] == "2" ? l.Views : 0).ThenByDescending(l => l.Id).ToList();
+            var rows = found.Take((int)body["levelsToLoad"]).Select(l => new JArray(new[] { Id(l.Creator).ToString(), l.Creator.Name, l.Id.ToString(), l.Name, l.Description, l.CreateDate }
+                .Concat(l.Settings).Concat(new object[] { l.Likes.Count, l.Views, l.Creator.ProfilePicture, l.Favourites.Contains(user) ? 1 : 0, l.Reports.Contains(user) ? 1 : 0 }.Select(n => n.ToString()))
+                .Append(l.Data)));
+            return new JObject { ["count"] = found.Count, ["levels"] = new JArray(rows) }.ToString();
+        }
+
+        /// <summary>A creator's page: name, picture, join date and their levels' count, likes and plays.</summary>
+        private string GetUserProfile(JObject body)
+        {
+            int id = (int)body["userID"];
+            Account account = id >= 1 && id <= Accounts.Count ? Accounts[id - 1] : throw new Refused("No such user");
+            var levels = Levels.Where(l => l.Creator == account).ToList();
+            return new JObject
+            {
+                ["username"] = account.Name,
+                ["profilePicture"] = account.ProfilePicture,
+                ["creationDate"] = account.CreationDate,
+                ["levelsCreated"] = levels.Count,
+                ["totalLikes"] = levels.Sum(l => l.Likes.Count),
+                ["totalPlays"] = levels.Sum(l => l.Views),
+            }.ToString();
+        }
+
+        /// <summary>Likes or favourites a level (LikeValue "1") or takes it back (any other value).</summary>
+        private string EditProfile(JObject body)
+        {
+            Account account = SignedInAccount(body);
+            var likes = (JObject)body["UserLikes"];
+            OnlineLevel level = FindLevel(likes["LikedLevelID"] ?? likes["FavoritedLevelID"]);
+            var users = likes["LikedLevelID"] != null ? level.Likes : level.Favourites;
+            if ((string)likes["LikeValue"] == "1")
+            {
+                users.Add(account);
+            }
+            else
+            {
+                users.Remove(account);
+            }
+            return "Profile updated";
+        }
+
+        private string DeleteLevel(JObject body)
+        {
+            OnlineLevel level = FindLevel(body["levelID"]);
+            if (level.Creator != SignedInAccount(body))
+            {
+                throw new Refused("Only the creator may delete a level");
+            }
+            Levels.Remove(level);
+            return "Level deleted";
+        }
+
+        private string UploadLevel(JObject body)
+        {
+            var level = new OnlineLevel
+            {
+                Id = lastLevelId = Math.Max(lastLevelId, Levels.Select(l => l.Id).DefaultIfEmpty().Max()) + 1,
+                Creator = SignedInAccount(body),
+                Name = (string)body["levelName"],
+                Description = (string)body["levelDescription"],
+                Settings = ((string)body["levelSettings"]).Split(','),
+                Data = (string)body["levelData"],
+            };
+            if (string.IsNullOrWhiteSpace(level.Name) || level.Settings.Length != 14)
+            {
+                throw new Refused("A level needs a name and its 14 settings");
+            }
+            Levels.Add(level);
+            return level.Id.ToString();
         }
     }
 }

@@ -44,5 +44,7 @@ namespace TMPro
 
     public class TMP_Dropdown : Selectable
     {
+        // The index of the chosen option.
+        public int value { get; set; }
     }
 }
