@@ -33,7 +33,7 @@ public static class LevelScene
     {
         int scene = SceneManager.GetActiveScene().buildIndex;
         var level = new Level();
-        level.GameManager = Add<GameManager>("GameManager", g =>
+        level.GameManager = Add<GameManager>("Game Manager", g =>
         {
             g.pauseMenu = Hidden("Pause Menu");
             g.pauseMenu.AddComponent<PauseMenu>().animator = g.pauseMenu.AddComponent<Animator>();
@@ -77,6 +77,12 @@ public static class LevelScene
         ParticleFX.Pools.Add(new ParticleFX.Pool());
         ParticleFX.Pools[0].Items.Add(level.DeathEffect);
 
+        if (PlayerPrefs.GetInt("CampaignSelection") is 5 or 6)
+        {
+            SurvivalScene.Build();
+            AdScene.Build(level.GameManager);
+            return level;
+        }
         level.Enemies = Add<EnemyGameHandler>("EnemyGameHandler", h =>
         {
             h.transform.position = new Vector3(12f, 0f, 0f);
@@ -118,6 +124,7 @@ public static class LevelScene
             t.statisticsPanel = Hidden("Statistics Panel");
         });
         OnlineScene.Pause(level);
+        AdScene.Build(level.GameManager);
         return level;
     }
 

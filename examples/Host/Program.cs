@@ -71,6 +71,8 @@ Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music 
 // The campaign level: funds come in, the player buys each unit type in turn, cheapest first, when they can and the
 // enemy waves arrive; the level plays on until it is won or lost.
 var money = UnityEngine.Object.FindObjectOfType<MoneyManager>();
+GameObject.Find("Ad Button").GetComponent<Button>().OnPointerClick(null);
+Console.WriteLine($"after the rewarded ad: {money.fundsText.text}");
 var buttons = UnityEngine.Object.FindObjectsOfType<UnitID>().Where(b => b.includeUnit).OrderBy(b => b.unitPrice).ToArray();
 var bought = new System.Collections.Generic.List<string>();
 for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost; second++)
@@ -95,4 +97,37 @@ if (GameManager.IsWon)
     UnityEngine.Object.FindObjectOfType<GameManager>().NextLevelButtonClicked();
     EngineLoop.RunFor(1f);
 }
+
+// Survival: the Allies' button starts it; the player shoots the enemy nearest the line, buys the
+// machine gun once the kills pay for it, and takes the one retry when an enemy crosses.
+SceneManager.LoadScene(0);
+EngineLoop.RunFor(0.1f);
+GameObject.Find("Survival Allies").GetComponent<SurvivalSelectCountryBtn>().SelectCountryBtnClicked();
+var weapons = UnityEngine.Object.FindObjectOfType<WeaponManager>();
+EngineLoop.RunFor(0.1f);
+var timed = UnityEngine.Object.FindObjectOfType<TimeTrackedAd>();
+timed.rewardBtn.OnPointerClick(null);
+EngineLoop.RunFor(0.1f);
+Console.WriteLine($"timed reward: {weapons.SurvivalPoints} survival points, next in {timed.countdownTxt.text}");
+var weaponMenu = weapons.survivalWeapons[0].transform.parent.gameObject;
+string Said(string name) => GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
+for (float end = Time.time + 600f; !GameObject.Find("Lost Survival Menu") && Time.time < end; EngineLoop.RunFor(0.25f))
+{
+    var target = UnityEngine.Object.FindObjectsOfType<Health>().Where(h => h.CompareTag("Enemy") && !h.IsDead).OrderBy(h => h.transform.position.x).FirstOrDefault();
+    Input.mousePosition = SurvivalScene.ScreenPoint(target != null ? target.transform.position : Vector3.zero);
+    Input.SetMouseButton(0, target != null && !Input.GetMouseButton(0));
+    if (weapons.SurvivalPoints >= 30 && weapons.survivalWeaponSelected == weapons.survivalWeapons[0])
+    {
+        weapons.WeaponMenuHideShow(weaponMenu);
+        weapons.survivalWeapons[1].BuyEquipWeapon();
+        weapons.WeaponMenuHideShow(weaponMenu);
+        Console.WriteLine($"wave {Said("Wave")}: machine gun bought");
+    }
+    if (GameObject.Find("Retry Wave Panel"))
+    {
+        Console.WriteLine($"wave {Said("Wave")}: an enemy crossed, {Said("You Survived")}; the retry is taken");
+        UnityEngine.Object.FindObjectOfType<EnemyCollisionWinSurvival>().RewardedAdFinished();
+    }
+}
+Console.WriteLine($"survival over: {Said("You Survived")}, high score {PlayerPrefs.GetInt("SurvivalHighscoreAllies")}");
 Application.Quit();
