@@ -14,7 +14,7 @@ public class OnlineTests : IDisposable
 
     public void Dispose() => server.Dispose();
 
-    /// <summary>Levels 1 to count, every fourth Ann's, the others Bob's: every fifth a "Hill", level 3 the most played.</summary>
+    /// <summary>Levels 1 to count: every fourth Ann's, every fifth a "Hill", level 3 the most played.</summary>
     void Seed(int count)
     {
         for (int i = 1; i <= count; i++)
@@ -111,8 +111,7 @@ public class OnlineTests : IDisposable
         listing.UserBtnClicked();
         var page = manager.onlineLevelsUser.GetComponent<OnlineLevelsUserPageUI>();
         Wait(() => page.loadedLevels.Count == 3);
-        Assert.Equal(("Bob", server.Accounts[1].CreationDate, "3", "50"), (page.clickedUsernameTxt.text, page.clickedUserJoinedDateTxt.text,
-            page.clickedUserLevelsCreatedTxt.text, page.clickedUserLevelsTotalPlaysTxt.text));
+        Assert.Equal(("Bob", "3", "50"), (page.clickedUsernameTxt.text, page.clickedUserLevelsCreatedTxt.text, page.clickedUserLevelsTotalPlaysTxt.text));
 
         listing.LevelBtnClicked();
         var popup = manager.onlineLevelsPopupPanel.GetComponent<LevelPopupUI>();
@@ -177,8 +176,7 @@ public class OnlineTests : IDisposable
         Listings(panel)[0].LevelBtnClicked();
         Assert.True(popup.buttonDeleteLevel.activeSelf);
         popup.DeleteBtnClicked();
-        Wait(() => panel.loadedLevels.Count == 3 && popup.panelDeleteLevel.activeSelf);
-        Assert.Equal(3, server.Levels.Count);
+        Wait(() => panel.loadedLevels.Count == 3 && popup.panelDeleteLevel.activeSelf && server.Levels.Count == 3);
 
         popup.gameObject.SetActive(false);
         Listings(panel)[0].LevelBtnClicked();

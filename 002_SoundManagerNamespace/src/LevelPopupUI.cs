@@ -175,14 +175,6 @@ public class LevelPopupUI : MonoBehaviour
 		PauseMenuOnlineCreativeUI.levelViews = int.Parse(row[OnlineLevelsManagerUI.ViewsColumn]);
 		PauseMenuOnlineCreativeUI.userHasFavoritedLevel = isUserFavorite;
 		PauseMenuOnlineCreativeUI.userHasReportedLevel = isReported;
-		CustomLevelManager.levelPlayerCountry = levelPlayerCountry;
-		CustomLevelManager.levelEnemyCountry = levelEnemyCountry;
-		CustomLevelManager.levelStartMoney = levelStartMoney;
-		CustomLevelManager.levelDifficulty = levelDifficulty;
-		CustomLevelManager.unitsAndFireSupportInclude = new[] { levelIncludeRifleman, levelIncludeAssault, levelIncludeMachinegunner, levelIncludeSpecialunit, levelIncludeTank, levelIncludeArtillery, levelIncludeGas };
-		CustomLevelManager.levelMapType = levelMapType;
-		CustomLevelManager.levelLength = levelLength;
-		CustomLevelManager.levelWeather = levelWeather;
 		UserAccountManager.onlineMode = true;
 		UserAccountManager.serverLevelData = LoadedLevelData;
 		StartCoroutine(this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "Add_Level_View.php", Utilities.Body("levelID", levelID.ToString()),

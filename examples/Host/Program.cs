@@ -56,6 +56,22 @@ if (args.Length == 3)
         : "sign-in error: " + signIn.errorMsgTxt.text);
     myAccount.SyncDataBtnClicked();
     Console.WriteLine($"cloud sync: synced label {(AccountScene.Await(() => myAccount.syncedStatusTxt.gameObject.activeSelf) ? "shown" : "hidden")}");
+
+    // A level with the editor's settings goes up through the upload steps; the online levels list it.
+    (CustomLevelManager.levelPlayerCountry, CustomLevelManager.levelEnemyCountry, CustomLevelManager.levelStartMoney) = (1, 2, 500);
+    CustomLevelManager.unitsAndFireSupportInclude = new[] { 1, 1, 1, 1, 0, 0, 0 };
+    var upload = UnityEngine.Object.FindObjectOfType<UploadLevelUI>(true);
+    upload.gameObject.SetActive(true);
+    upload.levelNameInputField.text = "Hill 304";
+    upload.EnterLevelNamePopupNextBtnClicked();
+    upload.EnterLevelDescriptionNextBtnClicked();
+    upload.UploadLevelBtnClicked();
+    Console.WriteLine($"upload: success popup {(AccountScene.Await(() => upload.uploadLevelSuccessPopup.activeSelf) ? "shown" : "hidden")}");
+    var online = UnityEngine.Object.FindObjectOfType<OnlineLevelsManagerUI>();
+    online.OpenOnlineLevels();
+    var panel = online.onlineLevelsMain.GetComponent<OnlineLevelsPanelUI>();
+    AccountScene.Await(() => panel.loadedLevels.Count > 0);
+    Console.WriteLine($"online levels ({panel.loadedLevelsTxt.text}): " + string.Join(", ", panel.loadedLevels.Select(l => l.GetComponent<OnlineLevelListingUI>()).Select(l => $"{l.LevelName} by {l.LevelCreatorUsername}")));
 }
 
 menu.SoundButtonClicked();
