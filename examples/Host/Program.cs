@@ -114,6 +114,25 @@ if (GameManager.IsWon)
     EngineLoop.RunFor(1f);
 }
 
+// The creative setup: the editor opens on the chosen map with the start money typed in; a bunker is
+// placed at the screen centre, a difficulty chosen and the level played.
+SceneManager.LoadScene(0);
+EngineLoop.RunFor(0.1f);
+menu = UnityEngine.Object.FindObjectOfType<MenuScript>();
+menu.CreativeSelectMapType(3);
+menu.startMoney.text = "60";
+menu.CreativeOpenScene();
+EngineLoop.RunFor(0.1f);
+var editor = UnityEngine.Object.FindObjectOfType<CustomLevelManager>();
+Console.WriteLine($"editor: design {Shown("Design Canvas")}, map {string.Join(" ", editor.mapTypes.SelectMany(m => m.mapLengths).Where(m => m.activeSelf).Select(m => m.name))}, {MoneyManager.Instance.fundsText.text}");
+GameObject.Find("Bunker Button").GetComponent<CustomMenuButton>().MenuButtonClicked();
+EngineLoop.RunFor(0.5f);
+editor.currentSelectedGameobject.GetComponent<ObjectToPlace>().YesButtonClicked();
+GameObject.Find("BattlefieldDifficulty Button").GetComponent<ButtonID>().RadioButtonClicked(0);
+editor.PlayButtonClicked();
+EngineLoop.RunFor(10f);
+Console.WriteLine($"placed: {string.Join(", ", SaveLoadManager.objectsPlaced.Select(o => $"{o.name} at {o.transform.position}"))}; played: {editor.levelStarted}, {MoneyManager.Instance.fundsText.text}, enemies spawned: {UnityEngine.Object.FindObjectsOfType<Health>().Count(h => h.CompareTag("Enemy"))}");
+
 // Survival: the Allies' button starts it; the player shoots the enemy nearest the line, buys the
 // machine gun once the kills pay for it, and takes the one retry when an enemy crosses.
 SceneManager.LoadScene(0);
