@@ -139,6 +139,7 @@ public static class LevelScene
             SetTexts(t);
             t.statisticsPanel = Hidden("Statistics Panel");
         });
+        OnlineScene.Pause(level);
         AdScene.Build(level.GameManager);
         return level;
     }
