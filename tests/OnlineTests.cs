@@ -128,6 +128,10 @@ public class OnlineTests : IDisposable
         Wait(() => popup.loadingScreen.gameObject.activeSelf);
         Wait(() => SceneManager.GetActiveScene().buildIndex == 1);
         Assert.True(OnlineCreativeMode.instance.isPlayingCreativeMode);
+        // The level is played at once with the row's start money.
+        EngineLoop.Frame();
+        Assert.True(Object.FindObjectOfType<CustomLevelManager>().levelStarted);
+        Assert.Equal("Funds: 500", Object.FindObjectOfType<MoneyManager>().fundsText.text);
         var pause = Object.FindObjectOfType<PauseMenuOnlineCreativeUI>(true);
         pause.gameObject.SetActive(true);
         return pause;

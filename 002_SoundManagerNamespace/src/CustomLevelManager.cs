@@ -37,6 +37,13 @@ public class CustomLevelManager : MonoBehaviour
 			SaveLoadManager.tempLoadLevelKey = null;
 			this.RefreshPlacedObjects();
 		}
+		// An online level is built from the server's data and played once the funds stand at its
+		// start money.
+		else if (UserAccountManager.onlineMode)
+		{
+			this.saveLoadManager.LoadLevel(null);
+			this.Invoke("StartLevel", 0f);
+		}
 	}
 
 	/// <summary>
@@ -84,6 +91,11 @@ public class CustomLevelManager : MonoBehaviour
 		{
 			return;
 		}
+		this.StartLevel();
+	}
+
+	private void StartLevel()
+	{
 		this.playButtonClicked = true;
 		this.levelStarted = true;
 		this.designCanvas.SetActive(false);

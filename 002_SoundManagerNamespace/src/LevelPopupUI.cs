@@ -177,6 +177,14 @@ public class LevelPopupUI : MonoBehaviour
 		PauseMenuOnlineCreativeUI.userHasReportedLevel = isReported;
 		UserAccountManager.onlineMode = true;
 		UserAccountManager.serverLevelData = LoadedLevelData;
+		// The level scene holds the user level with this level's countries, money, difficulty, map,
+		// length and weather.
+		PlayerPrefs.SetInt("UserCreatedLevels", 1);
+		int[] settings = { levelPlayerCountry, levelEnemyCountry, levelStartMoney, levelDifficulty, levelMapType, levelLength, levelWeather };
+		for (int i = 0; i < settings.Length; i++)
+		{
+			PlayerPrefs.SetInt(CustomLevelManager.SettingKeys[i], settings[i]);
+		}
 		StartCoroutine(this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "Add_Level_View.php", Utilities.Body("levelID", levelID.ToString()),
 			error => loadingScreen.LoadLevel(1),
 			views =>
