@@ -53,6 +53,9 @@ public class CustomLevelManager : MonoBehaviour
 	public void ConfigureSettingsLevel()
 	{
 		int[] settings = Array.ConvertAll(SettingKeys, key => PlayerPrefs.GetInt(key));
+		// The rifleman, assault, machine gunner, special unit, tank, artillery and gas includes that
+		// an upload sends, as the include buttons store them (included until left out).
+		unitsAndFireSupportInclude = Array.ConvertAll(IncludeKeys, key => PlayerPrefs.GetInt(key, 1));
 		levelPlayerCountry = settings[0];
 		levelEnemyCountry = settings[1];
 		levelStartMoney = settings[2];
@@ -214,6 +217,8 @@ public class CustomLevelManager : MonoBehaviour
 	/// The stored settings of a user level, in the order that a saved level keeps them.
 	/// </summary>
 	public static readonly string[] SettingKeys = { "BattlefieldCharacter", "BattlefieldEnemy", "BattlefieldStartMoney", "BattlefieldDifficulty", "BattlefieldMap", "BattlefieldMapLength", "BattlefieldWeather" };
+
+	public static readonly string[] IncludeKeys = { "Infantry", "Assault", "Machine Gunners", "Special Units", "Light Tank", "Artillery", "Gas" };
 
 	/// <summary>
 	/// Where the designed level is kept while the editor restarts.
