@@ -75,6 +75,9 @@ public class SaveLoadManager : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
+        // The level being left is no longer the loaded one: a later level's SaveGame saves nothing.
+        loadLevelKey = null;
+
         GameObject textInputCanvas = GameObject.Find("TextInput_Canvas");
         
         if (textInputCanvas != null)
