@@ -11,8 +11,6 @@ static class World
         PlayerPrefs.DeleteAll();
         UnityEngine.Debug.Messages.Clear();
         Yodo1.MAS.Yodo1U3dRewardAd.Reset();
-        // A new game has saved or loaded no level yet.
-        SaveLoadManager.loadLevelKey = null;
     }
 
     public static void Run(float seconds) => EngineLoop.RunFor(seconds);

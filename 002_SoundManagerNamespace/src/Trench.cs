@@ -73,7 +73,7 @@ public class Trench : MonoBehaviour
     // RVA: 0x7610B0 Offset: 0x7610B0 VA: 0x7610B0
     private IEnumerator EnemyArtillerystrike()
     {
-        return Trench.Strike(this.artilleryStrikeLaunch, base.transform.position, this.fireRate);
+        return Trench.Strike(this.artilleryStrikeLaunch, base.transform.position);
     }
 
     // RVA: 0x761180 Offset: 0x761180 VA: 0x761180
@@ -256,13 +256,12 @@ public class Trench : MonoBehaviour
     }
 
     /// <summary>
-    /// The strike comes down on the trench and is cleared when the next may come.
+    /// The strike comes down on the trench.
     /// </summary>
-    public static IEnumerator Strike(GameObject artilleryStrikeLaunch, Vector3 position, float fireRate)
+    public static IEnumerator Strike(GameObject artilleryStrikeLaunch, Vector3 position)
     {
-        GameObject strike = UnityEngine.Object.Instantiate<GameObject>(artilleryStrikeLaunch, position, Quaternion.identity);
-        yield return new WaitForSeconds(fireRate);
-        UnityEngine.Object.Destroy(strike);
+        UnityEngine.Object.Instantiate<GameObject>(artilleryStrikeLaunch, position, Quaternion.identity);
+        yield break;
     }
 
     /// <summary>

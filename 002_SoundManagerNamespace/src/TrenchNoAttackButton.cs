@@ -48,7 +48,7 @@ public class TrenchNoAttackButton : MonoBehaviour
     // RVA: 0x763A04 Offset: 0x763A04 VA: 0x763A04
     private IEnumerator EnemyArtillerystrike()
     {
-        return Trench.Strike(this.artilleryStrikeLaunch, base.transform.position, this.fireRate);
+        return Trench.Strike(this.artilleryStrikeLaunch, base.transform.position);
     }
 
     // RVA: 0x763A6C Offset: 0x763A6C VA: 0x763A6C

@@ -91,9 +91,10 @@ GameObject.Find("Ad Button").GetComponent<Button>().OnPointerClick(null);
 Console.WriteLine($"after the rewarded ad: {money.fundsText.text}");
 var buttons = UnityEngine.Object.FindObjectsOfType<UnitID>().Where(b => b.includeUnit).OrderBy(b => b.unitPrice).ToArray();
 var bought = new System.Collections.Generic.List<string>();
-// The trench: the player reads what holds it, sends them over the top, and later calls back those out on the field.
+// The trench: the player locks it, reads what holds it, sends them over the top, and calls back those out on the field.
 var trench = UnityEngine.Object.FindObjectOfType<Trench>();
 void Press(GameObject button) => button.GetComponent<Button>().OnPointerClick(null);
+Press(trench.lockUnlockButton);
 string Holding() => string.Join(", ", trench.attackMenuSoldierButtons.Select(b => b.name.Replace(" Attack Button", " ") + b.GetComponentInChildren<TextMeshProUGUI>(true).text).Where(t => !t.EndsWith(" 0")).DefaultIfEmpty("nobody"));
 for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost; second++)
 {
@@ -105,9 +106,9 @@ for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost;
         button.AssignID();
         bought.Add(button.name.Replace(" Button", ""));
     }
-    if (second % 30 is 0 or 4 or 12)
+    if (second % 30 is 0 or 5 or 12)
     {
-        var (action, pressed) = (second % 30) switch { 0 => ("attack", trench.attackButton), 4 => ("retreat from the battlefield", trench.retreatFromBattlefieldButton), _ => ("", null) };
+        var (action, pressed) = (second % 30) switch { 0 => ("attack", trench.attackButton), 5 => ("retreat from the battlefield", trench.retreatFromBattlefieldButton), _ => ("", null) };
         Console.WriteLine($"{second} s: trench holds {Holding()}, out {trench.soldiersInBattlefield.Count(s => s != null)} {action}");
         if (pressed != null) Press(pressed);
     }

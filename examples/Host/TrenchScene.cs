@@ -87,7 +87,7 @@ public static class TrenchScene
     }
 
     /// <summary>
-    /// An inactive player trench, two units wide, with its attack call, its attack and lock
+    /// An inactive player trench, two units wide, with its attack whistle, its attack and lock
     /// buttons and sprites, and the artillery strike it draws.
     /// </summary>
     static T TrenchZone<T>(string name, float x)
