@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class EditorTests
 {
@@ -49,8 +50,6 @@ public class EditorTests
     }
 
     static int Count<T>() where T : Object => Object.FindObjectsOfType<T>().Length;
-
-    static void NoErrors() => Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Exception") || m.StartsWith("Error"));
 
     [Fact]
     public void DesignShowsTheStoredMapAndPlacesMovesAndRefusesObjects()

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static World;
 
 public class HeavyUnitTests
 {
@@ -24,10 +25,6 @@ public class HeavyUnitTests
         Scenes.Wire(go.GetComponent<Health>(), ("_maxHealth", 1000f));
         return Put(go, x).GetComponent<Health>();
     }
-
-    static float X(Component c) => c.transform.position.x;
-
-    static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
 
     [Fact]
     public void TanksDriveStopForAnOpponentInRangeFireBothGunsOnTheirOwnRatesAndShowDamageAndAmmo()
@@ -83,7 +80,7 @@ public class HeavyUnitTests
         bunker.TakeDamage(150f, true, true);
         World.Run(0.1f);
         Assert.True(!bunker.gameObject.activeSelf && GameObject.Find("Dead Enemy Bunker") != null);
-        Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Exception") || m.StartsWith("Error"));
+        NoErrors();
     }
 
     [Fact]

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class LevelTests
 {
@@ -30,8 +31,6 @@ public class LevelTests
     }
 
     static Health[] Spawned(string name) => Object.FindObjectsOfType<Health>().Where(h => h.name == name + "(Clone)").ToArray();
-
-    static void NoErrors() => Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Exception") || m.StartsWith("Error"));
 
     [Fact]
     public void FundsArePaidAtOnceThenEveryRepeatAndAddMoneyShows()

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static World;
 
 public class SoldierTests
 {
@@ -36,10 +37,6 @@ public class SoldierTests
         go.AddComponent<BoxCollider2D>().isTrigger = true;
         return go;
     }
-
-    static float X(Component c) => c.transform.position.x;
-
-    static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
 
     [Fact]
     public void BothSidesAdvanceStopForAnOpponentInRangeOrInATrenchAndWalkOnWhenItIsGone()

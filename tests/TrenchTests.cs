@@ -3,6 +3,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class TrenchTests
 {
@@ -30,8 +31,6 @@ public class TrenchTests
     static void Press(GameObject button) => button.GetComponent<Button>().OnPointerClick(null);
 
     static Sprite Shown(GameObject button) => button.GetComponent<Image>().sprite;
-
-    static float X(Component c) => c.transform.position.x;
 
     [Fact]
     public void SoldiersHoldTheTrenchCountedByTypeAndTheNextTrenchTheyReachBecomesTheNearest()
