@@ -204,8 +204,10 @@ public class HeavyUnitTests
         Assert.InRange(Gassed(0f), 1, 19);
         Assert.True(EngineLoop.RunUntil(() => Count("Gassed Soldier(Clone)") > 0, 2.1f));
         Assert.Equal(0, Count("Dead Soldier(Clone)"));
-        HeavyScene.Bunker("Enemy", 40f);
+        // A bunker in the cloud is not gassed, whichever side it is on.
+        var bunkers = new[] { HeavyScene.Bunker("Enemy", 20f), HeavyScene.Bunker("Player", 20f) };
         Assert.Equal(20, Gassed(20f));
+        Assert.All(bunkers, b => Assert.False(b.IsDead));
     }
 
     [Fact]

@@ -45,7 +45,10 @@ public class SoldierTests
         var soldier = Put("Soldier", "Player", -3f, ("_maxHealth", 1000f));
         var enemy = Put("Rifleman", "Enemy", 3f, ("_maxHealth", 1000f));
         var far = Put("Far", "Enemy", 30f);
-        Zone("Trench Enemy", "Untagged", 28.5f);
+        Zone("Enemy Trench", "Untagged", 28.5f).AddComponent<TrenchEnemy>();
+        // The player's trench does not stop an enemy.
+        var through = Put("Through", "Enemy", 40f);
+        Zone("Player Trench", "Untagged", 38.5f);
         World.Run(1f);
         Assert.InRange(X(soldier) + 3f, 0.49f, 0.71f);
         Assert.InRange(3f - X(enemy), 0.49f, 0.71f);
@@ -57,6 +60,7 @@ public class SoldierTests
         World.Run(0.5f);
         Assert.Equal(stopped, X(soldier));
         Assert.InRange(X(far), 29.2f, 29.25f);
+        Assert.True(X(through) < 38f);
 
         enemy.TakeDamage(5000f, true, true);
         World.Run(1f);

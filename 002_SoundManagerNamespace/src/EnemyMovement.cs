@@ -46,11 +46,12 @@ public class EnemyMovement : MonoBehaviour
     }
 
     /// <summary>
-    /// Entering the trench sets insideTrench, which other scripts read.
+    /// Entering an enemy trench sets insideTrench, which other scripts read; the player's trench
+    /// is walked through.
     /// </summary>
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.name.Contains("Trench"))
+        if (other.GetComponent<TrenchEnemy>() != null)
         {
             insideTrench = true;
         }

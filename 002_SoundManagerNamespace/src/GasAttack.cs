@@ -22,12 +22,12 @@ public class GasAttack : MonoBehaviour
 
 	/// <summary>
 	/// Each unit of the other side that enters draws a chance between 1 and mortalityRate: 1 to 4
-	/// and 10 gas it, 5 to 9 only while a bunker stands on the battlefield.
+	/// and 10 gas it, 5 to 9 only while a bunker stands on the battlefield. Bunkers are not gassed.
 	/// </summary>
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
 		Health health = collision.GetComponent<Health>();
-		if (health == null || collision.CompareTag(tag))
+		if (health == null || collision.CompareTag(tag) || collision.GetComponent<BunkerShooting>() != null)
 		{
 			return;
 		}

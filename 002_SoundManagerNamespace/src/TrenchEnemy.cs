@@ -57,7 +57,7 @@ public class TrenchEnemy : MonoBehaviour
     // RVA: 0x763168 Offset: 0x763168 VA: 0x763168
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // EnemyMovement stops the enemy's soldiers in any trench; this one counts them.
+        // EnemyMovement stops the enemy's soldiers in this trench; it counts them.
         if (collision.CompareTag("Enemy") && collision.GetComponent<EnemyMovement>() != null && !this.soldiersInTrench.Contains(collision.gameObject))
         {
             this.soldiersInTrench.Add(collision.gameObject);
