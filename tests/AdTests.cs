@@ -49,14 +49,13 @@ public class AdTests
     }
 
     [Fact]
-    public void TheRewardBoxIsUsedUntilAnAdCompletesAndItsAcceptButtonPaysSevenAndHidesTheAdButton()
+    public void AWatchedAdOpensTheRewardBoxWhoseAcceptButtonPaysSevenAndHidesTheAdButton()
     {
         var ads = Load();
         var popup = GameObject.Find("Game Manager").GetComponent<GameManager>().RewardedAdFinishedPopupBox;
-        popup.SetActive(true);
-        Assert.True(ads.adGameRewardUsed[3]);
+        Assert.False(popup.activeSelf);
         Press("Ad Button");
-        Assert.False(ads.adGameRewardUsed[3]);
+        Assert.True(popup.activeSelf && ads.adGameRewardUsed[3]);
 
         Press("Rewarded Ad Finished Popup/Accept Button");
         Assert.Equal("Funds: 67", Funds());
@@ -83,16 +82,19 @@ public class AdTests
             Assert.Equal(1, told);
             Assert.True(Toast().gameObject.activeSelf);
             Assert.Equal(1f, background.color.a);
+            Assert.Equal("The ad failed to show.", Toast().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+            Assert.False(GameObject.Find("Game Manager").GetComponent<GameManager>().RewardedAdFinishedPopupBox.activeSelf);
         }
     }
 
     [Fact]
-    public void TestAdManagerStartsTheSdkThenLoadsShowsAndLogsEachEvent()
+    public void TheSampleScenesTestAdManagerStartsTheSdkThenLoadsShowsAndLogsEachEvent()
     {
         World.Reset();
-        var test = Scenes.Make<TestAdManager>("TestAdManager");
+        Scenes.Register();
+        SceneManager.LoadScene("AdSamples");
         World.Run(0.1f);
-        test.ShowRewardedAds();
+        Object.FindObjectOfType<TestAdManager>().ShowRewardedAds();
         Assert.Equal(new[] { "Ad SDK initialized.", "Reward ad loaded.", "Reward ad opened.", "Reward ad earned.", "Reward ad closed.", "Reward ad loaded." },
             Debug.Messages.Select(m => m.Substring("Log: ".Length)));
     }
@@ -129,11 +131,12 @@ public class AdTests
     }
 
     [Fact]
-    public void TheAppOpenSampleRaisesItsTestMessageAndCloses()
+    public void TheSampleScenesAppOpenSampleRaisesItsTestMessageAndCloses()
     {
         World.Reset();
-        Scenes.Make<MessageEventSystem>("MessageEventSystem");
-        var sample = Scenes.Make<AppOpenSampleAds>("AppOpenSample");
+        Scenes.Register();
+        SceneManager.LoadScene("AdSamples");
+        var sample = Object.FindObjectOfType<AppOpenSampleAds>();
         sample.Onclick();
         Assert.Contains("Log: Message: TEST_SHOW_DFP_MOBILE_APP_OPEN_ADS", Debug.Messages);
         sample.CloseAppOpenAds();

@@ -8,7 +8,7 @@ using static World;
 
 public class LevelTests
 {
-    static Level Load(bool keepSavedPrefs = false)
+    static Level Load(bool keepSavedPrefs = false, int scene = 1)
     {
         World.Reset();
         if (keepSavedPrefs)
@@ -16,10 +16,18 @@ public class LevelTests
             PlayerPrefs.Reload();
         }
         Level level = null;
-        SceneManager.RegisterScene(1, "Level 1", () => level = LevelScene.Build());
-        SceneManager.LoadScene(1);
+        SceneManager.RegisterScene(scene, "Level " + scene, () => level = LevelScene.Build());
+        SceneManager.LoadScene(scene);
         World.Run(0.1f);
         return level;
+    }
+
+    static GameObject Place(GameObject unit, float x, float health)
+    {
+        unit.transform.position = new Vector3(x, 0f, 0f);
+        Scenes.Wire(unit.GetComponent<Health>(), ("_maxHealth", health));
+        unit.SetActive(true);
+        return unit;
     }
 
     static void Kill(params Health[] units)
@@ -318,6 +326,29 @@ public class LevelTests
         Assert.True(EngineLoop.RunUntil(() => GameManager.IsWon, 2.1f));
         Assert.Equal(1, GameManager.CurrentNode.Cuts);
         NoErrors();
+    }
+
+    [Fact]
+    public void TheSentryShootsThePlayersUnitsInItsLineUntilTheyShootItDownIntoItsBody()
+    {
+        Load();
+        Place(LevelScene.Soldier("Soldier", "Player", null), 0f, 1000f);
+        var sentry = GameObject.Find("Sentry");
+        Assert.True(EngineLoop.RunUntil(() => sentry == null, 10f));
+        Assert.True(GameDataManager.instance.health < 100);
+        Assert.Equal(1, Count("Dead Sentry(Clone)"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void FromLevelThreeTheEnemysArtilleryShellsTheHeldTrench()
+    {
+        foreach (int scene in new[] { 2, 3 })
+        {
+            Load(scene: scene);
+            Place(LevelScene.Soldier("Soldier", "Player", null), -4f, 1000f);
+            Assert.Equal(scene == 3, EngineLoop.RunUntil(() => GameObject.Find("Artillery Strike(Clone)") != null, 11f));
+        }
     }
 
     [Fact]

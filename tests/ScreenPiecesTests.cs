@@ -44,47 +44,33 @@ public class ScreenPiecesTests
             ("_endPosition", new Vector2(0f, 100f)), ("_moveDuration", 1f), ("_fadeStartDelay", 1f), ("_fadeDuration", 0.5f));
     }
 
-    [Fact]
-    public void WindowStopsCameraDraggingWhileOpen()
-    {
-        World.Reset();
-        var camera = LevelScene.Camera(5f);
-        var window = Scenes.Hidden("Window");
-        var button = Scenes.Make<CloseWindowBtn>("Close", ("objectToSetInactive", window));
-
-        button.OpenBtn();
-        Assert.True(window.activeSelf);
-        Assert.Equal(0f, Drag(camera, 960f, 760f));
-
-        button.CloseBtn();
-        Assert.False(window.activeSelf);
-        Assert.True(Drag(camera, 960f, 760f) > 1f);
-    }
+    static void Press(string name) => GameObject.Find(name).GetComponent<Button>().OnPointerClick(null);
 
     [Fact]
-    public void CinematicModeHidesTheRestOfItsCanvasAndShowsAgainOnlyWhatItHid()
+    public void TheLevelsCinematicModeHidesTheRestOfItsCanvasAndItsWindowStopsCameraDraggingWhileOpen()
     {
         World.Reset();
-        var canvas = Scenes.Make<Canvas>("Canvas");
-        var panel = Scenes.Make<Image>("Panel");
-        panel.transform.SetParent(canvas.transform);
-        var lost = Scenes.Make<Image>("Lost Menu");
-        lost.transform.SetParent(canvas.transform);
-        lost.gameObject.SetActive(false);
-        Sprite on = Scenes.Sprite(""), off = Scenes.Sprite("");
-        var button = Scenes.Make<CinematicModeBtn>("Cinematic", ("turnedOn", on), ("turnedOff", off));
-        var image = button.gameObject.AddComponent<Image>();
-        button.transform.SetParent(canvas.transform);
+        SceneManager.RegisterScene(1, "Level 1", () => LevelScene.Build());
+        SceneManager.LoadScene(1);
         World.Run(F);
+        var cinematic = Object.FindObjectOfType<CinematicModeBtn>();
+        var image = cinematic.GetComponent<Image>();
 
-        button.CinematicModeBtnClicked();
-        Assert.False(panel.gameObject.activeSelf);
-        Assert.True(button.gameObject.activeInHierarchy);
-        Assert.Same(on, image.sprite);
+        Press("Cinematic Mode Button");
+        Assert.True(GameObject.Find("Funds Text") == null && GameObject.Find("Rifleman Button") == null);
+        Assert.True(cinematic.gameObject.activeInHierarchy);
+        Assert.Same(cinematic.turnedOn, image.sprite);
+        Press("Cinematic Mode Button");
+        Assert.True(GameObject.Find("Funds Text") && GameObject.Find("Rifleman Button") && !GameObject.Find("Lost Menu"));
+        Assert.Same(cinematic.turnedOff, image.sprite);
 
-        button.CinematicModeBtnClicked();
-        Assert.True(panel.gameObject.activeSelf && !lost.gameObject.activeSelf);
-        Assert.Same(off, image.sprite);
+        var camera = Object.FindObjectOfType<CameraController>();
+        Press("Statistics Button");
+        Assert.Equal(0f, Drag(camera, 960f, 760f));
+        Press("Statistics Panel/Close Button");
+        Assert.Null(GameObject.Find("Statistics Panel"));
+        Assert.True(Drag(camera, 960f, 760f) > 1f);
+        Assert.Equal(camera.transform.position.x, GameObject.Find("Background").transform.position.x);
     }
 
     [Fact]

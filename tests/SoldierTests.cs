@@ -230,22 +230,23 @@ public class SoldierWeaponTests
         LevelScene.Infantry();
         var player = Placed(LevelScene.Flamethrower("Player"), 0f).GetComponent<FlamethrowerShooting>();
         var enemy = Placed(LevelScene.Flamethrower("Enemy"), 3f).GetComponent<FlamethrowerShootingEnemy>();
-        World.Run(1.1f);
-
+        // A rifleman just in front of the flame is spared.
+        var front = Placed(LevelScene.Soldier("Soldier", "Player", null), 1f);
+        EngineLoop.Frame();
         Assert.True(player.isShooting && player.flameThrowerPS.isPlaying && enemy.GetComponent<Animator>().GetBool("isShooting"));
-        Assert.True(enemy.GetComponent<Health>().deathByFlamethrower && player.GetComponent<Health>().deathByFlamethrower);
-        var flames = Object.FindObjectsOfType<Transform>().Where(t => t.name == "Player Flame(Clone)").ToArray();
-        Assert.InRange(flames.Length, 2, 3);
-        Assert.Equal(player.shootOffset.position, flames[0].position);
+        var flame = GameObject.Find("Player Flame(Clone)");
+        Assert.Equal(player.shootOffset.position, flame.transform.position);
 
-        Object.Destroy(enemy.gameObject);
-        World.Run(0.1f);
+        // Each flame sets the other on fire and is gone after its time.
+        World.Run(0.6f);
+        Assert.True(flame == null && enemy.GetComponent<Health>().IsDead && player.GetComponent<Health>().IsDead && !front.IsDead);
         Assert.False(player.isShooting || player.flameThrowerPS.isPlaying);
 
         // The burning body that the fire death leaves behind.
-        var burning = Object.Instantiate(player.GetComponent<Health>().soldierOnFire, Vector3.zero, Quaternion.identity);
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Burning Player Flamethrower(Clone)") != null, 2.1f));
+        var burning = GameObject.Find("Burning Player Flamethrower(Clone)");
         var onFire = burning.GetComponent<OnFire>();
-        float start = Time.time, minX = 0f, maxX = 0f, x = 0f;
+        float start = Time.time, x0 = burning.transform.position.x, minX = x0, maxX = x0, x = 0f;
         bool flipped = false;
         while (onFire != null && Time.time - start < 7f)
         {
@@ -255,7 +256,7 @@ public class SoldierWeaponTests
             EngineLoop.Frame();
         }
         Assert.InRange(Time.time - start, 3f, 6.1f);
-        Assert.True(flipped && minX < -0.9f && maxX > minX + 0.9f);
+        Assert.True(flipped && minX < x0 - 0.9f && maxX > minX + 0.9f);
         Assert.InRange(GameObject.Find("Burned Player Flamethrower(Clone)").transform.position.x, x - 0.1f, x + 0.1f);
     }
 

@@ -77,6 +77,11 @@ public class GameManager : MonoBehaviour
     {
         moneyManager = MoneyManager.Instance;
         adManager = AdManagerUI.Instance;
+        // The reward popup opens once the level's rewarded ad has been watched.
+        if (adManager != null)
+        {
+            adManager.onAdCompleteActions += () => RewardedAdFinishedPopupBox.SetActive(true);
+        }
     }
 
     private void OnTriggerEnter2D(Collider2D collision)

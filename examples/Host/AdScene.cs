@@ -20,7 +20,9 @@ public static class AdScene
         }
         var toast = Hidden("Background", typeof(Image));
         toast.transform.SetParent(new GameObject("Ad Money Generated Toast Canvas").transform);
-        Text("Ad Failed Text").transform.SetParent(toast.transform);
+        var failed = Text("Ad Failed Text");
+        failed.text = "The ad failed to show.";
+        failed.transform.SetParent(toast.transform);
         Wire(toast.AddComponent<ToastUI>(), ("_defaultSize", 1f), ("_newSize", 1.2f), ("_pulseDuration", 0.2f),
             ("_endPosition", new Vector2(0f, 100f)), ("_moveDuration", 0.5f), ("_fadeStartDelay", 1.5f), ("_fadeDuration", 0.5f));
         toast.SetActive(true);
@@ -59,6 +61,17 @@ public static class AdScene
         t.adItems = Child(t.gameObject, new GameObject("Timed Reward Ad Items"));
         t.countdownTxt = Text("Timed Reward Countdown");
     });
+
+    /// <summary>
+    /// The ad sample scene: the test ad manager, and the app-open sample with the message system
+    /// that it raises its test message through.
+    /// </summary>
+    public static void Samples()
+    {
+        Make<MessageEventSystem>("MessageEventSystem");
+        Make<TestAdManager>("TestAdManager");
+        Make<AppOpenSampleAds>("AppOpenSampleAds");
+    }
 
     static GameObject Child(GameObject parent, GameObject child)
     {

@@ -246,7 +246,7 @@ public static class HeavyScene
     /// <summary>
     /// An object that removes itself the given seconds after it is placed.
     /// </summary>
-    static GameObject Spent(GameObject go, float seconds)
+    public static GameObject Spent(GameObject go, float seconds)
     {
         go.AddComponent<TrashCollector02>().timeBeforeDestroy = seconds;
         return go;

@@ -42,6 +42,8 @@ public static class LevelScene
             g.unlockedUnitUI = Hidden("New Unit");
             g.unlockedUnitButton = Hidden("New Unit Button");
             g.nextSceneLoad = scene < Levels.MAX_LEVELS ? scene + 1 : 0;
+            // The enemy shells the trenches from level 3 on.
+            g.enemyArtilleryActivated = scene >= 3;
             g.SoundButton = new GameObject("Sound Button").AddComponent<Image>();
             g.soundButtonNormal = Sprite("");
             g.soundButtonMuted = Sprite("");
@@ -118,7 +120,8 @@ public static class LevelScene
             level.StartEnemies[1].IsBoss = true;
             level.Soldier = Place(Soldier("Soldier", "Player", null), -8f);
             level.Buttons = level.Buttons.Concat(HeavyScene.Build(level.Enemies)).ToArray();
-            Sentry().transform.position = new Vector3(11f, 0f, 0f);
+            // In front of the enemy's trench, where its line of fire meets the player's advance.
+            Sentry().transform.position = new Vector3(2.5f, 0f, 0f);
         }
 
         level.Line = Add<EnemyCollisionWin>("Defended Line", l =>
@@ -142,6 +145,7 @@ public static class LevelScene
         OnlineScene.Pause(level);
         AdScene.Build(level.GameManager);
         TrenchScene.Build();
+        Interface(level);
         return level;
     }
 
@@ -207,13 +211,19 @@ public static class LevelScene
     }
 
     /// <summary>
-    /// A flamethrower of either side: it sets on fire what comes within 4 to 5 units ahead.
+    /// A flamethrower of either side: it sets on fire what comes within 4 to 5 units ahead. Its flame
+    /// burns what stands 2 to 5.5 units ahead of the nozzle, past the soldiers just in front of it,
+    /// and is gone after half a second.
     /// </summary>
     public static GameObject Flamethrower(string tag)
     {
         var go = Walker(tag + " Flamethrower", tag, 3, tag == "Enemy" ? typeof(DeathFade) : null);
+        var fire = HeavyScene.Spent(Hidden(tag + " Flame"), 0.5f);
+        fire.tag = "Flamethrower";
+        var reach = fire.AddComponent<BoxCollider2D>();
+        (reach.isTrigger, reach.size, reach.offset) = (true, new Vector2(3.5f, 1f), new Vector2(tag == "Player" ? 3.75f : -3.75f, 0f));
         var flame = new (string, object)[] { ("fireRate", 0.5f), ("minShootDist", 4f), ("maxShootDist", 5f), ("shootOffset", Child(go, "Nozzle", tag == "Player" ? 0.6f : -0.6f)),
-            ("flameThrowerPS", Child(go, "Flame PS", 0f).gameObject.AddComponent<ParticleSystem>()), ("flameThrowerDamageEffectAndSound", Prefab(Hidden(tag + " Flame"))) };
+            ("flameThrowerPS", Child(go, "Flame PS", 0f).gameObject.AddComponent<ParticleSystem>()), ("flameThrowerDamageEffectAndSound", Prefab(fire)) };
         Wire(tag == "Player" ? go.AddComponent<FlamethrowerShooting>() : (Component)go.AddComponent<FlamethrowerShootingEnemy>(), flame);
         return go;
     }
@@ -275,7 +285,8 @@ public static class LevelScene
 
     /// <summary>
     /// An enemy sentry whose gun fires to the left at the player within 20 degrees, taking the
-    /// player's health, with its health bar and the footsteps it stops while firing.
+    /// player's health, with its health bar and the footsteps it stops while firing. It is hit on
+    /// the enemy's layer and dies into its body.
     /// </summary>
     public static GameObject Sentry()
     {
@@ -283,9 +294,11 @@ public static class LevelScene
         {
             Audio("FootstepsSound");
         }
-        var sentry = Hidden("Sentry");
+        var sentry = Unit("Sentry", "Enemy", 0, null);
         sentry.tag = "Enemies";
-        Wire(sentry.AddComponent<Health>(), ("_maxHealth", 100f));
+        sentry.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 5f);
+        var body = Prefab(Hidden("Dead Sentry"));
+        Wire(sentry.GetComponent<Health>(), ("deadSoldier", body), ("deadSoldierGas", body), ("soldierOnFire", body));
         sentry.AddComponent<SentryMovement>();
         var gun = Child(sentry, "Gun", 0f).gameObject;
         gun.AddComponent<Animator>();
@@ -384,6 +397,28 @@ public static class LevelScene
             go.AddComponent(deathFade);
         }
         return go;
+    }
+
+    /// <summary>
+    /// The level's interface under its canvas, with the cinematic-mode button that hides and shows
+    /// it and the statistics window that opens and closes through its CloseWindowBtn; the
+    /// background follows the camera.
+    /// </summary>
+    static void Interface(Level level)
+    {
+        var canvas = Make<Canvas>("Canvas");
+        var window = Add<CloseWindowBtn>("Statistics Button", w => w.objectToSetInactive = level.Totals.statisticsPanel);
+        Button(window.gameObject).onClick.AddListener(window.OpenBtn);
+        PressTo("Close Button", window.CloseBtn).transform.SetParent(level.Totals.statisticsPanel.transform);
+        var cinematic = Make<CinematicModeBtn>("Cinematic Mode Button", ("turnedOn", Sprite("Cinematic On")), ("turnedOff", Sprite("Cinematic Off")));
+        Button(cinematic.gameObject).onClick.AddListener(cinematic.CinematicModeBtnClicked);
+        var g = level.GameManager;
+        foreach (var element in level.Buttons.Select(b => b.gameObject).Concat(new[] { level.Money.fundsText.gameObject, g.SoundButton.gameObject, g.adButton.gameObject, g.pauseMenu,
+            g.nextLevelMenu, level.Line.LostGameMenu, level.Totals.statisticsPanel, window.gameObject, cinematic.gameObject }))
+        {
+            element.transform.SetParent(canvas.transform);
+        }
+        Add<FollowCamera>("Background", b => b.gameObject.AddComponent<SpriteRenderer>());
     }
 
     static Health Place(GameObject go, float x)

@@ -88,7 +88,20 @@ Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music 
 // enemy waves arrive; the level plays on until it is won or lost.
 var money = UnityEngine.Object.FindObjectOfType<MoneyManager>();
 GameObject.Find("Ad Button").GetComponent<Button>().OnPointerClick(null);
-Console.WriteLine($"after the rewarded ad: {money.fundsText.text}");
+Console.WriteLine($"after the rewarded ad: {money.fundsText.text}, reward popup {Shown("Rewarded Ad Finished Popup")}");
+Press(GameObject.Find("Rewarded Ad Finished Popup/Accept Button"));
+Console.WriteLine($"reward accepted: {money.fundsText.text}, ad button {Shown("Ad Button")}");
+// Cinematic mode hides the level's interface and shows it again; the statistics window opens and closes.
+string Interface() => string.Join(", ", GameObject.Find("Canvas").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+string before = Interface();
+Press(GameObject.Find("Cinematic Mode Button"));
+Console.WriteLine($"cinematic mode on: shown {Interface()}; hidden {string.Join(", ", before.Split(", ").Except(Interface().Split(", ")))}");
+Press(GameObject.Find("Cinematic Mode Button"));
+Console.WriteLine($"cinematic mode off: shown again {Interface()}");
+Press(GameObject.Find("Statistics Button"));
+Console.WriteLine($"statistics window {Shown("Statistics Panel")}");
+Press(GameObject.Find("Statistics Panel/Close Button"));
+Console.WriteLine($"statistics window {Shown("Statistics Panel")}");
 var buttons = UnityEngine.Object.FindObjectsOfType<UnitID>().Where(b => b.includeUnit).OrderBy(b => b.unitPrice).ToArray();
 var bought = new System.Collections.Generic.List<string>();
 // The trench: the player locks it, reads what holds it, sends them over the top, and calls back those out on the field.
@@ -125,6 +138,19 @@ if (GameManager.IsWon)
     UnityEngine.Object.FindObjectOfType<GameManager>().NextLevelButtonClicked();
     EngineLoop.RunFor(1f);
 }
+
+// Level 3 from the level select: riflemen hold the trench, and the enemy's artillery shells it.
+SceneManager.LoadScene(0);
+EngineLoop.RunFor(0.1f);
+Press(GameObject.Find("Level3"));
+var rifleman = UnityEngine.Object.FindObjectsOfType<UnitID>().First(b => b.name == "Rifleman Button");
+int strikes = 0;
+for (int second = 0; second < 40; second++, EngineLoop.RunFor(1f))
+{
+    rifleman.AssignID();
+    strikes += UnityEngine.Object.FindObjectsOfType<Explosion>().Count(e => e.name == "Artillery Strike(Clone)");
+}
+Console.WriteLine($"level 3: artillery strikes on the trench in 40 s: {strikes}");
 
 // The creative setup: the editor opens on the chosen map with the start money typed in; a bunker is
 // placed at the screen centre, a difficulty chosen and the level played.

@@ -12,13 +12,15 @@ public static class Scenes
 {
     public static void Register()
     {
-        // The campaign's levels stand at the build indices their wins store, the consent scene after them.
+        // The campaign's levels stand at the build indices their wins store, the consent scene and the
+        // ad samples after them.
         SceneManager.RegisterScene(0, "MainMenu", () => MainMenu());
         for (int level = 1; level <= Levels.MAX_LEVELS; level++)
         {
             SceneManager.RegisterScene(level, "Level " + level, () => LevelScene.Build());
         }
         SceneManager.RegisterScene(Levels.MAX_LEVELS + 1, "GDPR", () => Gdpr());
+        SceneManager.RegisterScene(Levels.MAX_LEVELS + 2, "AdSamples", AdScene.Samples);
     }
 
     /// <summary>
@@ -94,6 +96,16 @@ public static class Scenes
         return go.AddComponent<Button>();
     }
 
+    /// <summary>
+    /// A button that calls click when pressed.
+    /// </summary>
+    public static GameObject PressTo(string name, UnityEngine.Events.UnityAction click)
+    {
+        var button = Button(new GameObject(name));
+        button.onClick.AddListener(click);
+        return button.gameObject;
+    }
+
     public static TextMeshProUGUI Text(string name) => new GameObject(name).AddComponent<TextMeshProUGUI>();
 
     static TMP_InputField Input(string name) => new GameObject(name).AddComponent<TMP_InputField>();
@@ -156,7 +168,7 @@ public static class Scenes
         Make<SelectCampaignUI>("SelectCampaign", new[] { "british", "german", "french", "russian", "ottoman", "austriaHungary", "usa", "italian", "soviet", "whiteArmy" }
             .Select(n => ("_" + n + "LevelsCompletedText", (object)Text(n + "Progress"))).ToArray());
         Make<LevelUnlockedChecker>("LevelSelect", ("_textLevelsCompleted", Text("LevelsCompleted")), ("blackAndWhite", Sprite("Locked")),
-            ("levelButtons", Enumerable.Range(1, Levels.MAX_LEVELS).Select(i => Button(new GameObject("Level" + i))).ToArray()));
+            ("levelButtons", Enumerable.Range(1, Levels.MAX_LEVELS).Select(i => PressTo("Level" + i, () => menu.ButtonClicked(i)).GetComponent<Button>()).ToArray()));
 
         Add<LanguageText>("Title", t => Wire(t, ("englishLanguage", "War"), ("russianLanguage", "Voyna")).gameObject.AddComponent<TextMeshProUGUI>());
         SurvivalScene.CountryButtons();

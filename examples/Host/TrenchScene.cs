@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using static Scenes;
 
@@ -127,12 +126,5 @@ public static class TrenchScene
         var box = go.AddComponent<BoxCollider2D>();
         (box.isTrigger, box.size) = (true, new Vector2(width, 10f));
         return go;
-    }
-
-    static GameObject PressTo(string name, UnityAction click)
-    {
-        var button = Button(new GameObject(name));
-        button.onClick.AddListener(click);
-        return button.gameObject;
     }
 }
