@@ -13,7 +13,7 @@ public class EditorTests
     /// The menu's creative setup, with map 2 chosen and start money and money per wave typed in,
     /// opens the editor.
     /// </summary>
-    static void Open(params (string key, int value)[] stored)
+    internal static void Open(params (string key, int value)[] stored)
     {
         var menu = MenuTests.OpenMenu(stored);
         menu.CreativeSelectMapType(2);

@@ -77,17 +77,15 @@ public class SurvivalTests
         World.Run(10f);
         Assert.Equal(funds + 10, money.funds);
 
-        // A user level pays its own money per wave.
-        World.Reset();
-        PlayerPrefs.SetInt("UserCreatedLevels", 1);
-        PlayerPrefs.SetInt("CampaignSelection", 6);
-        var custom = Scenes.Make<CustomLevelManager>("Custom Level", ("moneyPerWave", 12), ("waveManager", Scenes.Make<WaveManager>("Waves")));
-        custom.tag = "CustomLevel";
-        custom.levelStarted = true;
-        money = LevelScene.MoneyManager();
+        // A user level played as survival (the creative setup after a side was chosen) pays the
+        // money per wave typed in its setup.
+        EditorTests.Open(("CampaignSelection", 5));
+        Object.FindObjectOfType<CustomLevelManager>().levelStarted = true;
+        money = MoneyManager.Instance;
         money.fundsRate = 0;
-        World.Run(10.05f);
-        Assert.Equal(24, money.funds);
+        funds = money.funds;
+        World.Run(10f);
+        Assert.Equal(funds + 7, money.funds);
     }
 
     [Fact]
@@ -201,7 +199,12 @@ public class SurvivalTests
         Assert.Equal(1, PlayerPrefs.GetInt("SurvivalHighscoreAllies"));
         Assert.True(Shown("Retry Wave Panel") && Shown("New Highscore") && !Shown("Lost Survival Menu") && !Shown("Weapon Menu Button"));
 
-        line.RewardedAdFinished();
+        // The retry's ad: one that fails to show leaves the run lost, a watched one resumes it.
+        Yodo1.MAS.Yodo1U3dRewardAd.FailOpen = true;
+        GameObject.Find("Retry Wave Panel/Retry Button").GetComponent<Button>().OnPointerClick(null);
+        Assert.True(Shown("Retry Wave Panel") && GameManager.IsLost);
+        Yodo1.MAS.Yodo1U3dRewardAd.FailOpen = false;
+        GameObject.Find("Retry Wave Panel/Retry Button").GetComponent<Button>().OnPointerClick(null);
         World.Run(0.1f);
         Assert.Empty(Enemies());
         Assert.True(!Shown("Retry Wave Panel") && Shown("Weapon Menu Button") && line.survivalRevivalAudioSource.isPlaying);

@@ -23,6 +23,23 @@ public class EnemyCollisionWinSurvival : MonoBehaviour
     private void Awake()
     {
         survivalEnemyGameHandler = FindObjectOfType<SurvivalEnemyGameHandler>();
+        AdManagerNew.OnRewardedAdWatched += RewardedAdWatched;
+    }
+
+    private void OnDestroy()
+    {
+        AdManagerNew.OnRewardedAdWatched -= RewardedAdWatched;
+    }
+
+    /// <summary>
+    /// The retry panel's rewarded ad resumes the run once it has been watched.
+    /// </summary>
+    private void RewardedAdWatched(string placement)
+    {
+        if (retryWavePanel.activeSelf && placement == AdManagerNew.Instance.PlacementSurvival)
+        {
+            RewardedAdFinished();
+        }
     }
 
     /// <summary>

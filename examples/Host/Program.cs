@@ -198,9 +198,19 @@ for (float end = Time.time + 600f; !GameObject.Find("Lost Survival Menu") && Tim
     }
     if (GameObject.Find("Retry Wave Panel"))
     {
-        Console.WriteLine($"wave {Said("Wave")}: an enemy crossed, {Said("You Survived")}; the retry is taken");
-        UnityEngine.Object.FindObjectOfType<EnemyCollisionWinSurvival>().RewardedAdFinished();
+        Console.WriteLine($"wave {Said("Wave")}: an enemy crossed, {Said("You Survived")}; the retry's ad is watched");
+        Press(GameObject.Find("Retry Wave Panel/Retry Button"));
     }
 }
 Console.WriteLine($"survival over: {Said("You Survived")}, high score {PlayerPrefs.GetInt("SurvivalHighscoreAllies")}");
+
+// The ad samples: the test ad manager starts the SDK and shows a rewarded ad; the app-open sample
+// raises its test message and closes. What they log is printed.
+SceneManager.LoadScene("AdSamples");
+EngineLoop.RunFor(0.1f);
+UnityEngine.Object.FindObjectOfType<TestAdManager>().ShowRewardedAds();
+var appOpen = UnityEngine.Object.FindObjectOfType<AppOpenSampleAds>();
+appOpen.Onclick();
+appOpen.CloseAppOpenAds();
+Console.WriteLine($"app-open sample {Shown("AppOpenSampleAds")}");
 Application.Quit();

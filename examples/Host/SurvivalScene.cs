@@ -22,7 +22,14 @@ public static class SurvivalScene
     /// </summary>
     public static void Build()
     {
-        Make<WaveManager>("WaveManager", ("currentWave", 1)).tag = "WaveManager";
+        var waves = Make<WaveManager>("WaveManager", ("currentWave", 1));
+        waves.tag = "WaveManager";
+        // A user level played as survival pays its money per wave through its wave manager.
+        var userLevel = Object.FindObjectOfType<CustomLevelManager>();
+        if (userLevel != null)
+        {
+            userLevel.waveManager = waves;
+        }
 
         // The weapon menu stays hidden until the player opens it; its entries wake with it.
         var weaponMenu = Hidden("Weapon Menu");
@@ -63,6 +70,8 @@ public static class SurvivalScene
             l.LostSurvivalGameMenu = Hidden("Lost Survival Menu");
             (l.mainMenuButton, l.restartButton, l.retryWavePanel, l.newHighscoreTxt) = (Hidden("Main Menu Button"), Hidden("Restart Button"), Hidden("Retry Wave Panel"), Hidden("New Highscore"));
             l.youSurvivedTxt = Text("You Survived");
+            // The retry plays a rewarded ad; the run resumes once it has been watched.
+            PressTo("Retry Button", () => AdManagerNew.Instance.ShowRewardedAds(AdManagerNew.Instance.PlacementSurvival)).transform.SetParent(l.retryWavePanel.transform);
             l.UI_elementsToDeactivate = new[] { weaponMenuButton, defenceButton.gameObject };
         });
     }
