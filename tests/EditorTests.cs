@@ -34,7 +34,7 @@ public class EditorTests
         return custom.currentSelectedGameobject;
     }
 
-    static GameObject Place(string name)
+    internal static GameObject Place(string name)
     {
         var go = Spawn(name);
         go.GetComponent<ObjectToPlace>().YesButtonClicked();
@@ -186,18 +186,19 @@ public class EditorTests
         Camera.main.transform.position = new Vector3(-4f, 2f, -10f);
         Place("HQ Barrack");
 
-        save.SaveGamePopup.SetActive(true);
+        EditorScene.SaveInSlot("My Front");
         var popup = save.SaveGamePopup.GetComponent<SaveGamePopupUI>();
-        popup.levelNameInputField.text = "My Front";
         popup.SetCharactersLeftText();
         Assert.Equal("22 characters left", popup.levelNameCharactersLeftTxt.text);
-        save.SaveGamePopup.GetComponentInChildren<SaveLoadSlot>().SlotClicked();
-        popup.SaveGameBtnClicked();
         Assert.Equal(("My Front", "My Front"), (PlayerPrefs.GetString(SaveLoadManager.loadLevelKey + "name"), save.saveGameCurrentGameNameTxt.text));
 
-        // The barrack has no health: its saved entry still loads.
-        Camera.main.transform.position = new Vector3(-7f, -1f, -10f);
-        Place("Smith");
+        // The barrack has no health: its saved entry still loads. More objects than placeable types
+        // all load back.
+        foreach (var (x, y, name) in new[] { (-7f, -1f, "Smith"), (4f, -2f, "Bunker"), (4f, 2f, "Bunker") })
+        {
+            Camera.main.transform.position = new Vector3(x, y, -10f);
+            Place(name);
+        }
         save.SaveGame();
         bunker.transform.position = new Vector3(5f, 5f, 0f);
         save.LoadGamePopup.SetActive(true);
@@ -209,22 +210,23 @@ public class EditorTests
         load.LoadGameBtnClicked();
         World.Run(0.05f);
         var placed = SaveLoadManager.objectsPlaced.Select(o => (o.GetComponent<StructurePos>().id, o.transform.position.x, o.transform.position.y));
-        Assert.Equal(new[] { (0, 1f, 0f), (1, -4f, 2f), (2, -7f, -1f) }, placed);
-        Assert.True(bunker == null && Count<StructurePos>() == 3);
+        Assert.Equal(new[] { (0, 1f, 0f), (1, -4f, 2f), (2, -7f, -1f), (0, 4f, -2f), (0, 4f, 2f) }, placed);
+        Assert.True(bunker == null && Count<StructurePos>() == 5);
 
         // An empty save leaves the level as it is.
         PlayerPrefs.SetString("Empty", " ");
         save.LoadLevel("Empty");
         World.Run(0.05f);
-        Assert.Equal(3, Count<StructurePos>());
+        Assert.Equal(5, Count<StructurePos>());
 
         // Server data: the bunker healed for the 10 s it was away, the smithy is at its level.
         UserAccountManager.lastTimestamp = 11000;
-        save.LoadLevelOnline("[{\"id\":0,\"x\":-2,\"y\":0,\"timestamps\":1000,\"health\":40,\"autoHeal\":1},{\"id\":2,\"x\":-6,\"y\":0,\"timestamps\":1000,\"health\":3,\"autoHeal\": }]");
+        save.LoadLevelOnline("[{\"id\":0,\"x\":-2,\"y\":0,\"timestamps\":1000,\"health\":40,\"autoHeal\":1},{\"id\":2,\"x\":-6,\"y\":0,\"timestamps\":1000,\"health\":3,\"autoHeal\": }" +
+            string.Concat(new[] { 3, 5, 7 }.Select(x => ",{\"id\":1,\"x\":" + x + ",\"y\":0,\"timestamps\":1000}")) + "]");
         World.Run(0.05f);
         Assert.Equal(50f, Object.FindObjectOfType<Bunker>().GetComponent<Health>().CurrentHealth);
         Assert.Equal(3, Object.FindObjectOfType<UpgradableResource>().resourceLevel);
-        Assert.Equal(2, Count<StructurePos>());
+        Assert.Equal(5, Count<StructurePos>());
         NoErrors();
     }
 }

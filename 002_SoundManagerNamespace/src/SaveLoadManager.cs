@@ -208,9 +208,8 @@ public class SaveLoadManager : MonoBehaviour
             var slots = JSONArray.Parse(saveData);
             var loadedObjs = new List<GameObject>();
 
-            // The loop reads one save slot for each entry in placeableObjects; a shorter saved
-            // array leaves the rest out.
-            for (int i = 0; i < placeableObjects.Length; i++)
+            // The loop reads every saved entry.
+            for (int i = 0; i < slots.Count; i++)
                 {
                     if (slots[i] == null)
                     {
@@ -289,9 +288,8 @@ public class SaveLoadManager : MonoBehaviour
       
         int lastX = 0;
         int lastY = 0;
-        for (int i = 0; i < placeableObjects.Length; i++)
+        for (int i = 0; i < slots.Count; i++)
         {
-            // The save array can be shorter than placeableObjects, and those indices are skipped.
             if (slots[i] == null)
             {
                 continue;

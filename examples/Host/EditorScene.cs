@@ -106,6 +106,19 @@ public static class EditorScene
         return custom;
     }
 
+    /// <summary>
+    /// The save popup saves the level into its slot under the name typed in.
+    /// </summary>
+    public static void SaveInSlot(string levelName)
+    {
+        var save = UnityEngine.Object.FindObjectOfType<SaveLoadManager>();
+        save.SaveGamePopup.SetActive(true);
+        var popup = save.SaveGamePopup.GetComponent<SaveGamePopupUI>();
+        popup.levelNameInputField.text = levelName;
+        save.SaveGamePopup.GetComponentInChildren<SaveLoadSlot>().SlotClicked();
+        popup.SaveGameBtnClicked();
+    }
+
     static GameObject Child(string name, GameObject parent, bool active = true)
     {
         var go = new GameObject(name);

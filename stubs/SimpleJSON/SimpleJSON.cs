@@ -42,6 +42,12 @@ namespace SimpleJSON
             return t is JArray ? new JSONArray(t) : new JSONNode(t);
         }
 
+        /// <summary>The number of entries of an array or object; 0 for any other node.</summary>
+        public int Count
+        {
+            get { return token is JContainer container ? container.Count : 0; }
+        }
+
         public JSONNode this[int aIndex]
         {
             get
