@@ -118,6 +118,8 @@ public class AccountTests : IDisposable
     public void MyAccountShowsTheUserSyncsAndSignsOut()
     {
         var account = NewSession();
+        // The forgotten-password window, opened first, adds a manager of its own.
+        UnityEngine.Object.FindObjectOfType<ResetPasswordUI>(true).gameObject.SetActive(true);
         SignIn(account);
         Assert.True(SignedIn());
         var my = account.myAccountWindow.GetComponent<MyAccountUI>();
@@ -187,12 +189,17 @@ public class AccountTests : IDisposable
     [Fact]
     public void CloudDataRestoresAFreshInstallsProgress()
     {
-        var progress = new (string key, string value)[] { ("SaveSlot1", "[{\"id\":3,\"x\":-4}]"), ("SaveSlot1name", "Hill, 2"), ("CreativeLevel2", "[]") };
         var counts = new (string key, int value)[] { ("SurvivalHighscoreAllies", 17), ("NationsUnlocked", 8), (GameManager.TOTAL_LEVELS_COMPLETED_STR_KEY, 23) };
-        var account = NewSession();
-        Array.ForEach(progress, p => PlayerPrefs.SetString(p.key, p.value));
+        NewSession();
+        // A level designed in the editor and saved in its slot.
+        EditorTests.Open();
+        EditorTests.Place("Bunker");
+        EditorScene.SaveInSlot("Hill, 2");
+        var progress = new[] { "", "name", "info" }.Select(part => SaveLoadManager.loadLevelKey + part).Select(key => (key, value: PlayerPrefs.GetString(key))).ToArray();
         Array.ForEach(counts, c => PlayerPrefs.SetInt(c.key, c.value));
         PlayerPrefs.SetFloat(GameStatistics._totalTimePlayedSaveKey, 3600.5f);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        var account = UserAccountManager.instance;
         SignIn(account);
         Assert.True(AccountScene.Await(() => server.Accounts[0].CloudData.ContainsKey("SaveData")));
 
@@ -201,6 +208,6 @@ public class AccountTests : IDisposable
         Assert.All(progress, p => Assert.Equal(p.value, PlayerPrefs.GetString(p.key)));
         Assert.All(counts, c => Assert.Equal(c.value, PlayerPrefs.GetInt(c.key)));
         Assert.Equal(3600f, PlayerPrefs.GetFloat(GameStatistics._totalTimePlayedSaveKey));
-        Assert.False(PlayerPrefs.HasKey("SaveSlot2"));
+        Assert.False(PlayerPrefs.HasKey("game_slot1True"));
     }
 }

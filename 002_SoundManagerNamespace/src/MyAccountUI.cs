@@ -12,7 +12,7 @@ public class MyAccountUI : MonoBehaviour
 {
 	private void Awake()
 	{
-		this.userAccountManager = UnityEngine.Object.FindObjectOfType<UserAccountManager>();
+		this.userAccountManager = UserAccountManager.instance;
 		this._localDataCloudDataManager = UnityEngine.Object.FindObjectOfType<LocalDataCloudDataManager>();
 	}
 

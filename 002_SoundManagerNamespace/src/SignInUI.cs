@@ -20,7 +20,7 @@ public class SignInUI : MonoBehaviour
 
     void Start()
     {
-        userAccountManager = FindObjectOfType<UserAccountManager>();
+        userAccountManager = UserAccountManager.instance;
         _localDataCloudDataManager = FindObjectOfType<LocalDataCloudDataManager>();
     }
 

@@ -15,10 +15,12 @@ public static class AccountScene
 
     public static UserAccountManager Build()
     {
-        Scenes.Make<LocalDataCloudDataManager>("LocalDataCloudDataManager",
-            ("saveDataKeys", Enumerable.Range(1, 3).SelectMany(i => new[] { "SaveSlot" + i, "SaveSlot" + i + "name" }).ToArray()),
-            ("survivalHighscoreKeys", new[] { "SurvivalHighscoreAllies", "SurvivalHighscoreCentralPowers" }),
-            ("creativeLevelKeys", new[] { "CreativeLevel1", "CreativeLevel2", "CreativeLevel3" }));
+        // The editor's save slot writes its level, name and settings under the slot's name and the
+        // sign-in state it was saved in: those saved signed in are the saved games, the others the
+        // local creative levels.
+        string[] Slot(bool signedIn) => new[] { "", "name", "info" }.Select(part => "game_slot1" + signedIn + part).ToArray();
+        Scenes.Make<LocalDataCloudDataManager>("LocalDataCloudDataManager", ("saveDataKeys", Slot(true)),
+            ("survivalHighscoreKeys", new[] { "SurvivalHighscoreAllies", "SurvivalHighscoreCentralPowers" }), ("creativeLevelKeys", Slot(false)));
         var myAccount = Window<MyAccountUI>("MyAccountWindow");
         var signIn = Scenes.Wire(Window<SignInUI>("SignInWindow"), ("myAccountWindow", myAccount.gameObject), ("newestApplicationVersion", "4.1.0"));
         Window<ChangePasswordUI>("ChangePasswordWindow");
