@@ -112,6 +112,11 @@ public class OnlineTests : IDisposable
         var page = manager.onlineLevelsUser.GetComponent<OnlineLevelsUserPageUI>();
         Wait(() => page.loadedLevels.Count == 3);
         Assert.Equal(("Bob", "3", "50"), (page.clickedUsernameTxt.text, page.clickedUserLevelsCreatedTxt.text, page.clickedUserLevelsTotalPlaysTxt.text));
+        // The header's account button opens the signed-in user's own page.
+        page.BackBtnClicked();
+        Object.FindObjectOfType<OnlineLevelsHeaderSignedInAccountUI>().SignedInAccountBtnClicked();
+        Wait(() => page.clickedUsernameTxt.text == "Ann" && page.loadedLevels.Count == 1);
+        Assert.Equal("Field 4", page.loadedLevels[0].GetComponent<OnlineLevelListingUI>().LevelName);
 
         listing.LevelBtnClicked();
         var popup = manager.onlineLevelsPopupPanel.GetComponent<LevelPopupUI>();
@@ -169,6 +174,11 @@ public class OnlineTests : IDisposable
         Object.FindObjectOfType<PauseMenuOnlineCreativeUI>().LikeLevelBtnClicked();
         Wait(() => server.Received.Count(e => e == "Edit_Profile.php") == 3);
         Assert.Single(server.Levels[1].Likes);
+
+        // Signed out, a like opens the not-signed-in popup's menu instead.
+        Utilities.userSignedIn = false;
+        Object.FindObjectOfType<PauseMenuOnlineCreativeUI>().LikeLevelBtnClicked();
+        Assert.True(Object.FindObjectOfType<NotSignedInPopup>().notSignedInPopup.activeSelf);
     }
 
     [Fact]

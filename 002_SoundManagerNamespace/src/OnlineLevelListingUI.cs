@@ -1,6 +1,4 @@
 using System;
-using System.Globalization;
-using SimpleJSON;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -146,11 +144,6 @@ public class OnlineLevelListingUI : MonoBehaviour
 	/// </summary>
 	private void OnRequestSuccess(string success)
 	{
-		OnlineLevelsManagerUI manager = FindObjectOfType<OnlineLevelsManagerUI>();
-		JSONNode user = JSONNode.Parse(success);
-		manager.onlineLevelsUser.GetComponent<OnlineLevelsUserPageUI>().FakeConstructor(levelCreatorUserID, user["username"].Value,
-			manager.userProfilePictureImgs[user["profilePicture"].AsInt], DateTime.Parse(user["creationDate"].Value, CultureInfo.InvariantCulture),
-			user["levelsCreated"].AsInt, user["totalLikes"].AsInt, user["totalPlays"].AsInt);
-		manager.onlineLevelsUser.SetActive(true);
+		FindObjectOfType<OnlineLevelsManagerUI>().OpenUserPage(success);
 	}
 }

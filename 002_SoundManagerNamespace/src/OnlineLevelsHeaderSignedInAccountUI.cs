@@ -20,7 +20,12 @@ public class OnlineLevelsHeaderSignedInAccountUI : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Fetches the signed-in user's profile, then opens their own page.
+	/// </summary>
 	public void SignedInAccountBtnClicked()
 	{
+		StartCoroutine(this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "Get_User_Profile.php", Utilities.Body("username", Utilities.username, "idtoken", Utilities.userIdToken),
+			error => print("Error fetching the account's profile: " + error), onlineLevelsManagerUI.OpenUserPage));
 	}
 }

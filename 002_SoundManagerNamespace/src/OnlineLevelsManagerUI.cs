@@ -124,4 +124,16 @@ public class OnlineLevelsManagerUI : MonoBehaviour
         loadLevelsBtn.SetActive(loadedLevels.Count < levelsCount);
         return levelsCount;
     }
+
+    /// <summary>
+    /// Opens the page of the user whose profile the server sent.
+    /// </summary>
+    public void OpenUserPage(string profile)
+    {
+        JSONNode user = JSONNode.Parse(profile);
+        onlineLevelsUser.GetComponent<OnlineLevelsUserPageUI>().FakeConstructor(user["userID"].AsInt, user["username"].Value,
+            userProfilePictureImgs[user["profilePicture"].AsInt], DateTime.Parse(user["creationDate"].Value, CultureInfo.InvariantCulture),
+            user["levelsCreated"].AsInt, user["totalLikes"].AsInt, user["totalPlays"].AsInt);
+        onlineLevelsUser.SetActive(true);
+    }
 }

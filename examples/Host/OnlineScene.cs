@@ -34,6 +34,10 @@ public static class OnlineScene
         (manager.onlineLevelsMain, manager.onlineLevelsUser, manager.onlineLevelsPopupPanel) = (panel.gameObject, page.gameObject, popup.gameObject);
         (manager.userProfilePictureImgs, manager.levelTerrainImgs) = (ProfilePictureSprites, Sprites("Map", 9));
         manager.gameObject.SetActive(true);
+        // The browser's header, with the signed-in account's button.
+        var header = Window<OnlineLevelsHeaderSignedInAccountUI>("Online Levels Header");
+        (header.onlineLevelsManagerUI, header.transform.parent) = (manager, panel.transform);
+        header.gameObject.SetActive(true);
 
         var upload = Window<UploadLevelUI>("Upload Level");
         upload.countryFlags = Sprites("Flag", 10);

@@ -266,14 +266,15 @@ namespace LevelServer
             return new JObject { ["count"] = found.Count, ["levels"] = new JArray(rows) }.ToString();
         }
 
-        /// <summary>A creator's page: name, picture, join date and their levels' count, likes and plays.</summary>
+        /// <summary>A creator's page, or without a user ID the signed-in user's own: ID, name, picture, join date and their levels' count, likes and plays.</summary>
         private string GetUserProfile(JObject body)
         {
-            int id = (int)body["userID"];
+            int id = body["userID"] == null ? Id(SignedInAccount(body)) : (int)body["userID"];
             Account account = id >= 1 && id <= Accounts.Count ? Accounts[id - 1] : throw new Refused("No such user");
             var levels = Levels.Where(l => l.Creator == account).ToList();
             return new JObject
             {
+                ["userID"] = id,
                 ["username"] = account.Name,
                 ["profilePicture"] = account.ProfilePicture,
                 ["creationDate"] = account.CreationDate,
