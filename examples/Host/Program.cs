@@ -41,39 +41,6 @@ Console.WriteLine($"menu music playing: {AudioManager.instance.music[0].isPlayin
 Console.WriteLine("progress: " + string.Join(", ", new[] { "british", "german", "french" }.Select(n => n + " " + GameObject.Find(n + "Progress").GetComponent<TextMeshProUGUI>().text)));
 Console.WriteLine("playable levels: " + string.Join(" ", Enumerable.Range(1, 5).Where(i => GameObject.Find("Level" + i).GetComponent<Button>().interactable)));
 
-// Signed in through the account button and the sign-in window, my account shows the account.
-if (args.Length == 3)
-{
-    var account = UnityEngine.Object.FindObjectOfType<UserAccountManager>();
-    account.UserBtnClicked();
-    Console.WriteLine(AccountScene.Await(() => account.signInOrCreateAccountWindow.activeSelf) ? "sign-in window shown" : "no internet window " + Shown("NoInternetWindow"));
-    var signIn = account.signInOrCreateAccountWindow.GetComponent<SignInUI>();
-    (signIn.emailInputField.text, signIn.passwordInputField.text) = (args[1], args[2]);
-    signIn.SignInBtnClicked();
-    var myAccount = account.myAccountWindow.GetComponent<MyAccountUI>();
-    Console.WriteLine(AccountScene.Await(() => account.myAccountWindow.activeSelf)
-        ? $"my account: {myAccount.usernameTxt.text}, {myAccount.emailTxt.text}, created {myAccount.userCreateDateTxt.text}, picture {myAccount.userProfilePictureImg.sprite.name}"
-        : "sign-in error: " + signIn.errorMsgTxt.text);
-    myAccount.SyncDataBtnClicked();
-    Console.WriteLine($"cloud sync: synced label {(AccountScene.Await(() => myAccount.syncedStatusTxt.gameObject.activeSelf) ? "shown" : "hidden")}");
-
-    // A level with the editor's settings goes up through the upload steps; the online levels list it.
-    (CustomLevelManager.levelPlayerCountry, CustomLevelManager.levelEnemyCountry, CustomLevelManager.levelStartMoney) = (1, 2, 500);
-    CustomLevelManager.unitsAndFireSupportInclude = new[] { 1, 1, 1, 1, 0, 0, 0 };
-    var upload = UnityEngine.Object.FindObjectOfType<UploadLevelUI>(true);
-    upload.gameObject.SetActive(true);
-    upload.levelNameInputField.text = "Hill 304";
-    upload.EnterLevelNamePopupNextBtnClicked();
-    upload.EnterLevelDescriptionNextBtnClicked();
-    upload.UploadLevelBtnClicked();
-    Console.WriteLine($"upload: success popup {(AccountScene.Await(() => upload.uploadLevelSuccessPopup.activeSelf) ? "shown" : "hidden")}");
-    var online = UnityEngine.Object.FindObjectOfType<OnlineLevelsManagerUI>();
-    online.OpenOnlineLevels();
-    var panel = online.onlineLevelsMain.GetComponent<OnlineLevelsPanelUI>();
-    AccountScene.Await(() => panel.loadedLevels.Count > 0);
-    Console.WriteLine($"online levels ({panel.loadedLevelsTxt.text}): " + string.Join(", ", panel.loadedLevels.Select(l => l.GetComponent<OnlineLevelListingUI>()).Select(l => $"{l.LevelName} by {l.LevelCreatorUsername}")));
-}
-
 menu.SoundButtonClicked();
 menu.MusicButtonClicked();
 Console.WriteLine($"sound {PlayerPrefs.GetInt("Sound")} ({menu.soundButtonImg.sprite.name}), music {PlayerPrefs.GetInt("Music")} ({menu.musicButtonImg.sprite.name})");
@@ -167,9 +134,51 @@ GameObject.Find("Bunker Button").GetComponent<CustomMenuButton>().MenuButtonClic
 EngineLoop.RunFor(0.5f);
 editor.currentSelectedGameobject.GetComponent<ObjectToPlace>().YesButtonClicked();
 GameObject.Find("BattlefieldDifficulty Button").GetComponent<ButtonID>().RadioButtonClicked(0);
+// The level is saved to the save popup's slot and loaded back from the load popup's.
+EditorScene.SaveInSlot("Hill 304");
+var saveLoad = UnityEngine.Object.FindObjectOfType<SaveLoadManager>();
+saveLoad.LoadGamePopup.SetActive(true);
+saveLoad.LoadGamePopup.GetComponentInChildren<LoadLevelsMenuManager>().ShowLoadLevelPopup(saveLoad.LoadGamePopup.GetComponentInChildren<LoadSlotUI>().key);
+UnityEngine.Object.FindObjectOfType<LoadGamePopupUI>().LoadGameBtnClicked();
+EngineLoop.RunFor(0.1f);
+Console.WriteLine($"saved as {PlayerPrefs.GetString(SaveLoadManager.loadLevelKey + "name")} and loaded back: {SaveLoadManager.objectsPlaced.Count} objects");
 editor.PlayButtonClicked();
 EngineLoop.RunFor(10f);
 Console.WriteLine($"placed: {string.Join(", ", SaveLoadManager.objectsPlaced.Select(o => $"{o.name} at {o.transform.position}"))}; played: {editor.levelStarted}, {MoneyManager.Instance.fundsText.text}, enemies spawned: {UnityEngine.Object.FindObjectsOfType<Health>().Count(h => h.CompareTag("Enemy"))}");
+
+SceneManager.LoadScene(0);
+EngineLoop.RunFor(0.1f);
+// Signed in through the account button and the sign-in window, my account shows the account.
+if (args.Length == 3)
+{
+    var account = UnityEngine.Object.FindObjectOfType<UserAccountManager>();
+    account.UserBtnClicked();
+    Console.WriteLine(AccountScene.Await(() => account.signInOrCreateAccountWindow.activeSelf) ? "sign-in window shown" : "no internet window " + Shown("NoInternetWindow"));
+    var signIn = account.signInOrCreateAccountWindow.GetComponent<SignInUI>();
+    (signIn.emailInputField.text, signIn.passwordInputField.text) = (args[1], args[2]);
+    signIn.SignInBtnClicked();
+    var myAccount = account.myAccountWindow.GetComponent<MyAccountUI>();
+    Console.WriteLine(AccountScene.Await(() => account.myAccountWindow.activeSelf)
+        ? $"my account: {myAccount.usernameTxt.text}, {myAccount.emailTxt.text}, created {myAccount.userCreateDateTxt.text}, picture {myAccount.userProfilePictureImg.sprite.name}"
+        : "sign-in error: " + signIn.errorMsgTxt.text);
+    myAccount.SyncDataBtnClicked();
+    Console.WriteLine($"cloud sync: synced label {(AccountScene.Await(() => myAccount.syncedStatusTxt.gameObject.activeSelf) ? "shown" : "hidden")}");
+
+    // The level loaded back from its slot, with the editor's settings, goes up through the upload
+    // steps; the online levels list it.
+    var upload = UnityEngine.Object.FindObjectOfType<UploadLevelUI>(true);
+    upload.gameObject.SetActive(true);
+    upload.levelNameInputField.text = "Hill 304";
+    upload.EnterLevelNamePopupNextBtnClicked();
+    upload.EnterLevelDescriptionNextBtnClicked();
+    upload.UploadLevelBtnClicked();
+    Console.WriteLine($"upload: success popup {(AccountScene.Await(() => upload.uploadLevelSuccessPopup.activeSelf) ? "shown" : "hidden")}");
+    var online = UnityEngine.Object.FindObjectOfType<OnlineLevelsManagerUI>();
+    online.OpenOnlineLevels();
+    var panel = online.onlineLevelsMain.GetComponent<OnlineLevelsPanelUI>();
+    AccountScene.Await(() => panel.loadedLevels.Count > 0);
+    Console.WriteLine($"online levels ({panel.loadedLevelsTxt.text}): " + string.Join(", ", panel.loadedLevels.Select(l => l.GetComponent<OnlineLevelListingUI>()).Select(l => $"{l.LevelName} by {l.LevelCreatorUsername}, {SimpleJSON.JSONNode.Parse(l.LoadedLevelData).Count} objects")));
+}
 
 // Survival: the Allies' button starts it; the player shoots the enemy nearest the line, buys the
 // machine gun once the kills pay for it, and takes the one retry when an enemy crosses.
