@@ -4,6 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using Yodo1.MAS;
+using static World;
 
 public class AdTests
 {
@@ -16,8 +17,6 @@ public class AdTests
         World.Run(2.1f);
         return AdManagerUI.Instance;
     }
-
-    static void Press(string name) => GameObject.Find(name).GetComponent<Button>().OnPointerClick(null);
 
     static string Funds() => MoneyManager.Instance.fundsText.text;
 

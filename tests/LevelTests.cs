@@ -22,14 +22,6 @@ public class LevelTests
         return level;
     }
 
-    static GameObject Place(GameObject unit, float x, float health)
-    {
-        unit.transform.position = new Vector3(x, 0f, 0f);
-        Scenes.Wire(unit.GetComponent<Health>(), ("_maxHealth", health));
-        unit.SetActive(true);
-        return unit;
-    }
-
     static void Kill(params Health[] units)
     {
         foreach (var unit in units)
@@ -332,7 +324,7 @@ public class LevelTests
     public void TheSentryShootsThePlayersUnitsInItsLineUntilTheyShootItDownIntoItsBody()
     {
         Load();
-        Place(LevelScene.Soldier("Soldier", "Player", null), 0f, 1000f);
+        SoldierTests.Put("Soldier", "Player", 0f, ("_maxHealth", 1000f));
         var sentry = GameObject.Find("Sentry");
         Assert.True(EngineLoop.RunUntil(() => sentry == null, 10f));
         Assert.True(GameDataManager.instance.health < 100);
@@ -346,7 +338,7 @@ public class LevelTests
         foreach (int scene in new[] { 2, 3 })
         {
             Load(scene: scene);
-            Place(LevelScene.Soldier("Soldier", "Player", null), -4f, 1000f);
+            SoldierTests.Put("Soldier", "Player", -4f, ("_maxHealth", 1000f));
             Assert.Equal(scene == 3, EngineLoop.RunUntil(() => GameObject.Find("Artillery Strike(Clone)") != null, 11f));
         }
     }

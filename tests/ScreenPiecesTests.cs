@@ -4,6 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class ScreenPiecesTests
 {
@@ -43,8 +44,6 @@ public class ScreenPiecesTests
         return Scenes.Wire(background.AddComponent<ToastUI>(), ("_defaultSize", 1f), ("_newSize", 2f), ("_pulseDuration", 0.5f),
             ("_endPosition", new Vector2(0f, 100f)), ("_moveDuration", 1f), ("_fadeStartDelay", 1f), ("_fadeDuration", 0.5f));
     }
-
-    static void Press(string name) => GameObject.Find(name).GetComponent<Button>().OnPointerClick(null);
 
     [Fact]
     public void TheLevelsCinematicModeHidesTheRestOfItsCanvasAndItsWindowStopsCameraDraggingWhileOpen()

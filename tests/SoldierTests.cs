@@ -21,7 +21,7 @@ public class SoldierTests
         LevelScene.Infantry();
     }
 
-    static Health Put(string name, string tag, float x, params (string, object)[] fields)
+    internal static Health Put(string name, string tag, float x, params (string, object)[] fields)
     {
         var go = LevelScene.Soldier(name, tag, null);
         Scenes.Wire(go.GetComponent<Health>(), fields);

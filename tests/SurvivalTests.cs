@@ -201,10 +201,10 @@ public class SurvivalTests
 
         // The retry's ad: one that fails to show leaves the run lost, a watched one resumes it.
         Yodo1.MAS.Yodo1U3dRewardAd.FailOpen = true;
-        GameObject.Find("Retry Wave Panel/Retry Button").GetComponent<Button>().OnPointerClick(null);
+        World.Press("Retry Wave Panel/Retry Button");
         Assert.True(Shown("Retry Wave Panel") && GameManager.IsLost);
         Yodo1.MAS.Yodo1U3dRewardAd.FailOpen = false;
-        GameObject.Find("Retry Wave Panel/Retry Button").GetComponent<Button>().OnPointerClick(null);
+        World.Press("Retry Wave Panel/Retry Button");
         World.Run(0.1f);
         Assert.Empty(Enemies());
         Assert.True(!Shown("Retry Wave Panel") && Shown("Weapon Menu Button") && line.survivalRevivalAudioSource.isPlaying);

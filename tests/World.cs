@@ -24,4 +24,9 @@ static class World
     public static float X(Component c) => c.transform.position.x;
 
     public static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
+
+    /// <summary>
+    /// Presses the button of the object found by that name or path.
+    /// </summary>
+    public static void Press(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Button>().OnPointerClick(null);
 }

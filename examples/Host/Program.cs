@@ -62,7 +62,8 @@ Console.WriteLine($"reward accepted: {money.fundsText.text}, ad button {Shown("A
 string Interface() => string.Join(", ", GameObject.Find("Canvas").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
 string before = Interface();
 Press(GameObject.Find("Cinematic Mode Button"));
-Console.WriteLine($"cinematic mode on: shown {Interface()}; hidden {string.Join(", ", before.Split(", ").Except(Interface().Split(", ")))}");
+string during = Interface();
+Console.WriteLine($"cinematic mode on: shown {during}; hidden {string.Join(", ", before.Split(", ").Except(during.Split(", ")))}");
 Press(GameObject.Find("Cinematic Mode Button"));
 Console.WriteLine($"cinematic mode off: shown again {Interface()}");
 Press(GameObject.Find("Statistics Button"));
