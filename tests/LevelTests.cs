@@ -325,6 +325,10 @@ public class LevelTests
     {
         Load();
         SoldierTests.Put("Soldier", "Player", 0f, ("_maxHealth", 1000f));
+        // The player's gas cloud in its line of fire is a visible cloud that it shoots at.
+        var gas = HeavyScene.Gas("Player");
+        (gas.transform.position, gas.GetComponent<Rigidbody2D>().velocity) = (new Vector3(1f, 0f, 0f), Vector2.zero);
+        gas.SetActive(true);
         var sentry = GameObject.Find("Sentry");
         Assert.True(EngineLoop.RunUntil(() => sentry == null, 10f));
         Assert.True(GameDataManager.instance.health < 100);

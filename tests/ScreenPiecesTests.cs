@@ -1,3 +1,4 @@
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -56,7 +57,7 @@ public class ScreenPiecesTests
         var image = cinematic.GetComponent<Image>();
 
         Press("Cinematic Mode Button");
-        Assert.True(GameObject.Find("Funds Text") == null && GameObject.Find("Rifleman Button") == null);
+        Assert.True(new[] { "Funds Text", "Rifleman Button", "Attack Button", "Tank Ammo", "Ad Countdown Bar", "BattleStatistics" }.All(name => GameObject.Find(name) == null));
         Assert.True(cinematic.gameObject.activeInHierarchy);
         Assert.Same(cinematic.turnedOn, image.sprite);
         Press("Cinematic Mode Button");
@@ -66,6 +67,7 @@ public class ScreenPiecesTests
         var camera = Object.FindObjectOfType<CameraController>();
         Press("Statistics Button");
         Assert.Equal(0f, Drag(camera, 960f, 760f));
+        Assert.Equal("00:00:00", GameObject.Find("Statistics Panel/timePlayedTextUI").GetComponent<TextMeshProUGUI>().text);
         Press("Statistics Panel/Close Button");
         Assert.Null(GameObject.Find("Statistics Panel"));
         Assert.True(Drag(camera, 960f, 760f) > 1f);
@@ -211,13 +213,26 @@ public class ScreenPiecesTests
             GameManager.gameIsPaused = false;
         }
 
-        // A soldier entering the left camera zone brings the camera to the zone's target.
-        var player = new GameObject("Soldier") { tag = "Player" };
-        player.transform.position = new Vector3(-6f, 0f, 0f);
-        player.AddComponent<Rigidbody2D>().gravityScale = 0f;
-        player.AddComponent<BoxCollider2D>();
-        World.Run(F);
-        Assert.Equal(0.8f, camera.transform.position.x);
+    }
+
+    [Fact]
+    public void ASoldierEnteringTheCampaignsLeftCameraZoneBringsTheCameraToItsTargetButAUserLevelHasNoZones()
+    {
+        foreach (bool userLevel in new[] { false, true })
+        {
+            World.Reset();
+            if (userLevel)
+            {
+                Scenes.Make<CustomLevelManager>("Editor");
+            }
+            var camera = LevelScene.Camera(5f);
+            var player = new GameObject("Soldier") { tag = "Player" };
+            player.transform.position = new Vector3(-6f, 0f, 0f);
+            player.AddComponent<Rigidbody2D>().gravityScale = 0f;
+            player.AddComponent<BoxCollider2D>();
+            World.Run(F);
+            Assert.Equal(userLevel ? 5f : 0.8f, camera.transform.position.x);
+        }
     }
 
     [Fact]

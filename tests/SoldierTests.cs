@@ -232,6 +232,8 @@ public class SoldierWeaponTests
         var enemy = Placed(LevelScene.Flamethrower("Enemy"), 3f).GetComponent<FlamethrowerShootingEnemy>();
         // A rifleman just in front of the flame is spared.
         var front = Placed(LevelScene.Soldier("Soldier", "Player", null), 1f);
+        // A flame burns the other side only.
+        var ally = Placed(LevelScene.Soldier("Soldier", "Player", null), 4f);
         EngineLoop.Frame();
         Assert.True(player.isShooting && player.flameThrowerPS.isPlaying && enemy.GetComponent<Animator>().GetBool("isShooting"));
         var flame = GameObject.Find("Player Flame(Clone)");
@@ -239,7 +241,7 @@ public class SoldierWeaponTests
 
         // Each flame sets the other on fire and is gone after its time.
         World.Run(0.6f);
-        Assert.True(flame == null && enemy.GetComponent<Health>().IsDead && player.GetComponent<Health>().IsDead && !front.IsDead);
+        Assert.True(flame == null && enemy.GetComponent<Health>().IsDead && player.GetComponent<Health>().IsDead && !front.IsDead && !ally.IsDead);
         Assert.False(player.isShooting || player.flameThrowerPS.isPlaying);
 
         // The burning body that the fire death leaves behind.

@@ -103,8 +103,9 @@ public partial class Health : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
-		// A flame sets the soldier on fire, a gas cloud kills it through GasDeath.
-		if (collision.CompareTag("Flamethrower"))
+		// A flame, on its side's flame layer ("Player Flame"), sets the other side's soldier on fire;
+		// a gas cloud kills it through GasDeath.
+		if (collision.CompareTag("Flamethrower") && LayerMask.LayerToName(collision.gameObject.layer) != LayerMask.LayerToName(base.gameObject.layer) + " Flame")
 		{
 			this.FireDamage();
 		}

@@ -190,12 +190,12 @@ public static class HeavyScene
     }
 
     /// <summary>
-    /// A gas cloud that drifts from the tag's side toward the other and gasses the other side's units
-    /// that it reaches, by its chance table at mortality rate 6.
+    /// A visible gas cloud that drifts from the tag's side toward the other and gasses the other side's
+    /// units that it reaches, by its chance table at mortality rate 6.
     /// </summary>
     public static GameObject Gas(string tag)
     {
-        var gas = Hidden("Gas Attack", typeof(GasAttack), typeof(Rigidbody2D));
+        var gas = Hidden("Gas Attack", typeof(GasAttack), typeof(Rigidbody2D), typeof(SpriteRenderer));
         gas.tag = tag;
         gas.AddComponent<BoxCollider2D>().isTrigger = true;
         gas.GetComponent<BoxCollider2D>().size = new Vector2(1f, 6f);

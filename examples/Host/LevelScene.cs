@@ -136,16 +136,15 @@ public static class LevelScene
             l.LostGameMenu = Hidden("Lost Menu");
             l.pauseMenuOnlineCreative = Hidden("Pause Menu Online Creative");
         });
-        level.Battle = Add<BattleStatistics>("BattleStatistics", b => SetTexts(b));
+        level.Battle = Add<BattleStatistics>("BattleStatistics", b => SetTexts(b, b.transform));
         level.Totals = Add<GameStatistics>("GameStatistics", t =>
         {
-            SetTexts(t);
             t.statisticsPanel = Hidden("Statistics Panel");
+            SetTexts(t, t.statisticsPanel.transform);
         });
         OnlineScene.Pause(level);
         AdScene.Build(level.GameManager);
-        TrenchScene.Build();
-        Interface(level);
+        Interface(level, TrenchScene.Build());
         return level;
     }
 
@@ -212,14 +211,14 @@ public static class LevelScene
 
     /// <summary>
     /// A flamethrower of either side: it sets on fire what comes within 4 to 5 units ahead. Its flame
-    /// burns what stands 2 to 5.5 units ahead of the nozzle, past the soldiers just in front of it,
-    /// and is gone after half a second.
+    /// burns the other side's units 2 to 5.5 units ahead of the nozzle, past the soldiers just in
+    /// front of it, and is gone after half a second.
     /// </summary>
     public static GameObject Flamethrower(string tag)
     {
         var go = Walker(tag + " Flamethrower", tag, 3, tag == "Enemy" ? typeof(DeathFade) : null);
         var fire = HeavyScene.Spent(Hidden(tag + " Flame"), 0.5f);
-        fire.tag = "Flamethrower";
+        (fire.tag, fire.layer) = ("Flamethrower", LayerMask.NameToLayer(tag + " Flame"));
         var reach = fire.AddComponent<BoxCollider2D>();
         (reach.isTrigger, reach.size, reach.offset) = (true, new Vector2(3.5f, 1f), new Vector2(tag == "Player" ? 3.75f : -3.75f, 0f));
         var flame = new (string, object)[] { ("fireRate", 0.5f), ("minShootDist", 4f), ("maxShootDist", 5f), ("shootOffset", Child(go, "Nozzle", tag == "Player" ? 0.6f : -0.6f)),
@@ -311,8 +310,9 @@ public static class LevelScene
     }
 
     /// <summary>
-    /// The main camera, dragged between its limits, the zones that move it when a soldier enters
-    /// them, and the event system that tells when the pointer is over the interface.
+    /// The main camera, dragged between its limits, the campaign's zones that move it when a soldier
+    /// enters them (a user level has none), and the event system that tells when the pointer is over
+    /// the interface.
     /// </summary>
     public static CameraController Camera(float x)
     {
@@ -323,6 +323,10 @@ public static class LevelScene
             c.tag = "MainCamera";
             c.transform.position = new Vector3(x, 0f, -10f);
         });
+        if (UnityEngine.Object.FindObjectOfType<CustomLevelManager>() != null)
+        {
+            return controller;
+        }
         foreach (var (zone, at, to) in new[] { (typeof(MoveCameraLeft), -6f, 0.8f), (typeof(MoveCameraRight), 4f, 5f) })
         {
             var go = Hidden(zone.Name, zone);
@@ -400,21 +404,24 @@ public static class LevelScene
     }
 
     /// <summary>
-    /// The level's interface under its canvas, with the cinematic-mode button that hides and shows
-    /// it and the statistics window that opens and closes through its CloseWindowBtn; the
+    /// The level's interface under its canvas (the trench's buttons, the battle's statistics and the
+    /// ad countdown among it), with the cinematic-mode button that hides and shows it and the
+    /// statistics window that shows the totals and closes through its CloseWindowBtn; the
     /// background follows the camera.
     /// </summary>
-    static void Interface(Level level)
+    static void Interface(Level level, Trench trench)
     {
         var canvas = Make<Canvas>("Canvas");
         var window = Add<CloseWindowBtn>("Statistics Button", w => w.objectToSetInactive = level.Totals.statisticsPanel);
         Button(window.gameObject).onClick.AddListener(window.OpenBtn);
+        window.GetComponent<Button>().onClick.AddListener(level.Totals.DisplayStatistics);
         PressTo("Close Button", window.CloseBtn).transform.SetParent(level.Totals.statisticsPanel.transform);
         var cinematic = Make<CinematicModeBtn>("Cinematic Mode Button", ("turnedOn", Sprite("Cinematic On")), ("turnedOff", Sprite("Cinematic Off")));
         Button(cinematic.gameObject).onClick.AddListener(cinematic.CinematicModeBtnClicked);
         var g = level.GameManager;
         foreach (var element in level.Buttons.Select(b => b.gameObject).Concat(new[] { level.Money.fundsText.gameObject, g.SoundButton.gameObject, g.adButton.gameObject, g.pauseMenu,
-            g.nextLevelMenu, level.Line.LostGameMenu, level.Totals.statisticsPanel, window.gameObject, cinematic.gameObject }))
+            g.nextLevelMenu, level.Line.LostGameMenu, level.Totals.statisticsPanel, window.gameObject, cinematic.gameObject, level.Battle.gameObject, UI.AmmoText.gameObject,
+            GameObject.Find("Ad Countdown Bar"), trench.attackMenuButton, trench.attackButton, trench.lockUnlockButton, trench.retreatButton }).Concat(trench.attackMenuSoldierButtons))
         {
             element.transform.SetParent(canvas.transform);
         }
@@ -428,11 +435,13 @@ public static class LevelScene
         return go.GetComponent<Health>();
     }
 
-    static void SetTexts(Component c)
+    static void SetTexts(Component c, Transform parent)
     {
         foreach (var field in new[] { "unitsTextUI", "unitsKilledTextUI", "unitsLostTextUI", "moneySpentTextUI", "timePlayedTextUI" })
         {
-            Wire(c, (field, new GameObject(field).AddComponent<TextMeshProUGUI>()));
+            var text = new GameObject(field).AddComponent<TextMeshProUGUI>();
+            text.transform.SetParent(parent);
+            Wire(c, (field, text));
         }
     }
 }
