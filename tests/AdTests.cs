@@ -20,7 +20,7 @@ public class AdTests
 
     static string Funds() => MoneyManager.Instance.fundsText.text;
 
-    static ToastUI Toast() => Object.FindObjectOfType<ToastUI>();
+    static ToastUI Toast() => Object.FindObjectOfType<ToastUI>(true);
 
     [Fact]
     public void AnAdPaysItsRewardWithTheSoundAndItsCountdownBlocksASecondAd()
@@ -74,7 +74,7 @@ public class AdTests
                 AdManagerNew.OnShowAdFailed = () => told++;
             });
             var background = Toast().GetComponent<Image>();
-            Assert.Equal(0f, background.color.a);
+            Assert.False(Toast().gameObject.activeSelf);
 
             Press("Ad Button");
             Assert.Equal("Funds: 10", Funds());
@@ -107,6 +107,12 @@ public class AdTests
 
         var weapons = Object.FindObjectOfType<WeaponManager>();
         int points = weapons.SurvivalPoints;
+        // A claim whose ad fails to show is over: the next survival ad pays no reward.
+        Yodo1U3dRewardAd.FailOpen = true;
+        Press("Timed Reward Button");
+        Yodo1U3dRewardAd.FailOpen = false;
+        AdManagerNew.Instance.ShowRewardedAds(AdManagerNew.Instance.PlacementSurvival);
+        Assert.Equal(points, weapons.SurvivalPoints);
         Press("Timed Reward Button");
         World.Run(0.1f);
         Assert.Equal(points + 50, weapons.SurvivalPoints);

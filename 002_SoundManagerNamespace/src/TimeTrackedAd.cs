@@ -50,12 +50,14 @@ public class TimeTrackedAd : MonoBehaviour
 		waitTime = 3600;
 		SceneManager.activeSceneChanged += ChangedActiveScene;
 		AdManagerNew.OnRewardedAdWatched += RewardedAdWatched;
+		AdManagerNew.OnShowAdFailed += ShowAdFailed;
 	}
 
 	private void OnDestroy()
 	{
 		SceneManager.activeSceneChanged -= ChangedActiveScene;
 		AdManagerNew.OnRewardedAdWatched -= RewardedAdWatched;
+		AdManagerNew.OnShowAdFailed -= ShowAdFailed;
 	}
 
 	private void Start()
@@ -119,6 +121,14 @@ public class TimeTrackedAd : MonoBehaviour
 			PlayerPrefs.SetString(playerPrefsDateTime, DateTime.Now.ToBinary().ToString());
 			timeRemaining = waitTime;
 		}
+		claiming = false;
+	}
+
+	/// <summary>
+	/// A claim whose ad fails to show is over.
+	/// </summary>
+	private void ShowAdFailed()
+	{
 		claiming = false;
 	}
 

@@ -35,6 +35,8 @@ public static class AdScene
             gameManager.adButton = a.gameObject.AddComponent<Button>();
             gameManager.adButton.onClick.AddListener(a.PlayRewardedAd);
         });
+        // Shown only while AdManagerUI finds it; it shows again when an ad fails.
+        toast.SetActive(false);
 
         var popup = Hidden("Rewarded Ad Finished Popup");
         gameManager.RewardedAdFinishedPopupBox = popup;
