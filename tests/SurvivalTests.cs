@@ -80,7 +80,13 @@ public class SurvivalTests
         // A user level played as survival (the creative setup after a side was chosen) pays the
         // money per wave typed in its setup.
         EditorTests.Open(("CampaignSelection", 5));
-        Object.FindObjectOfType<CustomLevelManager>().levelStarted = true;
+        EditorTests.Place("Bunker");
+        GameObject.Find("BattlefieldDifficulty Button").GetComponent<ButtonID>().RadioButtonClicked(0);
+        // Its waves wait for Play.
+        World.Run(5f);
+        Assert.Empty(Enemies());
+        Object.FindObjectOfType<CustomLevelManager>().PlayButtonClicked();
+        NextEnemy();
         money = MoneyManager.Instance;
         money.fundsRate = 0;
         funds = money.funds;
@@ -213,5 +219,11 @@ public class SurvivalTests
         // The retry is not offered a second time: the final menu shows.
         Assert.True(EngineLoop.RunUntil(() => Shown("Lost Survival Menu"), 60f));
         Assert.True(!Shown("Retry Wave Panel") && Shown("Main Menu Button") && Shown("Restart Button") && line.lostGameAudioSource.isPlaying);
+
+        // Declined, the retry gives way to the final menu.
+        Load();
+        Assert.True(EngineLoop.RunUntil(() => Shown("Retry Wave Panel"), 60f));
+        World.Press("Retry Wave Panel/Close Button");
+        Assert.True(!Shown("Retry Wave Panel") && Shown("Lost Survival Menu") && GameManager.IsLost);
     }
 }

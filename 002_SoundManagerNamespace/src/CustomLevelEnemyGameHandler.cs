@@ -9,9 +9,10 @@ public class CustomLevelEnemyGameHandler : MonoBehaviour
     public void StartEnemies()
     {
         EnemyGameHandler enemies = FindObjectOfType<EnemyGameHandler>();
-        // A survival level sends its own waves.
+        // A survival level sends its own waves, from Play on.
         if (enemies == null)
         {
+            FindObjectOfType<SurvivalEnemyGameHandler>().enabled = true;
             return;
         }
         for (int i = 0; i < enemies.unitsName.Length; i++)

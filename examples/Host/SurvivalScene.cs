@@ -59,6 +59,8 @@ public static class SurvivalScene
             (h.startAmount, h.spawnWave, h.increase) = (new[] { 2 }, new[] { 1 }, new[] { 2 });
             (h.timeBetweenWaves, h.spawnRate) = (3f, 1f);
             (h.enemiesLeftTxt, h.waveTxt) = (Text("Enemies Left"), Text("Wave"));
+            // On a user level the waves wait for Play.
+            h.enabled = userLevel == null;
         });
 
         Add<EnemyCollisionWinSurvival>("Survival Line", l =>
@@ -70,8 +72,10 @@ public static class SurvivalScene
             l.LostSurvivalGameMenu = Hidden("Lost Survival Menu");
             (l.mainMenuButton, l.restartButton, l.retryWavePanel, l.newHighscoreTxt) = (Hidden("Main Menu Button"), Hidden("Restart Button"), Hidden("Retry Wave Panel"), Hidden("New Highscore"));
             l.youSurvivedTxt = Text("You Survived");
-            // The retry plays a rewarded ad; the run resumes once it has been watched.
+            // The retry plays a rewarded ad; the run resumes once it has been watched. Closing the
+            // panel declines it.
             PressTo("Retry Button", () => AdManagerNew.Instance.ShowRewardedAds(AdManagerNew.Instance.PlacementSurvival)).transform.SetParent(l.retryWavePanel.transform);
+            PressTo("Close Button", l.CloseRetryWavePanel).transform.SetParent(l.retryWavePanel.transform);
             l.UI_elementsToDeactivate = new[] { weaponMenuButton, defenceButton.gameObject };
         });
     }
