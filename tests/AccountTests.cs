@@ -108,6 +108,12 @@ public class AccountTests : IDisposable
         account.UserBtnClicked();
         Assert.True(AccountScene.Await(() => account.myAccountWindow.activeSelf));
         Assert.Equal(AccountScene.ProfilePictures[1], account.accountBtnImg.sprite.name);
+        // The menu loaded again shows the picture still.
+        UnityEngine.SceneManagement.SceneManager.RegisterScene(0, "MainMenu", () => AccountScene.Build());
+        UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        World.Run(0.1f);
+        account = UserAccountManager.instance;
+        Assert.Equal(AccountScene.ProfilePictures[1], account.accountBtnImg.sprite.name);
 
         server.Dispose();
         account.UserBtnClicked();

@@ -159,26 +159,31 @@ if (args.Length == 3)
     (signIn.emailInputField.text, signIn.passwordInputField.text) = (args[1], args[2]);
     signIn.SignInBtnClicked();
     var myAccount = account.myAccountWindow.GetComponent<MyAccountUI>();
-    Console.WriteLine(AccountScene.Await(() => account.myAccountWindow.activeSelf)
+    // After a failed sign-in the account steps end with its error.
+    bool signedIn = AccountScene.Await(() => account.myAccountWindow.activeSelf);
+    Console.WriteLine(signedIn
         ? $"my account: {myAccount.usernameTxt.text}, {myAccount.emailTxt.text}, created {myAccount.userCreateDateTxt.text}, picture {myAccount.userProfilePictureImg.sprite.name}"
         : "sign-in error: " + signIn.errorMsgTxt.text);
-    myAccount.SyncDataBtnClicked();
-    Console.WriteLine($"cloud sync: synced label {(AccountScene.Await(() => myAccount.syncedStatusTxt.gameObject.activeSelf) ? "shown" : "hidden")}");
+    if (signedIn)
+    {
+        myAccount.SyncDataBtnClicked();
+        Console.WriteLine($"cloud sync: synced label {(AccountScene.Await(() => myAccount.syncedStatusTxt.gameObject.activeSelf) ? "shown" : "hidden")}");
 
-    // The level loaded back from its slot, with the editor's settings, goes up through the upload
-    // steps; the online levels list it.
-    var upload = UnityEngine.Object.FindObjectOfType<UploadLevelUI>(true);
-    upload.gameObject.SetActive(true);
-    upload.levelNameInputField.text = "Hill 304";
-    upload.EnterLevelNamePopupNextBtnClicked();
-    upload.EnterLevelDescriptionNextBtnClicked();
-    upload.UploadLevelBtnClicked();
-    Console.WriteLine($"upload: success popup {(AccountScene.Await(() => upload.uploadLevelSuccessPopup.activeSelf) ? "shown" : "hidden")}");
-    var online = UnityEngine.Object.FindObjectOfType<OnlineLevelsManagerUI>();
-    online.OpenOnlineLevels();
-    var panel = online.onlineLevelsMain.GetComponent<OnlineLevelsPanelUI>();
-    AccountScene.Await(() => panel.loadedLevels.Count > 0);
-    Console.WriteLine($"online levels ({panel.loadedLevelsTxt.text}): " + string.Join(", ", panel.loadedLevels.Select(l => l.GetComponent<OnlineLevelListingUI>()).Select(l => $"{l.LevelName} by {l.LevelCreatorUsername}, {SimpleJSON.JSONNode.Parse(l.LoadedLevelData).Count} objects")));
+        // The level loaded back from its slot, with the editor's settings, goes up through the upload
+        // steps; the online levels list it.
+        var upload = UnityEngine.Object.FindObjectOfType<UploadLevelUI>(true);
+        upload.gameObject.SetActive(true);
+        upload.levelNameInputField.text = "Hill 304";
+        upload.EnterLevelNamePopupNextBtnClicked();
+        upload.EnterLevelDescriptionNextBtnClicked();
+        upload.UploadLevelBtnClicked();
+        Console.WriteLine($"upload: success popup {(AccountScene.Await(() => upload.uploadLevelSuccessPopup.activeSelf) ? "shown" : "hidden")}");
+        var online = UnityEngine.Object.FindObjectOfType<OnlineLevelsManagerUI>();
+        online.OpenOnlineLevels();
+        var panel = online.onlineLevelsMain.GetComponent<OnlineLevelsPanelUI>();
+        AccountScene.Await(() => panel.loadedLevels.Count > 0);
+        Console.WriteLine($"online levels ({panel.loadedLevelsTxt.text}): " + string.Join(", ", panel.loadedLevels.Select(l => l.GetComponent<OnlineLevelListingUI>()).Select(l => $"{l.LevelName} by {l.LevelCreatorUsername}, {SimpleJSON.JSONNode.Parse(l.LoadedLevelData).Count} objects")));
+    }
 }
 
 // Survival: the Allies' button starts it; the player shoots the enemy nearest the line, buys the

@@ -1,6 +1,7 @@
 // The host's part of the scenes: the build list and the objects each scene holds, wired as the
 // Inspector would wire them. The scenes themselves are not part of the scripts.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using TMPro;
@@ -78,9 +79,18 @@ public static class Scenes
         return new GameObject(name) { tag = tag };
     }
 
+    static readonly Dictionary<string, Sprite> SpriteAssets = new Dictionary<string, Sprite>();
+
+    /// <summary>
+    /// The blank sprite asset of the name: one object across scene loads, as in Unity.
+    /// </summary>
     public static Sprite Sprite(string name)
     {
-        return UnityEngine.Sprite.Create(new Texture2D(1, 1) { name = name }, new Rect(0, 0, 1, 1), Vector2.zero);
+        if (!SpriteAssets.TryGetValue(name, out var sprite))
+        {
+            SpriteAssets[name] = sprite = UnityEngine.Sprite.Create(new Texture2D(1, 1) { name = name }, new Rect(0, 0, 1, 1), Vector2.zero);
+        }
+        return sprite;
     }
 
     public static AudioSource Audio(string name)
