@@ -116,11 +116,12 @@ public class EditorTests
         Assert.False(bunker.GetComponent<DraggableObject>().enabled);
         World.Run(5f);
         Assert.Equal("Funds: 50", MoneyManager.Instance.fundsText.text);
-        // On the second difficulty infantry comes every 3 s, not 6; tanks were left out.
-        World.Run(3f);
-        var enemies = Object.FindObjectsOfType<Health>().Where(h => h.CompareTag("Enemy")).Select(h => h.name).ToList();
-        Assert.Equal(new[] { "Rifleman(Clone)" }, enemies.Distinct());
-        Assert.InRange(enemies.Count, 4, 6);
+        // On the second difficulty infantry comes every 15 s from 10 s, not 30; tanks, due at 150 s, were left out.
+        World.Run(21f);
+        string[] Enemies() => Object.FindObjectsOfType<Health>(true).Where(h => h.CompareTag("Enemy")).Select(h => h.name).ToArray();
+        Assert.Equal(new[] { "Rifleman(Clone)", "Rifleman(Clone)" }, Enemies());
+        World.Run(125f);
+        Assert.DoesNotContain("Tank(Clone)", Enemies());
         NoErrors();
     }
 

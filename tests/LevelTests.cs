@@ -92,19 +92,19 @@ public class LevelTests
     public void IncludedTypesSpawnInWavesInsideTheBoundsAndEveryEnemyIsCounted()
     {
         var level = Load();
-        World.Run(2.8f);
+        World.Run(9.8f);
         Assert.Empty(Spawned("Rifleman"));
 
         World.Run(0.2f);
         var first = Spawned("Rifleman");
-        Assert.InRange(first.Length, 2, 3);
+        Assert.Single(first);
         // Spawned at the handler's x, they have begun walking toward the player.
         Assert.All(first, h => Assert.InRange(h.transform.position.x, 11.8f, 12f));
         Assert.All(first, h => Assert.InRange(h.transform.position.y, -2f, 2f));
 
-        World.Run(6f);
+        World.Run(30f);
         var all = Spawned("Rifleman");
-        Assert.InRange(all.Length - first.Length, 2, 3);
+        Assert.Equal(2, all.Length);
         Assert.Empty(Spawned("Tank"));
 
         Kill(level.StartEnemies);
@@ -114,6 +114,29 @@ public class LevelTests
 
         Kill(all[0]);
         World.Run(2.1f);
+        Assert.True(GameManager.IsWon);
+    }
+
+    [Fact]
+    public void LevelOneIsWonWithItsOwnFundsByBuyingEachUnitInTurnAndAttackingFromTheLockedTrench()
+    {
+        var level = Load();
+        var trench = Object.FindObjectOfType<Trench>();
+        trench.SendMessage("LockUnlockClicked");
+        var buttons = level.Buttons.Where(b => b.includeUnit).OrderBy(b => b.unitPrice).ToArray();
+        for (int second = 1, bought = 0; second <= 120 && !GameManager.IsWon; second++)
+        {
+            World.Run(1f);
+            LevelScene.PlayClips();
+            if (level.Money.funds >= buttons[bought % buttons.Length].unitPrice)
+            {
+                buttons[bought++ % buttons.Length].AssignID();
+            }
+            if (second % 30 == 15 && second > 30)
+            {
+                trench.SendMessage("AttackButtonClicked");
+            }
+        }
         Assert.True(GameManager.IsWon);
     }
 
@@ -147,8 +170,8 @@ public class LevelTests
         World.Run(0.1f);
         Assert.False(gameManager.unlockedUnitUI.activeSelf || gameManager.unlockedUnitButton.activeSelf);
 
-        // The fades end by hiding each enemy; the wave due at 3 s arrives idle.
-        World.Run(1.3f);
+        // The fades end by hiding each enemy; the wave due at 10 s arrives idle.
+        World.Run(7f);
         Assert.All(level.StartEnemies, e => Assert.False(e.gameObject.activeSelf));
         var late = Spawned("Rifleman");
         Assert.NotEmpty(late);

@@ -226,10 +226,7 @@ public class ScreenPiecesTests
                 Scenes.Make<CustomLevelManager>("Editor");
             }
             var camera = LevelScene.Camera(5f);
-            var player = new GameObject("Soldier") { tag = "Player" };
-            player.transform.position = new Vector3(-6f, 0f, 0f);
-            player.AddComponent<Rigidbody2D>().gravityScale = 0f;
-            player.AddComponent<BoxCollider2D>();
+            SoldierTests.Put("Soldier", "Player", -6f);
             World.Run(F);
             Assert.Equal(userLevel ? 5f : 0.8f, camera.transform.position.x);
         }

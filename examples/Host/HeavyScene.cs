@@ -9,8 +9,8 @@ using static Scenes;
 public static class HeavyScene
 {
     /// <summary>
-    /// The campaign level's heavy side: a bunker on each side, the mortar and truck buttons, enemy mortars, trucks and flares in the waves, the field's far edge and the
-    /// ghost. Returns the new unit buttons.
+    /// The campaign level's heavy side: a bunker on each side, the mortar and truck buttons, enemy mortars, trucks and flares in the waves (a mortar
+    /// every 90 s from 180 s, a truck every 120 s from 200 s, a flare every minute from 120 s), the field's far edge and the ghost. Returns the new unit buttons.
     /// </summary>
     public static UnitID[] Build(EnemyGameHandler enemies)
     {
@@ -25,8 +25,8 @@ public static class HeavyScene
         enemies.enemySoldiers = With(enemies.enemySoldiers, Prefab(Mortar("Enemy")), Prefab(Truck("Enemy", enemies.enemySoldiers[0])), Flare());
         enemies.unitsName = With(enemies.unitsName, "Mortar", "Truck", "Flare");
         enemies.includeSoldier = With(enemies.includeSoldier, true, true, true);
-        enemies.timeBeforeFirstSpawn = With(enemies.timeBeforeFirstSpawn, 30, 40, 15);
-        enemies.spawnRate = With(enemies.spawnRate, 30f, 40f, 20f);
+        enemies.timeBeforeFirstSpawn = With(enemies.timeBeforeFirstSpawn, 180, 200, 120);
+        enemies.spawnRate = With(enemies.spawnRate, 90f, 120f, 60f);
         enemies.soldiersToSpawnPerWaveMin = With(enemies.soldiersToSpawnPerWaveMin, 1, 1, 1);
         enemies.soldiersToSpawnPerWaveMax = With(enemies.soldiersToSpawnPerWaveMax, 1, 1, 1);
 

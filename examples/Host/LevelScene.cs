@@ -101,21 +101,23 @@ public static class LevelScene
             h.enemySoldiers = new[] { Soldier("Rifleman", "Enemy", typeof(DeathFade)), HeavyScene.Tank("Enemy"), Flamethrower("Enemy") }.Select(Prefab).ToArray();
             h.unitsName = new[] { "Infantry", "Light Tank", "Flame Infantry" };
             h.includeSoldier = new[] { true, true, true };
-            h.timeBeforeFirstSpawn = new[] { 3, 25, 20 };
-            h.spawnRate = new[] { 6f, 30f, 15f };
-            h.soldiersToSpawnPerWaveMin = new[] { 2, 1, 1 };
-            h.soldiersToSpawnPerWaveMax = new[] { 3, 1, 1 };
+            // Waves sized as a first campaign level's: a rifleman every 30 s from 10 s, a
+            // flamethrower every minute from 60 s, a tank every two minutes from 150 s.
+            h.timeBeforeFirstSpawn = new[] { 10, 150, 60 };
+            h.spawnRate = new[] { 30f, 120f, 60f };
+            h.soldiersToSpawnPerWaveMin = new[] { 1, 1, 1 };
+            h.soldiersToSpawnPerWaveMax = new[] { 1, 1, 1 };
             h.enabled = !userLevel;
         });
-        // A campaign level starts with its enemies, boss, soldier and sentry in place; a user level
-        // holds what the player places.
+        // A campaign level starts with its enemies, boss, soldier and sentry in place (the gas bomb's
+        // cloud short of the spawn point at 12); a user level holds what the player places.
         if (!userLevel)
         {
             level.StartEnemies = new[]
             {
                 Place(Soldier("Rifleman", "Enemy", typeof(DeathFade)), 8f),
                 Place(HeavyScene.Tank("Enemy"), 9f),
-                Place(HeavyScene.GasBomb(), 10f),
+                Place(HeavyScene.GasBomb(), 8f),
             };
             level.StartEnemies[1].IsBoss = true;
             level.Soldier = Place(Soldier("Soldier", "Player", null), -8f);

@@ -54,11 +54,7 @@ Console.WriteLine($"country {PlayerPrefs.GetInt("BattlefieldCharacter")}, music 
 // The campaign level: funds come in, the player buys each unit type in turn, cheapest first, when they can and the
 // enemy waves arrive; the level plays on until it is won or lost.
 var money = UnityEngine.Object.FindObjectOfType<MoneyManager>();
-GameObject.Find("Ad Button").GetComponent<Button>().OnPointerClick(null);
-Console.WriteLine($"after the rewarded ad: {money.fundsText.text}, reward popup {Shown("Rewarded Ad Finished Popup")}");
-Press(GameObject.Find("Rewarded Ad Finished Popup/Accept Button"));
-Console.WriteLine($"reward accepted: {money.fundsText.text}, ad button {Shown("Ad Button")}");
-// Cinematic mode hides the level's interface and shows it again; the statistics window opens and closes.
+// Cinematic mode hides the level's interface and shows it again.
 string Interface() => string.Join(", ", GameObject.Find("Canvas").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
 string before = Interface();
 Press(GameObject.Find("Cinematic Mode Button"));
@@ -66,18 +62,14 @@ string during = Interface();
 Console.WriteLine($"cinematic mode on: shown {during}; hidden {string.Join(", ", before.Split(", ").Except(during.Split(", ")))}");
 Press(GameObject.Find("Cinematic Mode Button"));
 Console.WriteLine($"cinematic mode off: shown again {Interface()}");
-Press(GameObject.Find("Statistics Button"));
-Console.WriteLine($"statistics window {Shown("Statistics Panel")}");
-Press(GameObject.Find("Statistics Panel/Close Button"));
-Console.WriteLine($"statistics window {Shown("Statistics Panel")}");
 var buttons = UnityEngine.Object.FindObjectsOfType<UnitID>().Where(b => b.includeUnit).OrderBy(b => b.unitPrice).ToArray();
 var bought = new System.Collections.Generic.List<string>();
-// The trench: the player locks it, reads what holds it, sends them over the top, and calls back those out on the field.
+// The trench: the player locks it, reads what holds it and, from 45 s on, sends them over the top every 30 seconds.
 var trench = UnityEngine.Object.FindObjectOfType<Trench>();
 void Press(GameObject button) => button.GetComponent<Button>().OnPointerClick(null);
 Press(trench.lockUnlockButton);
 string Holding() => string.Join(", ", trench.attackMenuSoldierButtons.Select(b => b.name.Replace(" Attack Button", " ") + b.GetComponentInChildren<TextMeshProUGUI>(true).text).Where(t => !t.EndsWith(" 0")).DefaultIfEmpty("nobody"));
-for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost; second++)
+for (int second = 1; second <= 300 && !GameManager.IsWon && !GameManager.IsLost; second++)
 {
     EngineLoop.RunFor(1f);
     LevelScene.PlayClips();
@@ -87,11 +79,10 @@ for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost;
         button.AssignID();
         bought.Add(button.name.Replace(" Button", ""));
     }
-    if (second % 30 is 0 or 5 or 12)
+    if (second % 30 == 15 && second > 30)
     {
-        var (action, pressed) = (second % 30) switch { 0 => ("attack", trench.attackButton), 5 => ("retreat from the battlefield", trench.retreatFromBattlefieldButton), _ => ("", null) };
-        Console.WriteLine($"{second} s: trench holds {Holding()}, out {trench.soldiersInBattlefield.Count(s => s != null)} {action}");
-        if (pressed != null) Press(pressed);
+        Console.WriteLine($"{second} s: trench holds {Holding()}, out {trench.soldiersInBattlefield.Count(s => s != null)}, attack");
+        Press(trench.attackButton);
     }
     if (second % 4 == 0 && second <= 12)
     {
@@ -101,16 +92,30 @@ for (int second = 1; second <= 180 && !GameManager.IsWon && !GameManager.IsLost;
 Console.WriteLine("bought: " + string.Join(", ", bought));
 Console.WriteLine($"ammo display: {UI.AmmoText.text}, bunkers standing: {UnityEngine.Object.FindObjectsOfType<BunkerShooting>().Length}, tanks: {UnityEngine.Object.FindObjectsOfType<TankDamage>().Length}, craters: {UnityEngine.Object.FindObjectsOfType<TrashCollector>().Length}");
 Console.WriteLine($"enemies killed: {BattleStatistics.UnitsKilled.Sum()}, soldiers lost: {BattleStatistics.UnitsLost.Sum()}, outcome: {(GameManager.IsWon ? "won" : GameManager.IsLost ? "lost" : "none")} after {Time.time:0} s");
+// The statistics window shows the totals and closes.
+Press(GameObject.Find("Statistics Button"));
+string[] Lines(string text) => GameObject.Find("Statistics Panel/" + text + "TextUI").GetComponent<TextMeshProUGUI>().text.Split('\n');
+var (units, killed, lost) = (Lines("units"), Lines("unitsKilled"), Lines("unitsLost"));
+Console.WriteLine($"statistics window: money spent {Lines("moneySpent")[0]}, time played {Lines("timePlayed")[0]}, " + string.Join(", ", units.SkipLast(1).Select((unit, i) => $"{unit} {killed[i]} killed {lost[i]} lost")));
+Press(GameObject.Find("Statistics Panel/Close Button"));
+Console.WriteLine($"statistics window {Shown("Statistics Panel")}");
 if (GameManager.IsWon)
 {
     UnityEngine.Object.FindObjectOfType<GameManager>().NextLevelButtonClicked();
     EngineLoop.RunFor(1f);
+    Console.WriteLine($"next level opened: {SceneManager.GetActiveScene().name}");
 }
 
 // Level 3 from the level select: riflemen hold the trench, and the enemy's artillery shells it.
 SceneManager.LoadScene(0);
 EngineLoop.RunFor(0.1f);
 Press(GameObject.Find("Level3"));
+EngineLoop.RunFor(0.1f);
+// The rewarded ad pays, and its reward popup pays again.
+GameObject.Find("Ad Button").GetComponent<Button>().OnPointerClick(null);
+Console.WriteLine($"after the rewarded ad: {MoneyManager.Instance.fundsText.text}, reward popup {Shown("Rewarded Ad Finished Popup")}");
+Press(GameObject.Find("Rewarded Ad Finished Popup/Accept Button"));
+Console.WriteLine($"reward accepted: {MoneyManager.Instance.fundsText.text}, ad button {Shown("Ad Button")}");
 var rifleman = UnityEngine.Object.FindObjectsOfType<UnitID>().First(b => b.name == "Rifleman Button");
 int strikes = 0;
 for (int second = 0; second < 40; second++, EngineLoop.RunFor(1f))
@@ -144,7 +149,7 @@ UnityEngine.Object.FindObjectOfType<LoadGamePopupUI>().LoadGameBtnClicked();
 EngineLoop.RunFor(0.1f);
 Console.WriteLine($"saved as {PlayerPrefs.GetString(SaveLoadManager.loadLevelKey + "name")} and loaded back: {SaveLoadManager.objectsPlaced.Count} objects");
 editor.PlayButtonClicked();
-EngineLoop.RunFor(10f);
+EngineLoop.RunFor(12f);
 Console.WriteLine($"placed: {string.Join(", ", SaveLoadManager.objectsPlaced.Select(o => $"{o.name} at {o.transform.position}"))}; played: {editor.levelStarted}, {MoneyManager.Instance.fundsText.text}, enemies spawned: {UnityEngine.Object.FindObjectsOfType<Health>().Count(h => h.CompareTag("Enemy"))}");
 
 SceneManager.LoadScene(0);
