@@ -195,6 +195,7 @@ if (args.Length == 3)
 // machine gun once the kills pay for it, and takes the one retry when an enemy crosses.
 SceneManager.LoadScene(0);
 EngineLoop.RunFor(0.1f);
+Console.WriteLine($"menu loaded again: the account button shows {UserAccountManager.instance.accountBtnImg.sprite.name}");
 GameObject.Find("Survival Allies").GetComponent<SurvivalSelectCountryBtn>().SelectCountryBtnClicked();
 var weapons = UnityEngine.Object.FindObjectOfType<WeaponManager>();
 EngineLoop.RunFor(0.1f);
