@@ -337,9 +337,11 @@ public class LevelTests
         World.Run(2.1f);
         Assert.False(GameManager.IsWon);
 
-        Kill(boss);
+        // A boss that is not tagged Enemy is cut too.
+        Kill(boss, SoldierTests.Put("Soldier", "Player", -20f, ("IsBoss", true)));
         Assert.True(EngineLoop.RunUntil(() => GameManager.IsWon, 2.1f));
-        Assert.Equal(1, GameManager.CurrentNode.Cuts);
+        World.Run(2.1f);
+        Assert.Equal(2, GameManager.CurrentNode.Cuts);
         NoErrors();
     }
 

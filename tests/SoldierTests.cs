@@ -197,6 +197,12 @@ public class SoldierTests
         Assert.Equal((0f, 100f), (enemy.CurrentShield, enemy.CurrentHealth));
         World.Run(1f);
         Assert.Equal((0f, 80f), (enemy.CurrentShield, enemy.CurrentHealth));
+
+        // A negative value heals; a hit that does not bypass the spent shield goes to health.
+        enemy.TakeDamage(-20f, false, true);
+        Assert.Equal(100f, enemy.CurrentHealth);
+        enemy.TakeDamage(100f, false, true);
+        Assert.True(enemy.IsDead);
     }
 
     [Fact]

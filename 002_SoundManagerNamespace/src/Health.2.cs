@@ -70,6 +70,8 @@ public partial class Health : MonoBehaviour
 		if( _iFrames != false && ignoreI_Frames == false ) { return; }
 		// A zero or negative value that bypasses the shield does nothing.
 		if( value <= 0 && ignoreShield != false ) { return; }
+		// A hit that meets no shield goes to health.
+		if( value > 0 && CurrentShield <= 0 ) { ignoreShield = true; }
 		
 		//Check before doing changes (no particle firing for 0 dmg)
 		if( value > 0 )
@@ -97,8 +99,8 @@ public partial class Health : MonoBehaviour
 		//If we bypass shield, call change then end
 		if( ignoreShield == true )
         {
-			// Only damage that bypasses the shield lowers health. Other hits lower only the
-			// shield.
+			// Only damage that bypasses or meets no shield lowers health. Other hits lower only
+			// the shield.
 			CurrentHealth -= value;
 		}
 
@@ -116,11 +118,12 @@ public partial class Health : MonoBehaviour
 			//more efficiency, stop it, then do so
 			if( array == null || !array.MoveNext() ) 
 			{
-				// Healing starts only when no RestoreIDAfterTime is tracked, or the tracked one
-				// has finished.
+				// OnHealed and a restore start only when no RestoreIDAfterTime is tracked, or the
+				// tracked one has finished.
 				StartCoroutine( RestoreIDAfterTime() );
 				OnHealed.Invoke();
 			}
+			CurrentHealth -= value;
 		}
 
 		//Set special shield values
@@ -170,10 +173,10 @@ public partial class Health : MonoBehaviour
             }
         }
 
-        // For a non-Enemy boss, entity is still null at this point.
+        // For a non-Enemy boss, entity is still null at this point: it is cut, not reported.
         if( IsBoss )
 		{
-			entity.Boss = new BossShip();
+			if( entity != null ) { entity.Boss = new BossShip(); }
 			GameManager.CurrentNode.DoCut( 1 );
 		}
 
