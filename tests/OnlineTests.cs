@@ -185,6 +185,7 @@ public class OnlineTests : IDisposable
     public void ReportsAreSentAndCreatorsDeleteTheirLevels()
     {
         Seed(4);
+        server.Levels[2].Name = "\"Field\" 3";
         var panel = Open(Menu());
         var popup = panel.onlineLevelsManagerUI.onlineLevelsPopupPanel.GetComponent<LevelPopupUI>();
         Listings(panel)[0].LevelBtnClicked();

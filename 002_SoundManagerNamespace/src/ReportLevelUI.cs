@@ -49,10 +49,10 @@ public class ReportLevelUI : MonoBehaviour
 		// First, let's see what level we're reporting (pass in raw value because we don't want nulls in JSON body)
 		// Then, we need to see if the {userID + levelID} is there and how many reports this user has
 		StartCoroutine(this.PostAndGetRequest(Utilities.TorsaNiaDatabaseLink + "User_Report_Level_Fetch.php", 
-			"{\"levelName\":\"" + DownloadedTools.downloadedLevelListDataArr[levelID][3] + 
-            "\",\"levelIDToEdit\":\"" + DownloadedTools.downloadedLevelListDataArr[levelID][2] + 
-            "\",\"username\":\"" + Utilities.username + 
-            "\",\"idtoken\":\"" + Utilities.userIdToken + "\",\"API-SECURITY\":\"" + Utilities.databaseAPIKey + "\"}",
+			Utilities.Body("levelName", DownloadedTools.downloadedLevelListDataArr[levelID][3], 
+            "levelIDToEdit", DownloadedTools.downloadedLevelListDataArr[levelID][2], 
+            "username", Utilities.username, 
+            "idtoken", Utilities.userIdToken),
         (error) => OnReportError(error),
         (success) => OnReportSuccess(success)));
 	}
