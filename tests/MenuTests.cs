@@ -39,8 +39,8 @@ public class MenuTests
         Assert.Equal(new[] { PlayerPrefs.GetInt("BattlefieldMap") }, backdrops);
         World.Run(0.1f);
         var units = Object.FindObjectsOfType<Transform>().Select(t => t.name).ToList();
-        Assert.Contains(units, n => n.StartsWith("Allied") && n.EndsWith("(Clone)"));
-        Assert.Contains(units, n => n.StartsWith("Enemy") && n.EndsWith("(Clone)"));
+        // One burst of eleven of each side's four infantry types.
+        Assert.Equal((44, 44), (units.Count(n => n.StartsWith("Allied") && n.EndsWith("(Clone)")), units.Count(n => n.StartsWith("Enemy") && n.EndsWith("(Clone)"))));
         Assert.True(AudioManager.instance.music[0].isPlaying);
 
         OpenMenu(("NationsUnlocked", 4), ("DoingBuild", 0));

@@ -106,6 +106,11 @@ public class ScreenPiecesTests
         pointer.enabled = false;
         World.Run(0.5f);
         Assert.Equal(x, pointer.transform.position.x);
+        // Under a canvas at height 300 the pointer keeps its anchored height.
+        pointer.transform.SetParent(new GameObject("Canvas") { transform = { position = Vector3.up * 300f } }.transform, false);
+        pointer.enabled = true;
+        World.Run(1f);
+        Assert.Equal(0f, ((RectTransform)pointer.transform).anchoredPosition.y);
 
         GameObject background = new GameObject("Background"), rifleman = new GameObject("Rifleman"), attack = new GameObject("Attack");
         var tutorial = Scenes.Make<TutorialManager>("Tutorial", ("_backgroundGO", background), ("_riflemanPointerGO", rifleman), ("_attackPointerGO", attack));

@@ -131,6 +131,11 @@ public class SoldierTests
         Assert.Equal(1, attacks);
         Assert.Equal("Base Layer.ShootPlayer", soldier.GetComponent<Animator>().CurrentState);
         Assert.True(PlayerManager.isShooting);
+        Assert.Equal(-0.25f, soldier.transform.localScale.x);
+        // Walking left, the soldier aims and faces the other way.
+        soldier.GetComponent<Movement>().movement = Vector2.left;
+        World.Run(0.1f);
+        Assert.Equal(0.25f, soldier.transform.localScale.x);
     }
 
     [Fact]

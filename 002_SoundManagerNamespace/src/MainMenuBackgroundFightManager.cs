@@ -58,8 +58,7 @@ public class MainMenuBackgroundFightManager : MonoBehaviour
 
     private void SpawnEnemyUnits()
     {
-        // Infantry arrive after 0.05 s and, with a spawn rate of 0, come back in a new burst every
-        // frame for as long as this object lives.
+        // Infantry arrive after 0.05 s in one burst: a spawn rate of 0 sends no more.
         StartCoroutine(SpawnSoldier(enemyRiflemen[_enemyCountry], 0f, 10, 11, 0.05f, _maxY, _minY, enemySpawnPos));
         StartCoroutine(SpawnSoldier(enemyAssault[_enemyCountry], 0f, 10, 11, 0.05f, _maxY, _minY, enemySpawnPos));
         StartCoroutine(SpawnSoldier(enemyMachinegunner[_enemyCountry], 0f, 10, 11, 0.05f, _maxY, _minY, enemySpawnPos));
@@ -79,8 +78,8 @@ public class MainMenuBackgroundFightManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Endless spawn loop: after the first delay it places a burst near spawnPos, then waits
-    /// spawnRate seconds and repeats.
+    /// Spawn loop: after the first delay it places a burst near spawnPos, then waits spawnRate
+    /// seconds and repeats; with a spawn rate of 0 the first burst is the only one.
     /// </summary>
     IEnumerator SpawnSoldier(GameObject soldierToSpawn, float spawnRate, int soldiersToSpawnMin, int soldiersToSpawnMax, float timeBeforeFirstSpawn, float maxY, float minY, Transform spawnPos)
     {
@@ -102,6 +101,10 @@ public class MainMenuBackgroundFightManager : MonoBehaviour
                 GameObject newAIObject = Instantiate(soldierToSpawn, temp, Quaternion.identity) as GameObject;
             }
 
+            if (spawnRate <= 0f)
+            {
+                yield break;
+            }
             yield return new WaitForSeconds(spawnRate);
         }
     }

@@ -69,7 +69,7 @@ public class Shooting : MonoBehaviour
                 // Aims opposite the movement vector, which also sets which way the sprite faces
                 // below.
                 shootOffset.transform.up = new Vector2(-movement.movement.x, -movement.movement.y);
-                if (shootOffset.transform.rotation.eulerAngles.y > 90 && shootOffset.transform.rotation.eulerAngles.y < 270)
+                if (shootOffset.transform.up.x > 0)
                 {
                     // The child scale is set to match the parent flip on each side, keeping it in
                     // step with the parent's direction.

@@ -27,10 +27,10 @@ public class TutorialPointerDoTween : MonoBehaviour
         // -1 loops forever, sweeping start, end, then back in reverse.
         _sequence.SetLoops(-1, LoopType.Yoyo);
 
-        Vector3 startPosition = _myRectTransform.position;
+        Vector3 startPosition = _myRectTransform.anchoredPosition;
         startPosition.x = _startPositionX;
 
-        Vector3 endPosition = _myRectTransform.position;
+        Vector3 endPosition = _myRectTransform.anchoredPosition;
         endPosition.x = _endPositionX;
 
         _sequence.Append(_myRectTransform.DOAnchorPos(startPosition, _duration));
