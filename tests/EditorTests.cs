@@ -221,13 +221,20 @@ public class EditorTests
         Assert.Equal(5, Count<StructurePos>());
 
         // Server data: the bunker healed for the 10 s it was away, the smithy is at its level.
-        UserAccountManager.lastTimestamp = 11000;
-        save.LoadLevelOnline("[{\"id\":0,\"x\":-2,\"y\":0,\"timestamps\":1000,\"health\":40,\"autoHeal\":1},{\"id\":2,\"x\":-6,\"y\":0,\"timestamps\":1000,\"health\":3,\"autoHeal\": }" +
+        UserAccountManager.lastTimestamp = 1765000010000;
+        save.LoadLevelOnline("[{\"id\":0,\"x\":-2,\"y\":0,\"timestamps\":1765000000000,\"health\":40,\"autoHeal\":1},{\"id\":2,\"x\":-6,\"y\":0,\"timestamps\":1000,\"health\":3,\"autoHeal\": }" +
             string.Concat(new[] { 3, 5, 7 }.Select(x => ",{\"id\":1,\"x\":" + x + ",\"y\":0,\"timestamps\":1000}")) + "]");
         World.Run(0.05f);
         Assert.Equal(50f, Object.FindObjectOfType<Bunker>().GetComponent<Health>().CurrentHealth);
         Assert.Equal(3, Object.FindObjectOfType<UpgradableResource>().resourceLevel);
         Assert.Equal(5, Count<StructurePos>());
+
+        // A week after the save the gate code is drawn again; a bunker saved with no time keeps its health.
+        UserAccountManager.lastTimestamp += 604800000;
+        save.LoadLevelOnline("[{\"id\":0,\"x\":-4,\"y\":0,\"timestamps\":0,\"health\":40},{\"id\":2,\"x\":-8,\"y\":0,\"timestamps\":1765000000000,\"health\":1}]");
+        World.Run(0.05f);
+        Assert.Equal(40f, Object.FindObjectsOfType<Bunker>().Single(b => b.transform.position.x == -4f).GetComponent<Health>().CurrentHealth);
+        Assert.InRange(UserAccountManager.gateCodeNumber, 100, 998);
         NoErrors();
     }
 }

@@ -288,6 +288,7 @@ public class SaveLoadManager : MonoBehaviour
       
         int lastX = 0;
         int lastY = 0;
+        long lastSavedTimestamp = 0;
         for (int i = 0; i < slots.Count; i++)
         {
             if (slots[i] == null)
@@ -328,7 +329,8 @@ public class SaveLoadManager : MonoBehaviour
             
             go.transform.parent = ObjectsParent.transform;
 
-            var objectTimeStamp = slots[i]["timestamps"].AsInt;
+            var objectTimeStamp = slots[i]["timestamps"].AsLong;
+            lastSavedTimestamp = Math.Max(lastSavedTimestamp, objectTimeStamp);
             var lastTimeStamp = UserAccountManager.lastTimestamp;
             var timeDiffList = new List<double>();
 
@@ -348,12 +350,12 @@ public class SaveLoadManager : MonoBehaviour
                 var maxHealth = go.GetComponent<Health>().myStructureHealth.statMaxHealth;
                 var healPerSec = go.GetComponent<AutoHealStats>().statHealPerSec;
                 // Offline healing runs only when one heal tick would still leave the structure
-                // below max health. timeDiffList.Min() throws if no time difference was added.
+                // below max health. With no time difference it keeps its saved health.
                 if (currentHealth + healPerSec < maxHealth)
                 {
                     StartCoroutine(
                         go.GetComponent<AutoHealStats>().
-                            LoadAutoHealUpgrades(timeDiffList.Min(), currentHealth, healthLvl ));
+                            LoadAutoHealUpgrades(timeDiffList.DefaultIfEmpty(0).Min(), currentHealth, healthLvl ));
                 }
 
             }
@@ -382,7 +384,7 @@ public class SaveLoadManager : MonoBehaviour
 
         //init uumber generator when last saved timestamp is longer than one week ago
         //new number should be generated so it's not the same last number anymore
-        if (UserAccountManager.lastTimestamp > UserAccountManager.lastTimestamp + 604800000)
+        if (UserAccountManager.lastTimestamp > lastSavedTimestamp + 604800000)
         {
             UserAccountManager.gateCodeNumber = UnityEngine.Random.Range(100, 999);
         }

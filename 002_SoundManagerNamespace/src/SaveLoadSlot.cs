@@ -79,9 +79,8 @@ public class SaveLoadSlot : MonoBehaviour {
         {
             Time.timeScale = 1;
         }
-        // The login state is appended to the key again on every save. Repeated saves keep
-        // lengthening it.
-        key = key + GameObject.Find("GameManager").GetComponent<GameDataManager>().isPlayerLoggedIn;
+        // The slot's name with the login state, the key the load slots read.
+        key = name + GameObject.Find("GameManager").GetComponent<GameDataManager>().isPlayerLoggedIn;
         saveLoadManager = FindObjectOfType<SaveLoadManager>();
         PlayerPrefs.SetString(key + "name", saveSlotName.text);
         // Asterisks are removed from the level name before saving.

@@ -95,6 +95,9 @@ namespace SimpleJSON
             }
         }
 
+        /// <summary>The whole number, as long; 0 if it is not one.</summary>
+        public long AsLong => long.TryParse(Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out long l) ? l : 0;
+
         public override string ToString()
         {
             return token == null ? "" : token.ToString(Formatting.None);
