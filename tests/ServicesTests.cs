@@ -1,5 +1,9 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 using Unity.Services.Core;
 using Unity.Services.Core.Configuration.Internal;
@@ -36,10 +40,25 @@ public class ServicesTests
 
         Assert.Equal(7, config.GetInt(Root + "a"));
         Assert.Equal(1.5f, config.GetFloat(Root + "rate"));
+        // A device whose culture writes decimals with a comma reads the stored dot the same.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Assert.Equal(1.5f, config.GetFloat(Root + "rate"));
         Assert.True(config.GetBool(Root + "on"));
         Assert.Null(config.GetString("other.key"));
         Assert.Equal("none", config.GetString(Root + "missing", "none"));
         Assert.Equal("{\"" + Root + "a\":\"7\",\"" + Root + "rate\":\"1.5\",\"" + Root + "on\":\"True\"}", config.ToJson());
+
+        // On WebGL the streaming assets folder is a URL: the settings come by a web request.
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        Application.streamingAssetsPath = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+        probe.Stop();
+        using var server = new HttpListener { Prefixes = { Application.streamingAssetsPath } };
+        server.Start();
+        _ = server.GetContextAsync().ContinueWith(context => { using var response = context.Result.Response; response.OutputStream.Write(Encoding.UTF8.GetBytes(file)); });
+        var initialized = UnityServices.InitializeAsync(options);
+        Assert.True(AccountScene.Await(() => initialized.IsCompleted));
+        Assert.True(CoreRegistry.Instance.GetServiceComponent<IProjectConfiguration>().GetBool(Root + "on"));
     }
 
     [Fact]

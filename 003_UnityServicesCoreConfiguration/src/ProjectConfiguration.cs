@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using UnityEngine;
@@ -37,7 +38,7 @@ namespace Unity.Services.Core.Configuration
 
         public float GetFloat(string key, float defaultValue = 0)
         {
-            return m_ConfigValues.TryGetValue(key, out var value) ? float.Parse(value.Value) : defaultValue;
+            return m_ConfigValues.TryGetValue(key, out var value) ? float.Parse(value.Value, CultureInfo.InvariantCulture) : defaultValue;
         }
 
         public string GetString(string key, [Optional]string defaultValue)
