@@ -230,6 +230,8 @@ public class EditorTests
         Assert.Equal(5, Count<StructurePos>());
 
         // A week after the save the gate code is drawn again; a bunker saved with no time keeps its health.
+        // The scene may have no gem coin walls.
+        Object.DestroyImmediate(GameObject.Find("GemCoinWallParent"));
         UserAccountManager.lastTimestamp += 604800000;
         save.LoadLevelOnline("[{\"id\":0,\"x\":-4,\"y\":0,\"timestamps\":0,\"health\":40},{\"id\":2,\"x\":-8,\"y\":0,\"timestamps\":1765000000000,\"health\":1}]");
         World.Run(0.05f);

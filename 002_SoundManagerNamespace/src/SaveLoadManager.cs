@@ -416,12 +416,14 @@ public class SaveLoadManager : MonoBehaviour
             
         }
         
-        // gemCoinWallParent is assumed to exist here, although the null check above allows it to
-        // be missing. Every child needs a WallHealth.
-        foreach (Transform child in gemCoinWallParent.transform)
+        // gemCoinWallParent may be missing, as above. Every child needs a WallHealth.
+        if (gemCoinWallParent != null)
         {
-            WallHealth _wallHealth = child.GetComponent<WallHealth>();
-            _wallHealth.LoadGemCoinWalls();
+            foreach (Transform child in gemCoinWallParent.transform)
+            {
+                WallHealth _wallHealth = child.GetComponent<WallHealth>();
+                _wallHealth.LoadGemCoinWalls();
+            }
         }
         
         // Recreates an empty LevelOrganizer after the old one was destroyed above.
