@@ -56,9 +56,10 @@ public class ResetPasswordUI : MonoBehaviour
 	private void OnResetPasswordError(string error) 
 	{
 		print("Reset password error: " + error);
-		// The server's error text replaces the message, but the error window is not shown from
-		// here.
+		// The server's error text replaces the message, in the error window shown again.
 		errorMsgTxt.text = error;
+		errorWindow.SetActive(false);
+		errorWindow.SetActive(true);
 	}
 
 	private void OnResetPasswordSuccess(string success) 

@@ -16,11 +16,17 @@ public class RewardedAdBoxText : MonoBehaviour
 	{
 		if(_adManager != null) 
 		{
-			// Slot 3 marks this reward as used while the box is shown. Each enable subscribes one
-			// more handler, and every handler sets slot 3 back to false when an ad completes.
+			// Slot 3 marks this reward as used while the box is shown. One handler, attached on the
+			// first enable, sets slot 3 back to false when an ad completes.
 			_adManager.adGameRewardUsed[3] = true;
-			// Attach the method to the onComplete method
-			_adManager.onAdCompleteActions += (() => _adManager.adGameRewardUsed[3] = false);
+			// Attach the method to the onComplete method, once
+			_adManager.onAdCompleteActions -= RewardAvailable;
+			_adManager.onAdCompleteActions += RewardAvailable;
 		}
+	}
+
+	void RewardAvailable()
+	{
+		_adManager.adGameRewardUsed[3] = false;
 	}
 }
