@@ -235,7 +235,7 @@ public class EditorTests
         UserAccountManager.lastTimestamp += 604800000;
         save.LoadLevelOnline("[{\"id\":0,\"x\":-4,\"y\":0,\"timestamps\":0,\"health\":40},{\"id\":2,\"x\":-8,\"y\":0,\"timestamps\":1765000000000,\"health\":1}]");
         World.Run(0.05f);
-        Assert.Equal(40f, Object.FindObjectsOfType<Bunker>().Single(b => b.transform.position.x == -4f).GetComponent<Health>().CurrentHealth);
+        Assert.Equal(40f, Object.FindObjectsOfType<Bunker>().Single(b => X(b) == -4f).GetComponent<Health>().CurrentHealth);
         Assert.InRange(UserAccountManager.gateCodeNumber, 100, 998);
         NoErrors();
     }
