@@ -1,5 +1,4 @@
 using System;
-using Il2CppDummyDll;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -13,7 +12,6 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class TrashCollector : MonoBehaviour
 {
-    // RVA: 0x760248 Offset: 0x760248 VA: 0x760248
     private void Start()
     {
         // The crater shows one of its looks at a random size until destroyTime has passed.
@@ -25,14 +23,14 @@ public class TrashCollector : MonoBehaviour
         Destroy(gameObject, destroyTime);
     }
 
-    [Token(Token = "0x4000603")] [FieldOffset(Offset = "0x18")] public float destroyTime;
+    public float destroyTime;
     /// <summary>
     /// Crater prefabs to pick from. An empty array leaves nothing to choose.
     /// </summary>
-    [Token(Token = "0x4000604")] [FieldOffset(Offset = "0x20")] public GameObject[] bombcraters;
+    public GameObject[] bombcraters;
     /// <summary>
     /// Size range for the random scale. Keep the min at or below the max.
     /// </summary>
-    [Token(Token = "0x4000605")] [FieldOffset(Offset = "0x28")] public float randomRangeMinSize;
-    [Token(Token = "0x4000606")] [FieldOffset(Offset = "0x2C")] public float randomRangeMaxSize;
+    public float randomRangeMinSize;
+    public float randomRangeMaxSize;
 }

@@ -1,5 +1,4 @@
 using System;
-using Il2CppDummyDll;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -13,7 +12,6 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class TrashCollector02 : MonoBehaviour
 {
-    // RVA: 0x760410 Offset: 0x760410 VA: 0x760410
     private void Start()
     {
         Destroy(gameObject, timeBeforeDestroy);
@@ -22,5 +20,5 @@ public class TrashCollector02 : MonoBehaviour
     /// <summary>
     /// Delay in seconds. Zero means removal at the first opportunity.
     /// </summary>
-    [Token(Token = "0x4000607")] [FieldOffset(Offset = "0x18")] public float timeBeforeDestroy;
+    public float timeBeforeDestroy;
 }

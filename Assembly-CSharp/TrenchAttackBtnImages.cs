@@ -1,5 +1,4 @@
 using System;
-using Il2CppDummyDll;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -13,7 +12,6 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class TrenchAttackBtnImages : MonoBehaviour
 {
-    // RVA: 0x762C88 Offset: 0x762C88 VA: 0x762C88
     private void Start()
     {
         TrenchAttackBtnImages.Show(this.attackBtns, this.trenchAttackBtnSprites);
@@ -30,11 +28,11 @@ public class TrenchAttackBtnImages : MonoBehaviour
         }
     }
 
-    [Token(Token = "0x400063A")] [FieldOffset(Offset = "0x18")] private CustomLevelManager customLevelManager;
+    private CustomLevelManager customLevelManager;
     /// <summary>
     /// Buttons pair by index with trenchAttackBtnSprites. A shorter sprite array leaves some
     /// buttons without a sprite.
     /// </summary>
-    [Token(Token = "0x400063B")] [FieldOffset(Offset = "0x20")] public GameObject[] attackBtns;
-    [Token(Token = "0x400063C")] [FieldOffset(Offset = "0x28")] public Sprite[] trenchAttackBtnSprites;
+    public GameObject[] attackBtns;
+    public Sprite[] trenchAttackBtnSprites;
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Il2CppDummyDll;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -15,14 +14,12 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class TrenchEnemy : MonoBehaviour
 {
-    // RVA: 0x762D94 Offset: 0x762D94 VA: 0x762D94
     private void Awake()
     {
         this.audioManager = UnityEngine.Object.FindObjectOfType<DigitalRuby.SoundManagerNamespace.AudioManager>();
         this.soldiersInTrench = new List<GameObject>();
     }
 
-    // RVA: 0x762E04 Offset: 0x762E04 VA: 0x762E04
     private void Update()
     {
         // Once enough have gathered they go over the top together.
@@ -32,7 +29,6 @@ public class TrenchEnemy : MonoBehaviour
         }
     }
 
-    // RVA: 0x762E68 Offset: 0x762E68 VA: 0x762E68
     public void Attack()
     {
         foreach (GameObject soldier in this.soldiersInTrench)
@@ -46,7 +42,6 @@ public class TrenchEnemy : MonoBehaviour
         }
     }
 
-    // RVA: 0x76358C Offset: 0x76358C VA: 0x76358C
     private IEnumerator WaitBeforePlayingAttackSoundAgain()
     {
         this.attackSoundPlayed = true;
@@ -54,7 +49,6 @@ public class TrenchEnemy : MonoBehaviour
         this.attackSoundPlayed = false;
     }
 
-    // RVA: 0x763168 Offset: 0x763168 VA: 0x763168
     private void OnTriggerEnter2D(Collider2D collision)
     {
         // EnemyMovement stops the enemy's soldiers in this trench; it counts them.
@@ -64,7 +58,6 @@ public class TrenchEnemy : MonoBehaviour
         }
     }
 
-    // RVA: 0x7633E4 Offset: 0x7633E4 VA: 0x7633E4
     private void OnTriggerExit2D(Collider2D collision)
     {
         this.soldiersInTrench.Remove(collision.gameObject);
@@ -82,13 +75,13 @@ public class TrenchEnemy : MonoBehaviour
 
     private bool attackSoundPlayed;
 
-    [Token(Token = "0x400063E")] [FieldOffset(Offset = "0x20")] private DigitalRuby.SoundManagerNamespace.AudioManager audioManager;
+    private DigitalRuby.SoundManagerNamespace.AudioManager audioManager;
     /// <summary>
     /// Enemy count recorded before an attack, kept to compare the outcome against.
     /// </summary>
-    [Token(Token = "0x400063F")] [FieldOffset(Offset = "0x28")] public int enemiesInTrenchBeforeAttack;
+    public int enemiesInTrenchBeforeAttack;
     /// <summary>
     /// Hidden from the Inspector because the triggers keep it current at runtime.
     /// </summary>
-    [Token(Token = "0x400063D")] [FieldOffset(Offset = "0x18")] [HideInInspector] public List<GameObject> soldiersInTrench;
+    [HideInInspector] public List<GameObject> soldiersInTrench;
 }

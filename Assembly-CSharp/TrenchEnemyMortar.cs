@@ -1,5 +1,4 @@
 using System;
-using Il2CppDummyDll;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -13,14 +12,12 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class TrenchEnemyMortar : MonoBehaviour
 {
-    // RVA: 0x763778 Offset: 0x763778 VA: 0x763778
     private void Start()
     {
         this.mortarShooting = base.GetComponent<MortarShooting>();
         this.myAnimator = base.GetComponent<Animator>();
     }
 
-    // RVA: 0x76377C Offset: 0x76377C VA: 0x76377C
     private void Update()
     {
         // From its trench the mortar fires at its rate even with no opponent in range, at where it

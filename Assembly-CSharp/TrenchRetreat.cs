@@ -1,5 +1,4 @@
 using System;
-using Il2CppDummyDll;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -13,13 +12,11 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class TrenchRetreat : MonoBehaviour
 {
-    // RVA: 0x764560 Offset: 0x764560 VA: 0x764560
     private void Awake()
     {
         this.gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
     }
 
-    // RVA: 0x7645D0 Offset: 0x7645D0 VA: 0x7645D0
     private void OnTriggerEnter2D(Collider2D collision)
     {
         TrenchRetreat.LeaveField(collision);
@@ -40,5 +37,5 @@ public class TrenchRetreat : MonoBehaviour
     /// <summary>
     /// Looked up in Awake so the trigger handler already has it when first called.
     /// </summary>
-    [Token(Token = "0x400065D")] [FieldOffset(Offset = "0x18")] private GameManager gameManager;
+    private GameManager gameManager;
 }

@@ -1,5 +1,4 @@
 using System;
-using Il2CppDummyDll;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -13,14 +12,12 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class TrenchRetreatBattlefield : MonoBehaviour
 {
-    // RVA: 0x764744 Offset: 0x764744 VA: 0x764744
     private void Awake()
     {
         this.gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
         this.playerTrench = base.GetComponentInParent<Trench>();
     }
 
-    // RVA: 0x7647D8 Offset: 0x7647D8 VA: 0x7647D8
     private void OnTriggerEnter2D(Collider2D collision)
     {
         // A soldier called back from the battlefield holds its trench again.
@@ -33,9 +30,9 @@ public class TrenchRetreatBattlefield : MonoBehaviour
         }
     }
 
-    [Token(Token = "0x400065E")] [FieldOffset(Offset = "0x18")] private GameManager gameManager;
+    private GameManager gameManager;
     /// <summary>
     /// Player trench whose state a soldier reaching this zone is reported to.
     /// </summary>
-    [Token(Token = "0x400065F")] [FieldOffset(Offset = "0x20")] private Trench playerTrench;
+    private Trench playerTrench;
 }

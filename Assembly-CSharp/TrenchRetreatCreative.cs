@@ -1,5 +1,4 @@
 using System;
-using Il2CppDummyDll;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -13,13 +12,11 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class TrenchRetreatCreative : MonoBehaviour
 {
-    // RVA: 0x764A68 Offset: 0x764A68 VA: 0x764A68
     private void Awake()
     {
         this.gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
     }
 
-    // RVA: 0x764AD8 Offset: 0x764AD8 VA: 0x764AD8
     private void OnTriggerEnter2D(Collider2D collision)
     {
         TrenchRetreat.LeaveField(collision);
@@ -28,5 +25,5 @@ public class TrenchRetreatCreative : MonoBehaviour
     /// <summary>
     /// Found in Awake, before any trigger can fire.
     /// </summary>
-    [Token(Token = "0x4000660")] [FieldOffset(Offset = "0x18")] private GameManager gameManager;
+    private GameManager gameManager;
 }
