@@ -59,10 +59,10 @@ public class DeathFade : MonoBehaviour
 
 
 	//----Code----
-	void Die(HostileEntity obj)
+	void Die(HostileEntity entity)
     {
         //Ignore unless this object is the one that died
-        var health = obj.Health;
+        var health = entity.Health;
 		// Every enemy death reaches every listener, so each instance reacts only to its own
 		// Health.
 		if( health == null || !health.IsDead || health.gameObject != gameObject ) { return; }

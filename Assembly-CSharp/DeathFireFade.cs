@@ -30,11 +30,11 @@ public class DeathFireFade : MonoBehaviour
 
 
 	//----Code----
-	void Die(HostileEntity obj)
+	void Die(HostileEntity entity)
     {
         // Every enemy death is broadcast to all listeners, so only this object's own death starts
         // the fade.
-        var health = obj.Health;
+        var health = entity.Health;
 		
 		if( health != null && health.IsDead == true && health.gameObject == gameObject )
         {

@@ -9,7 +9,7 @@ using UnityEngine;
 public partial class EnemyGameHandler : MonoBehaviour
 {
 	List<Health> _enemies = new List<Health>();
-	int NumberOfLivingEnemies { get { return _enemies.Count; } }
+	int EnemyCount { get { return _enemies.Count; } }
 
 
 	//----Init----
@@ -85,7 +85,7 @@ public partial class EnemyGameHandler : MonoBehaviour
 			if( _enemies[i] == health ) // == works, .Equals doesn't.
             {
 				// Dead entries are nulled instead of removed, so the list length stays fixed and
-				// NumberOfLivingEnemies counts every entry ever added, dead or alive.
+				// EnemyCount counts every entry ever added, dead or alive.
 				_enemies[i] = null;
 			}
 		}
@@ -94,7 +94,7 @@ public partial class EnemyGameHandler : MonoBehaviour
 		bool isDone = true;
 		// The level is won only when every entry is null. An entry added after this check keeps
 		// the game going until it dies too.
-		for( int i = 0; i < NumberOfLivingEnemies; i++ )
+		for( int i = 0; i < EnemyCount; i++ )
         {
 			if( _enemies[i] == null ) { continue; }
 			isDone = false;

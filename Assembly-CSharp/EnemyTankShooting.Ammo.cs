@@ -24,7 +24,7 @@ public partial class EnemyTankShooting : MonoBehaviour
 	[SerializeField] bool _triggerUp;
 	bool IsTriggerUp { get { return _triggerUp; } set { _triggerUp = value; } }
 
-	[SerializeField] float _xOffset = 0 - 0.025f;
+	[SerializeField] float _xOffset = -0.025f;
 	[SerializeField] float _yOffset = 0.6f;
 	[SerializeField] float _zForward = 1.4f;
 	[SerializeField] float _zForwardDistance = 2.6f;

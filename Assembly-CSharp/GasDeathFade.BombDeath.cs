@@ -34,9 +34,9 @@ public partial class GasDeathFade : MonoBehaviour
 
 
 	//----Code----
-	void Die(HostileEntity obj)
+	void Die(HostileEntity entity)
     {
-        var health = obj.Health;
+        var health = entity.Health;
         // Every enemy death is broadcast to all listeners, so only this object's own death starts
         // the fade.
         if( health == null || !health.IsDead || health.gameObject != gameObject ) { return; }

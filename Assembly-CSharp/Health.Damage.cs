@@ -112,11 +112,9 @@ public partial class Health : MonoBehaviour
 		//Healing
 		else if( value < 0 )
         {
-			var array = _coroutine;
-			
 			//Restarting a coroutine is better than not, we may randomly grant
 			//more efficiency, stop it, then do so
-			if( array == null || !array.MoveNext() ) 
+			if( _coroutine == null || !_coroutine.MoveNext() ) 
 			{
 				// OnHealed and a restore start only when no RestoreIDAfterTime is tracked, or the
 				// tracked one has finished.

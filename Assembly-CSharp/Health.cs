@@ -63,7 +63,7 @@ public partial class Health : MonoBehaviour
 		this.spriteRenderer = base.GetComponent<SpriteRenderer>();
 		this.movement = base.GetComponent<Movement>();
 		this.survivalEnemyGameHandler = UnityEngine.Object.FindObjectOfType<SurvivalEnemyGameHandler>();
-		// The Inspector's health and shield set the one value both halves work on.
+		// The Inspector's health and shield set the maximums, which OnEnable fills.
 		this._maxHealth = Mathf.Max(this._maxHealth, this.health);
 		this._maxShield = Mathf.Max(this._maxShield, this.shield);
 	}
@@ -85,7 +85,7 @@ public partial class Health : MonoBehaviour
 	public void TakeDamage(int damage)
 	{
 		// While the shield lasts it takes the whole hit; after that hits go to health.
-		this.TakeDamage((float)damage, this.CurrentShield <= 0f, false);
+		this.TakeDamage(damage, this.CurrentShield <= 0f, false);
 	}
 
 	/// <summary>
