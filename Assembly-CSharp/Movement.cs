@@ -48,12 +48,12 @@ public class Movement : MonoBehaviour
 
 	private void OnTriggerEnter2D(Collider2D other)
 	{
-		GameManager componentInParent = other.GetComponentInParent<GameManager>();
+		GameManager manager = other.GetComponentInParent<GameManager>();
 		// Caches the first GameManager found in a parent of any touched collider; the Future zone
 		// checks below rely on it being set by an earlier or the same contact.
-		if (componentInParent != null && this.gameManager == null)
+		if (manager != null && this.gameManager == null)
 		{
-			this.gameManager = componentInParent;
+			this.gameManager = manager;
 		}
 		// A trench stops the soldier, which then walks to its middle.
 		if (other.GetComponent<Trench>() != null)

@@ -38,7 +38,7 @@ public class MyAccountUI : MonoBehaviour
 					// Sprite creation failures are swallowed so the text fields still update.
 					if (user.ProfImg != null)
 					{
-						Sprite sprite = Sprite.Create(user.ProfImg, new Rect(0f, 0f, (float)user.ProfImg.width, (float)user.ProfImg.height), new Vector2(0.5f, 0.5f), 100f);
+						Sprite sprite = Sprite.Create(user.ProfImg, new Rect(0f, 0f, user.ProfImg.width, user.ProfImg.height), new Vector2(0.5f, 0.5f), 100f);
 						if (sprite != null)
 						{
 							this.userProfilePictureImg.sprite = sprite;

@@ -20,10 +20,9 @@ public class ObjectToPlace : MonoBehaviour
 
 	private void OnEnable()
 	{
-		UserGeneratedLevel currentCustomLevel = CustomLevelContinueManager.CurrentCustomLevel;
 		// The tutorial is notified only on the custom level screen and when the current level's
 		// tutorial check passes.
-		if (currentCustomLevel.tutorialPlayingDb.CheckObjectPlacedDm() && NavigationManager.currentScreen == Screen.CustomLevel)
+		if (CustomLevelContinueManager.CurrentCustomLevel.tutorialPlayingDb.CheckObjectPlacedDm() && NavigationManager.currentScreen == Screen.CustomLevel)
 		{
 			this.customLevelTutorialManager = UnityEngine.Object.FindObjectOfType<CustomLevelTutorialManager>();
 			this.customLevelTutorialManager.OnObjectPlacementStarted();
@@ -77,7 +76,7 @@ public class ObjectToPlace : MonoBehaviour
 			}
 			// Moves at 20 units per second toward the world point under the screen centre, with z
 			// dropped by the Vector2 conversion.
-			this.spriteRenderer.transform.position = Vector2.MoveTowards(this.spriteRenderer.transform.position, new Vector2(Camera.main.ScreenToWorldPoint(new Vector3((float)(UnityEngine.Screen.width / 2), (float)(UnityEngine.Screen.height / 2), 0f)).x, Camera.main.ScreenToWorldPoint(new Vector3((float)(UnityEngine.Screen.width / 2), (float)(UnityEngine.Screen.height / 2), 0f)).y), 20f * Time.deltaTime);
+			this.spriteRenderer.transform.position = Vector2.MoveTowards(this.spriteRenderer.transform.position, new Vector2(Camera.main.ScreenToWorldPoint(new Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2, 0f)).x, Camera.main.ScreenToWorldPoint(new Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2, 0f)).y), 20f * Time.deltaTime);
 			// The tint is reset to white each frame, so red shows only while the overlap below
 			// holds.
 			if (this.objectToSpawnClone.GetComponent<SpriteRenderer>() == null)
@@ -90,17 +89,17 @@ public class ObjectToPlace : MonoBehaviour
 			}
 			if (this.placedObjects.Length > 0)
 			{
-				float num = float.MaxValue;
+				float nearest = float.MaxValue;
 				foreach (ObjectToReposition objectToReposition in this.placedObjects)
 				{
-					if (Vector3.Distance(base.transform.position, objectToReposition.transform.position) < num)
+					if (Vector3.Distance(base.transform.position, objectToReposition.transform.position) < nearest)
 					{
-						num = Vector3.Distance(base.transform.position, objectToReposition.transform.position);
+						nearest = Vector3.Distance(base.transform.position, objectToReposition.transform.position);
 					}
 				}
 				// Anything closer than 2 units to an existing object tints the clone red; the
 				// nearest distance starts at float.MaxValue so any object lowers it.
-				if (num < 2f)
+				if (nearest < 2f)
 				{
 					if (this.objectToSpawnClone.GetComponent<SpriteRenderer>() == null)
 					{
@@ -127,8 +126,7 @@ public class ObjectToPlace : MonoBehaviour
 
 	public void YesButtonClicked()
 	{
-		UserGeneratedLevel currentCustomLevel = CustomLevelContinueManager.CurrentCustomLevel;
-		if (currentCustomLevel.tutorialPlayingDb.CheckObjectPlacedDm() && NavigationManager.currentScreen == Screen.CustomLevel)
+		if (CustomLevelContinueManager.CurrentCustomLevel.tutorialPlayingDb.CheckObjectPlacedDm() && NavigationManager.currentScreen == Screen.CustomLevel)
 		{
 			this.customLevelTutorialManager = UnityEngine.Object.FindObjectOfType<CustomLevelTutorialManager>();
 			this.customLevelTutorialManager.OnObjectPlacementConfirmed();
@@ -210,8 +208,8 @@ public class ObjectToPlace : MonoBehaviour
 			}
 			else if (this.objectToSpawnClone.GetComponent<FlamethrowerShooting>() != null)
 			{
-				FieldInfo field2 = this.objectToSpawnClone.GetComponent<FlamethrowerShooting>().GetType().GetField("aobcobj", BindingFlags.Instance | BindingFlags.NonPublic);
-				if (((PlayerDataHandler)field2.GetValue(this.objectToSpawnClone.GetComponent<FlamethrowerShooting>())).IsAimingEnabled())
+				FieldInfo field = this.objectToSpawnClone.GetComponent<FlamethrowerShooting>().GetType().GetField("aobcobj", BindingFlags.Instance | BindingFlags.NonPublic);
+				if (((PlayerDataHandler)field.GetValue(this.objectToSpawnClone.GetComponent<FlamethrowerShooting>())).IsAimingEnabled())
 				{
 					((Animator)this.objectToSpawnClone.GetComponent<FlamethrowerShooting>().GetType().GetField("myAnimator", BindingFlags.Instance | BindingFlags.Public).GetValue(this.objectToSpawnClone.GetComponent<FlamethrowerShooting>())).SetBool("isAiming", true);
 				}

@@ -26,7 +26,7 @@ public class ObjectToReposition : MonoBehaviour
 	{
 		// Input near the screen edges is ignored: 100 pixels margin left, top and bottom, and 25
 		// on the right.
-		if (this.customLevelManager.draggingObjectBt && Input.mousePosition.x > 100f && Input.mousePosition.x < (float)UnityEngine.Screen.width - 25f && Input.mousePosition.y > 100f && Input.mousePosition.y < (float)UnityEngine.Screen.height - 100f)
+		if (this.customLevelManager.draggingObjectBt && Input.mousePosition.x > 100f && Input.mousePosition.x < UnityEngine.Screen.width - 25f && Input.mousePosition.y > 100f && Input.mousePosition.y < UnityEngine.Screen.height - 100f)
 		{
 			// Moves at the level manager's dragSpeed per second toward the pointer's world
 			// position.

@@ -18,7 +18,7 @@ public class OnlineLevelListingUI : MonoBehaviour
     private int levelLikes;
     private int levelViews;
     /// <summary>
-    /// An index, not a picture; it presumably selects one of the manager's terrain sprites, so it
+    /// An index, not a picture; it selects one of the manager's terrain sprites, so it
     /// must stay within that array.
     /// </summary>
     private int levelImage;
