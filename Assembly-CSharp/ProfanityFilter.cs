@@ -9,10 +9,6 @@ public class ProfanityFilter
 	/// </summary>
 	public string FilterWords(string inputWords)
 	{
-		ProfanityParser profanityParser = new ProfanityParser();
-		string outputWords = "";
-		outputWords = profanityParser.RemoveProfanity(inputWords, '*', Filtering.Thorough);
-
-		return outputWords;
+		return new ProfanityParser().RemoveProfanity(inputWords, '*', Filtering.Thorough);
 	}
 }

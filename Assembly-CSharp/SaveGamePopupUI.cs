@@ -44,8 +44,7 @@ public class SaveGamePopupUI : MonoBehaviour
 	private int InputFieldCharactersLeft(TMP_InputField inputField)
 	{
 		// Find the difference between the input field's character limit and the # of chars in its text
-		int difference = inputField.characterLimit - inputField.text.Length;
-		return difference;
+		return inputField.characterLimit - inputField.text.Length;
 	}
 
 	void OnEnable()

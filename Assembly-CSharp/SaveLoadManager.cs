@@ -224,22 +224,22 @@ public class SaveLoadManager : MonoBehaviour
                     if (name.Contains("game_slot"))
                     {
                         // we know this has health stored - so we need to spawn a damaged archived version 
-                        GameObject go = Instantiate(placeableObjects[id], gameObject.transform);
-                        go.transform.position = pos;
-                        go.GetComponent<Health>().DestroySet();
+                        GameObject ruin = Instantiate(placeableObjects[id], gameObject.transform);
+                        ruin.transform.position = pos;
+                        ruin.GetComponent<Health>().DestroySet();
                         continue;
                     }
 
-                    var go1 = Instantiate(placeableObjects[id], gameObject.transform);
-                    go1.transform.position = pos;
+                    var go = Instantiate(placeableObjects[id], gameObject.transform);
+                    go.transform.position = pos;
 
-                    if (go1.GetComponent<CarbagePile>())
+                    if (go.GetComponent<CarbagePile>())
                     {
 
-                        RestDataOnSave.clearedCarbageList.Add(go1.GetComponent<CarbagePile>());
+                        RestDataOnSave.clearedCarbageList.Add(go.GetComponent<CarbagePile>());
                     }
 
-                    loadedObjs.Add(go1);
+                    loadedObjs.Add(go);
                 }
 
             // objectsPlaced is replaced, so later saves write only the objects spawned here.
@@ -283,8 +283,8 @@ public class SaveLoadManager : MonoBehaviour
         
         var slots = JSONArray.Parse(levelData);
 
-        bool bossObject = false;
-        Vector2 lastBossPos = new Vector2(0,0);
+        bool hasBoss = false;
+        Vector2 lastBossPos = Vector2.zero;
       
         int lastX = 0;
         int lastY = 0;
@@ -318,7 +318,7 @@ public class SaveLoadManager : MonoBehaviour
             // its saved position, and it gets no parent.
             if (slots[i]["id"].AsInt == 32)
             {
-                bossObject = true;
+                hasBoss = true;
                 lastBossPos = new Vector2(slots[i]["x"].AsInt, slots[i]["y"].AsInt);
                 continue;
             }
@@ -346,7 +346,7 @@ public class SaveLoadManager : MonoBehaviour
             if (go.GetComponent<AutoHealStats>() != null)
             {
                 var currentHealth = slots[i]["health"].AsInt;
-                var healthLvl = go.GetComponent<AutoHealStats>().currentUpgradeLevel;
+                var autoHealLevel = go.GetComponent<AutoHealStats>().currentUpgradeLevel;
                 var maxHealth = go.GetComponent<Health>().myStructureHealth.statMaxHealth;
                 var healPerSec = go.GetComponent<AutoHealStats>().statHealPerSec;
                 // Offline healing runs only when one heal tick would still leave the structure
@@ -355,7 +355,7 @@ public class SaveLoadManager : MonoBehaviour
                 {
                     StartCoroutine(
                         go.GetComponent<AutoHealStats>().
-                            LoadAutoHealUpgrades(timeDiffList.DefaultIfEmpty(0).Min(), currentHealth, healthLvl ));
+                            LoadAutoHealUpgrades(timeDiffList.DefaultIfEmpty(0).Min(), currentHealth, autoHealLevel ));
                 }
 
             }
@@ -390,10 +390,9 @@ public class SaveLoadManager : MonoBehaviour
         }
 
 
-        if (bossObject)
+        if (hasBoss)
         {
-            GameObject go = Instantiate(placeableObjects[32],  new Vector2(lastBossPos.x, lastBossPos.y), 
-                Quaternion.identity);
+            Instantiate(placeableObjects[32], lastBossPos, Quaternion.identity);
         }
 
         var levelOrganizer = GameObject.Find("LevelOrganizer");
@@ -403,9 +402,7 @@ public class SaveLoadManager : MonoBehaviour
         {
             Destroy(levelOrganizer.transform.gameObject);
         }
-        var DontDestroyOnLoad = GameObject.Find("_DontDestroyOnLoad");
-
-        foreach (Transform child in DontDestroyOnLoad.transform)
+        foreach (Transform child in GameObject.Find("_DontDestroyOnLoad").transform)
         {
             if (child == null) { continue; }
             
@@ -421,13 +418,12 @@ public class SaveLoadManager : MonoBehaviour
         {
             foreach (Transform child in gemCoinWallParent.transform)
             {
-                WallHealth _wallHealth = child.GetComponent<WallHealth>();
-                _wallHealth.LoadGemCoinWalls();
+                child.GetComponent<WallHealth>().LoadGemCoinWalls();
             }
         }
         
         // Recreates an empty LevelOrganizer after the old one was destroyed above.
-        GameObject grid = new GameObject("LevelOrganizer");
+        new GameObject("LevelOrganizer");
     }
     
     /// <summary>

@@ -47,7 +47,7 @@ public class SaveLoadSlot : MonoBehaviour {
                 string levelData = PlayerPrefs.GetString(serverLevelKey);
                 // In online mode the label shows the raw level data string, which LoadGame later
                 // passes to LoadLevelOnline.
-                saveSlotName.text = PlayerPrefs.GetString(serverLevelKey);
+                saveSlotName.text = levelData;
                 
                 key = serverLevelKey;
                 SaveLevelName = saveSlotName.text;

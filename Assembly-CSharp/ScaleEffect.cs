@@ -10,14 +10,13 @@ public class ScaleEffect : MonoBehaviour
     [SerializeField] private float scalingSpeed;
     [SerializeField] private float targetScale;
 
-    private float length;
+    private float elapsed;
 
     void Update()
     {
-        // length is how long it has scaled so far.
-        if (length < scalingTime)
+        if (elapsed < scalingTime)
         {
-            length += Time.deltaTime;
+            elapsed += Time.deltaTime;
             transform.localScale = Vector3.one * Mathf.MoveTowards(transform.localScale.x, targetScale, scalingSpeed * Time.deltaTime);
         }
     }

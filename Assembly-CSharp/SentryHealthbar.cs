@@ -17,6 +17,6 @@ public class SentryHealthbar : MonoBehaviour
     {
         // The fill is the health ratio divided by numbToDivideHealthBy. For example, 50/100 with a
         // divisor of 2 gives 0.25. A divisor of 0 gives infinity.
-        healthBarImg.fillAmount = (float)healthScript.myStructureHealth.currentHealthStat / (float)healthScript.myStructureHealth.statMaxHealth / numbToDivideHealthBy;
+        healthBarImg.fillAmount = (float)healthScript.myStructureHealth.currentHealthStat / healthScript.myStructureHealth.statMaxHealth / numbToDivideHealthBy;
     }
 }

@@ -22,14 +22,14 @@ public class Shooting : MonoBehaviour
     private bool closeToTrenchPlayer;
     private Movement movement;
 
-    private LayerMask Enemy;
+    private LayerMask enemyMask;
     private Health target;
 
     void Awake()
     {
         myAnimator = GetComponent<Animator>();
         movement = GetComponent<Movement>();
-        Enemy = LayerMask.GetMask("Enemy");
+        enemyMask = LayerMask.GetMask("Enemy");
         audioManager = AudioManager.instance;
     }
 
@@ -45,7 +45,7 @@ public class Shooting : MonoBehaviour
             return;
 
         // A living enemy ahead within shootDist stops the soldier (Movement) and is fired at.
-        target = myAnimator.GetBool("isDead") ? null : Health.Target(shootOffset.position, movement.movement, shootDist, Enemy);
+        target = myAnimator.GetBool("isDead") ? null : Health.Target(shootOffset.position, movement.movement, shootDist, enemyMask);
         isShooting = target != null;
 
         if (movement.closeToTrenchPlayer)

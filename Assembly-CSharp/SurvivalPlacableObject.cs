@@ -61,7 +61,7 @@ public class SurvivalPlacableObject : MonoBehaviour
 		if (moneyManager.funds < price)
 		{
 			buyItemErrorSound.Play();
-			StartCoroutine(WaitForSeconds());
+			StartCoroutine(ShowCantAfford());
 			return;
 		}
 		moneyManager.AddMoney(-price);
@@ -97,7 +97,7 @@ public class SurvivalPlacableObject : MonoBehaviour
 		}
 	}
 
-	private IEnumerator WaitForSeconds()
+	private IEnumerator ShowCantAfford()
 	{
 		cantAffordTxt.SetActive(true);
 		yield return new WaitForSeconds(2f);

@@ -88,9 +88,6 @@ public class UploadLevelUI : MonoBehaviour
 				UploadLevelError, UploadLevelSuccess))));
 	}
 
-	/// <summary>
-	/// Returns 0 as written, so any characters-left text built from it shows 0.
-	/// </summary>
 	private int InputFieldCharactersLeft(TMP_InputField inputField)
 	{
 		return inputField.characterLimit - inputField.text.Length;

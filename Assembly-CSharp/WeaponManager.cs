@@ -103,15 +103,15 @@ public class WeaponManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Loads type rounds after the reload time, showing "reloading" meanwhile.
+	/// Loads that many rounds after the reload time, showing "reloading" meanwhile.
 	/// </summary>
-	private System.Collections.IEnumerator Reload(int type)
+	private System.Collections.IEnumerator Reload(int rounds)
 	{
 		isReloading = true;
 		reloadingAudioSource.Play();
 		reloadIndicatorTxt.text = currentWeaponBtnReloadTxt.text = reloadingTxtTranslation;
 		yield return new WaitForSeconds(reloadLength);
-		ammoLeft = type;
+		ammoLeft = rounds;
 		reloadIndicatorTxt.text = currentWeaponBtnReloadTxt.text = "";
 		isReloading = false;
 	}
