@@ -19,8 +19,7 @@ namespace Unity.Services.Core.Configuration
                 var fileContents = await StreamingAssetsUtils.GetFileTextFromStreamingAssetsAsync(cloudProjectSettingsPath);
                 if (!string.IsNullOrEmpty(fileContents))
                 {
-                    var serializedCloudProject = fileContents;
-                    return m_Serializer.Deserialize<SerializableProjectConfiguration>(serializedCloudProject);
+                    return m_Serializer.Deserialize<SerializableProjectConfiguration>(fileContents);
                 }
             }
             catch (Exception e)

@@ -16,15 +16,15 @@ namespace Unity.Services.Core.Configuration
         {
             var tcs = new TaskCompletionSource<string>();
 
-            var path1 = Path.Combine(Application.streamingAssetsPath, path);
-            if (path1.Contains("://"))
+            var fullPath = Path.Combine(Application.streamingAssetsPath, path);
+            if (fullPath.Contains("://"))
             {
-                var request = UnityWebRequest.Get(path1);
+                var request = UnityWebRequest.Get(fullPath);
                 request.SendWebRequest().completed += _ => tcs.SetResult(request.result == UnityWebRequest.Result.Success ? request.downloadHandler.text : string.Empty);
             }
-            else if (File.Exists(path1))
+            else if (File.Exists(fullPath))
             {
-                tcs.SetResult(File.ReadAllText(path1));
+                tcs.SetResult(File.ReadAllText(fullPath));
             }
             else
             {
