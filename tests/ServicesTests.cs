@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using Unity.Services.Core;
@@ -49,10 +48,7 @@ public class ServicesTests
         Assert.Equal("{\"" + Root + "a\":\"7\",\"" + Root + "rate\":\"1.5\",\"" + Root + "on\":\"True\"}", config.ToJson());
 
         // On WebGL the streaming assets folder is a URL: the settings come by a web request.
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        Application.streamingAssetsPath = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-        probe.Stop();
+        Application.streamingAssetsPath = "http://127.0.0.1:" + LevelServer.Server.FreePort() + "/";
         using var server = new HttpListener { Prefixes = { Application.streamingAssetsPath } };
         server.Start();
         _ = server.GetContextAsync().ContinueWith(context => { using var response = context.Result.Response; response.OutputStream.Write(Encoding.UTF8.GetBytes(file)); });

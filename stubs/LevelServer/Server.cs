@@ -102,10 +102,7 @@ namespace LevelServer
             };
             if (port == 0)
             {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                port = FreePort();
             }
             Address = $"http://127.0.0.1:{port}/";
             listener.Prefixes.Add(Address);
@@ -114,6 +111,16 @@ namespace LevelServer
         }
 
         public string Address { get; }
+
+        /// <summary>A port on 127.0.0.1 that nothing listens on now.</summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
 
         public void Dispose() => listener.Close();
 
